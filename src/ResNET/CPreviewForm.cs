@@ -100,6 +100,25 @@ namespace ResNET
 		private SItems[] sItems;
 		private System.ComponentModel.Container components;
 
+		public CPreviewForm(int iParentHandle, CPreviewParentForm parent, bool bSourcePreview, bool bCanChangeDialogBox)
+		{
+			InitializeComponent();
+			m_slAllCntrols = new SortedList();
+			m_sortParentControls = new SortedList();
+			m_sllControls = new SortedList();
+			m_sortToolBarButtons = new SortedList();
+			m_newFontControl = new SortedList();
+			m_SelectedControls = new SortedList();
+			m_alAccelerators = new ArrayList();
+			m_slAcceleratorControlNames = new SortedList();
+			m_alDuplicateAccelerators = new ArrayList();
+			m_iParentHandle = iParentHandle;
+			m_bCanChangeDialogBox = bCanChangeDialogBox;
+			// A child of the parent form, not a window of its own.
+			TopLevel = false;
+			m_rectTrack = new CRectTrack(this, iParentHandle, ref m_SelectedControls, bSourcePreview, bCanChangeDialogBox);
+		}
+
 		/// <summary>
 		/// Disposes the nested controls from the last key down.
 		/// </summary>

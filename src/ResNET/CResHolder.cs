@@ -495,6 +495,14 @@ namespace ResNET
 										}
 									}
 								}		
+								else if(e.Value.ToString().StartsWith("System.Windows.Forms.TabControl,"))
+								{
+									m_arrResourceTabControls.Add(controlname.Remove(0,2));
+								}
+								else if(e.Value.ToString().StartsWith("System.Windows.Forms.ToolBar,"))
+								{
+									m_arrResourceToolbars.Add(controlname.Remove(0,2));
+								}
 							}
 							//Insert it to the collection
 							if (!m_controlCollection.Contains(controlname) && 
@@ -787,8 +795,21 @@ namespace ResNET
 
 		public void GetResourceRGBColor(string szResourceName, int iType, ref SRGBColorStruct sColor)
 		{
-			// Always reports -1 for all three channels, whatever the name or type.
+			// Reports -1 for all three channels when the form's code sets no such colour.
 			sColor.iRColor = sColor.iGColor = sColor.iBColor = -1;
+			try
+			{
+				Color color = Color.Empty;
+				if (m_ResourceItems.GetControlColor(szResHolderName, szResourceName, iType, ref color))
+				{
+					sColor.iRColor = color.R;
+					sColor.iGColor = color.G;
+					sColor.iBColor = color.B;
+				}
+			}
+			catch (System.Exception)
+			{
+			}
 		}
 		/// <summary>
 		/// Needs attached resource items. A negative result means no border was set and becomes

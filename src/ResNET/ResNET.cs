@@ -732,21 +732,6 @@ namespace ResNET
             void InvalidatePreview(bool bSetVisible);
 
     }
-    /// <summary>
-    /// This structure used to hold the control needs to be modified
-    /// This structure used to update all buttonsizes on radio button selection
-    /// </summary>
-    public struct SUpdateControlSpecial 
-    {
-        /// <summary>
-        /// Holds the control name
-        /// </summary>
-        public SUpdateControl sControlButton;
-        /// <summary>
-        /// Holds all the other controls for each buttons
-        /// </summary>
-        public SUpdateControl [] sControlButtonGroup;
-    }
 
         /// <summary>
         /// The structure used for the dll internal calls
@@ -1360,22 +1345,6 @@ namespace ResNET
         /// </summary>
         public bool bMultiline;
     }
-    /// <summary>
-    /// Holds the Information about combo box
-    /// </summary>
-    public struct sComboBoxStruct 
-    {
-        /// <summary>
-        /// Returns or sets the maximum number of items to be shown in the dropdown portion 
-        /// of the System.Windows.Forms.ComboBox.
-        /// </summary>
-        public int iMaxDropDownItems;      // dropdown
-
-        /// <summary>
-        /// Returns/sets the selection length of text in the system.Windows.Forms.Combo Box.
-        /// </summary>
-        public int iMaxLentgh;   // editable
-    }
 
 
     /// <summary>
@@ -1426,66 +1395,8 @@ namespace ResNET
         /// </summary>
         public long lAppearance;
     }
-    /// <summary>
-    /// Holds the Information about check box
-    /// </summary>
-    public struct sCheckBoxStruct 
-    {
-        /// <summary>
-        /// Returns or sets the location of the check box within the RadioButton control.
-        /// </summary>
-        public long lCheckAlign;                 // Right/left
-    }
-    /// <summary>
-    /// Holds the Information about list view
-    /// </summary>
-    public struct sListViewStruct 
-    {
-        /// <summary>
-        /// Returns the action that occurs when the user begins typing into the list view.
-        /// </summary>
-        public int iLabelWrap;  // editable
-    }
 
-    /// <summary>
-    /// Holds the Information about list box
-    /// </summary>
-    public struct sListBoxStruct 
-    {
-        /// <summary>
-        /// Returns or sets a value indicating whether the System.Windows.Forms.ListBox is 
-        /// multicolumn or single column.
-        /// </summary>
-        public int iMultiline;   
-    }
-    /// <summary>
-    /// Holds the Information about text box
-    /// </summary>
-    public struct sTextBoxStruct 
-    {
-        /// <summary>
-        /// Returns or sets a value indicating whether the scroll bars appear always or 
-        /// if they appear only when needed
-        /// </summary>
-        public int iScrollAlwaysVisible;  // scrollbars
-        /// <summary>
-        /// Returns or sets a value that indicates whether the multiline System.Windows.Forms.
-        /// TextBox control automatically wraps words to the beginning of the next line when 
-        /// necessary.
-        /// </summary>
-        public int iWordWrap;             // multiline
-    }
 
-    /// <summary>
-    /// Holds the Information about track bar
-    /// </summary>
-    public struct sTrackBarStruct 
-    {
-        /// <summary>
-        /// Gets or sets the location of the tick marks on a System.Windows.Forms.TrackBar control.
-        /// </summary>
-        public long lTickStyle;     // Right / bottom / left
-    }
 
     /// <summary>
     /// More useful for layout analysis, bounding rectangles, graphic

@@ -34,6 +34,48 @@ namespace Track
 		[DllImport("user32.dll",EntryPoint="SetCursorPos",CharSet=CharSet.Auto)]
 		public static extern bool SetCursorPos(int X,int Y);       
 		
+		/// <summary>
+		/// Builds the four frame panels around the control, in the control's parent.
+		/// </summary>
+		public CTracker(int iTrackWidth, int iTrackHeight, Control pParent, Control pTrackControl, CRectTrack pTrackerParent)
+		{
+			m_iTrackWidth = iTrackWidth;
+			m_iTrackHeight = iTrackHeight;
+			m_TrackControl = pTrackControl;
+			m_pTrackerParent = pTrackerParent;
+			m_iKeyMoveSize = 1;
+			m_iType = 9;
+			m_bPrimaryGrab = true;
+			m_PreviousLocation = pTrackControl.Location;
+			SetTrackGrab();
+
+			m_Controls = new ArrayList();
+			m_Left = CreatePanel(ResNET.STracker.LEFT, new PaintEventHandler(LeftPaint), pParent);
+			m_Top = CreatePanel(ResNET.STracker.TOP, new PaintEventHandler(TopPaint), pParent);
+			m_Right = CreatePanel(ResNET.STracker.RIGHT, new PaintEventHandler(RightPaint), pParent);
+			m_Bottom = CreatePanel(ResNET.STracker.BOTTOM, new PaintEventHandler(BottomPaint), pParent);
+			RecalculatePosition(pTrackControl.Location, pTrackControl.Size);
+		}//EndConstructor
+
+		private Panel CreatePanel(string strName, PaintEventHandler paintHandler, Control pParent)
+		{
+			Panel pPanel = new Panel();
+			pPanel.Name = strName;
+			pPanel.Tag = ResNET.STracker.TRACKER;
+			pPanel.Paint += paintHandler;
+			pPanel.MouseDown += new MouseEventHandler(MouseDown);
+			pPanel.MouseUp += new MouseEventHandler(MouseUp);
+			pPanel.MouseMove += new MouseEventHandler(MouseMove);
+			pPanel.KeyDown += new KeyEventHandler(KeyDown);
+			m_Controls.Add(pPanel);
+			if(pParent != null)
+			{
+				pParent.Controls.Add(pPanel);
+				pPanel.BringToFront();
+			}//EndIf
+			return pPanel;
+		}//EndMethod CreatePanel
+
 		public void SetFocus()
 		{
 			m_Top.Focus();
@@ -871,174 +913,7 @@ namespace Track
 					if( ! bInheritMove )
 						return;
 
-					if (m_TrackControl.GetType().ToString() != "ResNET.CPreviewForm" )	// use old frame size, gridsize == 1 in menu dialog
-					{
-						m_pTrackerParent.m_bMovingControl = m_bMoveTracker = true ;
-						// A (0,0) mouse point is taken as "no press recorded yet", so no movement
-						// is applied.
-						if(m_MousePoint.X != 0 || m_MousePoint.Y != 0)
-						{
-							int ixDiff = 0;
-							int iyDiff = 0;
-
-							ixDiff = m_pFormPosition.X - m_MousePoint.X ;
-							iyDiff = m_pFormPosition.Y - m_MousePoint.Y ;
-
-							Point ptFormPoint = new Point(0,0);
-							ptFormPoint = m_TrackControl.Parent.PointToClient(System.Windows.Forms.Cursor.Position) ;
-
-							if(m_pTrackerParent.IsMultiSelection())
-							{
-								if(ixDiff != 0 || iyDiff != 0)
-								{
-									if(!m_pTrackerParent.m_bFromParent)
-									{	
-										// The delta is measured from where the cursor grabbed the
-										// control (m_pLastPoint, in control-client coordinates) to
-										// the cursor now, in parent coordinates. This gives an
-										// absolute offset that does not drift, unlike summing the
-										// step-to-step deltas.
-										ixDiff = ptFormPoint.X - (m_TrackControl.Location.X + m_pTrackerParent.m_pLastPoint.X) ;
-										iyDiff = ptFormPoint.Y - (m_TrackControl.Location.Y + m_pTrackerParent.m_pLastPoint.Y) ;
-									}//EndIf
-									else
-									{
-										ptFormPoint = ((Control)sender).Parent.PointToClient( System.Windows.Forms.Cursor.Position ) ;
-										ixDiff = ptFormPoint.X - 
-											(((Control)sender).Location.X + m_pTrackerParent.m_pLastPoint.X) ;
-
-										iyDiff = ptFormPoint.Y - 
-											(((Control)sender).Location.Y + m_pTrackerParent.m_pLastPoint.Y) ;
-									}//EndElse
-								}//EndIf
-							}//EndIf
-							else
-							{
-								if(ixDiff != 0 || iyDiff != 0)
-								{
-									ixDiff = ptFormPoint.X - 
-										(m_pTrackerParent.GetTrackControl().Location.X + m_pTrackerParent.m_pLastPoint.X) ;
-
-									iyDiff = ptFormPoint.Y - 
-										(m_pTrackerParent.GetTrackControl().Location.Y + m_pTrackerParent.m_pLastPoint.Y) ;
-								}//EndIf
-							}//EndElse
-
-							if(!m_pTrackerParent.IsMultiSelection())
-							{
-								// The delta is clamped so that every selected control stays inside
-								// its parent's client area. One clamp limits them all, so the
-								// group moves as a rigid unit; the selection order decides which
-								// clamp takes effect when two conflict.
-								for(int iIndex = 0 ; iIndex < m_pTrackerParent.m_SelectedControls.Count ; iIndex++)
-								{
-									Control cControl = 
-										(
-										(CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).GetTrackControl();
-
-									if( (cControl.Location.X + ixDiff) < 0)
-									{
-										ixDiff = cControl.Location.X * -1;
-									}//EndIf
-
-									if( (cControl.Location.X + ixDiff + cControl.ClientSize.Width) > cControl.Parent.ClientSize.Width)
-									{	
-										ixDiff = cControl.Parent.ClientSize.Width - 
-											(cControl.Location.X+(cControl.ClientSize.Width));
-									}//EndIf
-
-									if( (cControl.Location.Y + iyDiff) < 0)
-									{
-										iyDiff = cControl.Location.Y * -1;
-									}//EndIf
-
-									if( (cControl.Location.Y + iyDiff + cControl.ClientSize.Height) > cControl.Parent.ClientSize.Height)
-									{
-										iyDiff = cControl.Parent.ClientSize.Height - 
-											(cControl.Location.Y+(cControl.ClientSize.Height));
-									}//EndIf
-								}//EndFor						
-								
-								Point rPoint =
-									new Point(	m_TrackControl.Location.X+ixDiff,
-									m_TrackControl.Location.Y+iyDiff);
-
-								if( m_pTrackerParent.IsGridShow() )
-								{
-									if(ixDiff != 0 || iyDiff != 0)
-									{
-										rPoint = GetGridMatch(rPoint,ixDiff,iyDiff);
-									}//EndIf
-								}//EndIf
-
-								ChangeControlLocation( rPoint, true );
-							}//EndIf
-							else
-							{
-								for(int iIndex = 0 ; iIndex < m_pTrackerParent.m_SelectedControls.Count ; iIndex++)
-								{
-									Control cControl = 
-										(
-										(CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).GetTrackControl();
-
-									if( (cControl.Location.X + ixDiff) < 0)
-									{
-										ixDiff = cControl.Location.X * -1;
-									}//EndIf
-
-									if( (cControl.Location.X + ixDiff + cControl.ClientSize.Width) > cControl.Parent.ClientSize.Width)
-									{	
-										ixDiff = cControl.Parent.ClientSize.Width - 
-											(cControl.Location.X+(cControl.ClientSize.Width));
-									}//EndIf
-
-									if( (cControl.Location.Y + iyDiff) < 0)
-									{
-										iyDiff = cControl.Location.Y * -1;
-									}//EndIf
-
-									if( (cControl.Location.Y + iyDiff + cControl.ClientSize.Height) > cControl.Parent.ClientSize.Height)
-									{
-										iyDiff = cControl.Parent.ClientSize.Height - 
-											(cControl.Location.Y+(cControl.ClientSize.Height));
-									}//EndIf
-								}//EndFor
-								
-								// The clamped delta is applied only to controls that are neither
-								// templates nor forms and whose parent is not also selected. A
-								// child of a selected parent moves with its parent, so moving it
-								// here too would apply the delta twice.
-								for(int iIndex = 0 ; iIndex < m_pTrackerParent.m_SelectedControls.Count ; iIndex++)
-								{
-									Control cControl = 
-										(
-										(CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).GetTrackControl();
-
-									if(!m_pTrackerParent.IsTemplate(cControl))
-									{
-										if(!m_pTrackerParent.IsParentForm(cControl))
-										{
-											if(!m_pTrackerParent.IsParentSelected(cControl.Parent))
-											{
-												Point rPoint =
-													new Point(	cControl.Location.X+ixDiff,
-													cControl.Location.Y+iyDiff);
-												if( m_pTrackerParent.IsGridShow() )
-												{
-													if(ixDiff != 0 || iyDiff != 0)
-													{
-														rPoint = GetGridMatch(rPoint,ixDiff,iyDiff);
-													}//EndIf
-												}//EndIf
-											
-												((CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).ChangeControlLocation( rPoint, true );
-											}
-										}//EndIf
-									}//EndIf
-								}//EndFor
-							}//EndElse
-						}//EndIf
-					}//EndIf
+					MoveSelection(sender, System.Windows.Forms.Cursor.Position);
 				}//EndIf
 
 				else
@@ -1149,6 +1024,197 @@ namespace Track
 			m_bResizeTracker = false;
 		}//EndMethod MouseMove
 		
+		/// <summary>
+		/// Moves the selection for a drag in the middle of the frame (type 8), from m_MousePoint to
+		/// m_pFormPosition, with the cursor at pCursor in screen coordinates.
+		/// </summary>
+		private void MoveSelection(object sender, Point pCursor)
+		{
+			if (m_TrackControl.GetType().ToString() != "ResNET.CPreviewForm" )	// use old frame size, gridsize == 1 in menu dialog
+			{
+				m_pTrackerParent.m_bMovingControl = m_bMoveTracker = true ;
+				// A (0,0) mouse point is taken as "no press recorded yet", so no movement
+				// is applied.
+				if(m_MousePoint.X != 0 || m_MousePoint.Y != 0)
+				{
+					int ixDiff = 0;
+					int iyDiff = 0;
+
+					ixDiff = m_pFormPosition.X - m_MousePoint.X ;
+					iyDiff = m_pFormPosition.Y - m_MousePoint.Y ;
+
+					Point ptFormPoint = new Point(0,0);
+					ptFormPoint = m_TrackControl.Parent.PointToClient(pCursor) ;
+
+					if(m_pTrackerParent.IsMultiSelection())
+					{
+						if(ixDiff != 0 || iyDiff != 0)
+						{
+							if(!m_pTrackerParent.m_bFromParent)
+							{	
+								// The delta is measured from where the cursor grabbed the
+								// control (m_pLastPoint, in control-client coordinates) to
+								// the cursor now, in parent coordinates. This gives an
+								// absolute offset that does not drift, unlike summing the
+								// step-to-step deltas.
+								ixDiff = ptFormPoint.X - (m_TrackControl.Location.X + m_pTrackerParent.m_pLastPoint.X) ;
+								iyDiff = ptFormPoint.Y - (m_TrackControl.Location.Y + m_pTrackerParent.m_pLastPoint.Y) ;
+							}//EndIf
+							else
+							{
+								ptFormPoint = ((Control)sender).Parent.PointToClient( pCursor ) ;
+								ixDiff = ptFormPoint.X - 
+									(((Control)sender).Location.X + m_pTrackerParent.m_pLastPoint.X) ;
+
+								iyDiff = ptFormPoint.Y - 
+									(((Control)sender).Location.Y + m_pTrackerParent.m_pLastPoint.Y) ;
+							}//EndElse
+						}//EndIf
+					}//EndIf
+					else
+					{
+						if(ixDiff != 0 || iyDiff != 0)
+						{
+							ixDiff = ptFormPoint.X - 
+								(m_pTrackerParent.GetTrackControl().Location.X + m_pTrackerParent.m_pLastPoint.X) ;
+
+							iyDiff = ptFormPoint.Y - 
+								(m_pTrackerParent.GetTrackControl().Location.Y + m_pTrackerParent.m_pLastPoint.Y) ;
+						}//EndIf
+					}//EndElse
+
+					if(!m_pTrackerParent.IsMultiSelection())
+					{
+						// The delta is clamped so that every selected control stays inside
+						// its parent's client area. One clamp limits them all, so the
+						// group moves as a rigid unit; the selection order decides which
+						// clamp takes effect when two conflict.
+						for(int iIndex = 0 ; iIndex < m_pTrackerParent.m_SelectedControls.Count ; iIndex++)
+						{
+							Control cControl = 
+								(
+								(CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).GetTrackControl();
+
+							if( (cControl.Location.X + ixDiff) < 0)
+							{
+								ixDiff = cControl.Location.X * -1;
+							}//EndIf
+
+							if( (cControl.Location.X + ixDiff + cControl.ClientSize.Width) > cControl.Parent.ClientSize.Width)
+							{	
+								ixDiff = cControl.Parent.ClientSize.Width - 
+									(cControl.Location.X+(cControl.ClientSize.Width));
+							}//EndIf
+
+							if( (cControl.Location.Y + iyDiff) < 0)
+							{
+								iyDiff = cControl.Location.Y * -1;
+							}//EndIf
+
+							if( (cControl.Location.Y + iyDiff + cControl.ClientSize.Height) > cControl.Parent.ClientSize.Height)
+							{
+								iyDiff = cControl.Parent.ClientSize.Height - 
+									(cControl.Location.Y+(cControl.ClientSize.Height));
+							}//EndIf
+						}//EndFor						
+						
+						Point rPoint =
+							new Point(	m_TrackControl.Location.X+ixDiff,
+							m_TrackControl.Location.Y+iyDiff);
+
+						if( m_pTrackerParent.IsGridShow() )
+						{
+							if(ixDiff != 0 || iyDiff != 0)
+							{
+								rPoint = GetGridMatch(rPoint,ixDiff,iyDiff);
+							}//EndIf
+						}//EndIf
+
+						ChangeControlLocation( rPoint, true );
+					}//EndIf
+					else
+					{
+						for(int iIndex = 0 ; iIndex < m_pTrackerParent.m_SelectedControls.Count ; iIndex++)
+						{
+							Control cControl = 
+								(
+								(CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).GetTrackControl();
+
+							if( (cControl.Location.X + ixDiff) < 0)
+							{
+								ixDiff = cControl.Location.X * -1;
+							}//EndIf
+
+							if( (cControl.Location.X + ixDiff + cControl.ClientSize.Width) > cControl.Parent.ClientSize.Width)
+							{	
+								ixDiff = cControl.Parent.ClientSize.Width - 
+									(cControl.Location.X+(cControl.ClientSize.Width));
+							}//EndIf
+
+							if( (cControl.Location.Y + iyDiff) < 0)
+							{
+								iyDiff = cControl.Location.Y * -1;
+							}//EndIf
+
+							if( (cControl.Location.Y + iyDiff + cControl.ClientSize.Height) > cControl.Parent.ClientSize.Height)
+							{
+								iyDiff = cControl.Parent.ClientSize.Height - 
+									(cControl.Location.Y+(cControl.ClientSize.Height));
+							}//EndIf
+						}//EndFor
+						
+						// The clamped delta is applied only to controls that are neither
+						// templates nor forms and whose parent is not also selected. A
+						// child of a selected parent moves with its parent, so moving it
+						// here too would apply the delta twice.
+						for(int iIndex = 0 ; iIndex < m_pTrackerParent.m_SelectedControls.Count ; iIndex++)
+						{
+							Control cControl = 
+								(
+								(CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).GetTrackControl();
+
+							if(!m_pTrackerParent.IsTemplate(cControl))
+							{
+								if(!m_pTrackerParent.IsParentForm(cControl))
+								{
+									if(!m_pTrackerParent.IsParentSelected(cControl.Parent))
+									{
+										Point rPoint =
+											new Point(	cControl.Location.X+ixDiff,
+											cControl.Location.Y+iyDiff);
+										if( m_pTrackerParent.IsGridShow() )
+										{
+											if(ixDiff != 0 || iyDiff != 0)
+											{
+												rPoint = GetGridMatch(rPoint,ixDiff,iyDiff);
+											}//EndIf
+										}//EndIf
+									
+										((CTracker)m_pTrackerParent.m_SelectedControls[m_pTrackerParent.m_SelectedControls.GetKey(iIndex)]).ChangeControlLocation( rPoint, true );
+									}
+								}//EndIf
+							}//EndIf
+						}//EndFor
+					}//EndElse
+				}//EndIf
+			}//EndIf
+		}//EndMethod MoveSelection
+
+		/// <summary>
+		/// Drags the control itself: the move that a press in the middle of the frame makes, from the
+		/// cursor position pFrom to pTo.
+		/// </summary>
+		public void MoveTracker(object sender, System.Windows.Forms.MouseEventArgs e, Point pFrom, Point pTo)
+		{
+			if( !m_pTrackerParent.m_bCanChangeDialogBox || ( this.GetInheritedInfo( m_TrackControl.Name ) & 4u ) == 0 )
+				return;
+			m_iType = 8;
+			m_MousePoint = pFrom;
+			m_pFormPosition = pTo;
+			MoveSelection(sender, pTo);
+			m_MousePoint = m_pFormPosition;
+		}//EndMethod MoveTracker
+
 		private System.Drawing.Point GetGridMatch(Point rPoint, int iSizeX, int iSizeY)
 		{
 			Point pMatchPoint = rPoint;
