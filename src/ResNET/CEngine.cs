@@ -75,6 +75,9 @@ namespace ResNET
 			string szArgs = "/t:" + target + embeds + " /culture:" + culture + " \"/out:" + outputFile + "\"";
 			szArgs += VersionOption("company", version.szCompanyName);
 			szArgs += VersionOption("description", version.szFileDescriptor);
+			// The satellite's assembly version follows the file version, as a ResourceManager
+			// looks for a satellite of the main assembly's version.
+			szArgs += VersionOption("version", version.szFileVersion);
 			szArgs += VersionOption("fileversion", version.szFileVersion);
 			szArgs += VersionOption("copyright", version.szLegalCopyright);
 			szArgs += VersionOption("product", version.szProductName);

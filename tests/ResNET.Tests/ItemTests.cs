@@ -135,6 +135,93 @@ public class ItemTests
 		Assert.Equal("Hallo", values["MessageText"]);
 	}
 
+	[Fact]
+	public void ReadsAndReplacesBitmaps()
+	{
+		CResNET resNet = SampleModule.Load();
+		SItems image = new SItems();
+		byte[] data = resNet.GetImageItem(ref image, "pictureBox1.Image", 0);
+		Assert.Equal(10, image.ertType);
+		Assert.Equal(16, image.m_SBitmap.nWidth);
+		SItems notImage = new SItems();
+		Assert.Null(resNet.GetImageItem(ref notImage, "label1.Text", 0));
+
+		string file = SampleModule.Scratch() + "red.png";
+		Bitmap red = new Bitmap(24, 12);
+		using (Graphics g = Graphics.FromImage(red))
+			g.Clear(Color.Red);
+		Assert.True(resNet.SaveBitmap(ImageBytes(red), file, (int) BitmapFormat.ePng));
+		SItems opened = new SItems();
+		byte[] redData = resNet.OpenBitmap(ref opened, file);
+		Assert.Equal((int) BitmapFormat.ePng, opened.m_SBitmap.nBitmapFormat);
+		Assert.Equal(24, opened.m_SBitmap.nWidth);
+
+		Assert.True(resNet.UpdateImageItem(image, redData));
+		SItems replaced = new SItems();
+		resNet.GetImageItem(ref replaced, "pictureBox1.Image", 0);
+		Assert.Equal(24, replaced.m_SBitmap.nWidth);
+		SItems label = SampleModule.Item(resNet, "label1");
+		label.szIDName = "label1.Text";
+		Assert.False(resNet.UpdateImageItem(label, redData));
+	}
+
+	static byte[] ImageBytes(Image image)
+	{
+		MemoryStream stream = new MemoryStream();
+		image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+		return stream.ToArray();
+	}
+
+	[Fact]
+	public void ReadsAndChangesListData()
+	{
+		CResNET resNet = SampleModule.Load();
+		Assert.True(SampleModule.Item(resNet, "comboBox1").m_bHasControlData);
+		Assert.Equal(new[] { "comboBox1.Items", "comboBox1.Items1" }, resNet.GetControlItems("comboBox1", 0, false));
+		Assert.Equal("Green", resNet.GetControlItemData("comboBox1.Items1", 0));
+		Assert.True(resNet.UpdateControlDataItem("comboBox1.Items1", "Gruen", 0));
+		Assert.Equal("Gruen", resNet.GetControlItemData("comboBox1.Items1", 0));
+		Assert.False(resNet.UpdateControlDataItem("comboBox1.Items7", "x", 0));
+
+		Assert.Equal(new[] { "listView1.Items", "listView1.Items1" }, resNet.GetControlItems("listView1", 0, false));
+		SItems[] row = resNet.GetChildControlData("listView1.Items1", 0, false);
+		Assert.Equal(new[] { "Beta", "Second" }, new[] { row[0].szString, row[1].szString });
+		row[1].szString = "Zweite";
+		Assert.True(resNet.UpdateControlDataListViewItem("listView1.Items1", "Beta", 0, new[] { row[1] }));
+		// The list and tree data are read from the saved resources.
+		Assert.Equal(1, resNet.SaveResources("Sample.Form1.resources", 0));
+		Assert.Equal("Zweite", resNet.GetChildControlData("listView1.Items1", 0, false)[1].szString);
+	}
+
+	[Fact]
+	public void ReadsAndChangesTreeData()
+	{
+		CResNET resNet = SampleModule.Load();
+		Assert.Equal(new[] { "treeView1.Nodes" }, resNet.GetControlItems("treeView1", 0, true));
+		SItems[] nodes = resNet.GetChildControlData("treeView1.Nodes", 0, true);
+		Assert.Equal("Root", nodes[0].szString);
+		// The root gets id 0; its children are given with their parent's id.
+		SItems child = new SItems();
+		child.szString = "Blatt";
+		child.m_SControlData.nId = 1;
+		Assert.True(resNet.UpdateControlDataTreeViewItem("treeView1.Nodes", "Wurzel", 0, 0, new[] { child }));
+		Assert.Equal(1, resNet.SaveResources("Sample.Form1.resources", 0));
+		Assert.Equal("Wurzel", resNet.GetChildControlData("treeView1.Nodes", 0, true)[0].szString);
+		Assert.Null(resNet.GetChildControlData("treeView1.Nodes", 4, true));
+		Assert.Equal(100, resNet.GetError());
+	}
+
+	[Fact]
+	public void ReadsAndChangesToolTips()
+	{
+		CResNET resNet = SampleModule.Load();
+		Assert.Equal(new[] { "button1.ToolTip" }, resNet.GetTooltipItems("button1", 0));
+		Assert.Null(resNet.GetTooltipItems("label1", 0));
+		Assert.Equal("Find the name", resNet.GetTooltipItemData("button1.ToolTip", 0));
+		Assert.True(resNet.UpdateTooltipItemData("button1.ToolTip", 0, "Namen suchen"));
+		Assert.Equal("Namen suchen", resNet.GetTooltipItemData("button1.ToolTip", 0));
+	}
+
 	static Hashtable ReadSaved(CResNET resNet)
 	{
 		Hashtable values = new Hashtable();
