@@ -19,6 +19,7 @@ class MakeResources
 		res[name + ".Location"] = new Point(x, y);
 		res[name + ".Size"] = new Size(w, h);
 		res[name + ".TabIndex"] = zorder;
+		res[name + ".Anchor"] = AnchorStyles.Top | AnchorStyles.Left;
 		res[">>" + name + ".Name"] = name;
 		res[">>" + name + ".Type"] = type.Contains(",") ? type : "System.Windows.Forms." + type + Forms;
 		res[">>" + name + ".Parent"] = parent;

@@ -1,0 +1,243 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using ResNET;
+using Xunit;
+
+// Jobs 13 and 18-21: the preview of the sample form, driven as the host drives it.
+public class PreviewTests : IDisposable
+{
+	delegate IntPtr WindowProc(IntPtr hWnd, int msg, int wParam, int lParam);
+
+	[DllImport("user32.dll")]
+	static extern void RegisterWindowProc(WindowProc proc);
+
+	static readonly string[] Names = { "$this", "toolBar1", "toolBarButton1", "groupBox1", "label1", "button1", "button2",
+		"textBox1", "checkBox1", "radioButton1", "comboBox1", "listBox1", "tabControl1", "tabPage1", "tabPage2", "pictureBox1" };
+
+	readonly CResNET resNet = SampleModule.Load();
+	readonly Form host = new Form();
+	readonly ArrayList messages = new ArrayList();
+	readonly WindowProc proc;
+	SUpdateControl reported;
+
+	public PreviewTests()
+	{
+		// The host's part: on a font change it reads the change and lets the preview go on.
+		proc = delegate(IntPtr hWnd, int msg, int wParam, int lParam)
+		{
+			messages.Add(msg + ":" + wParam);
+			if (msg == 0x401 && wParam == 100)
+			{
+				reported = resNet.UpdateControlInitialize();
+				resNet.GetUpdateControlInfo(ref reported, "");
+				resNet.EndUpdateSendMessageFlag(1);
+			}
+			return IntPtr.Zero;
+		};
+		RegisterWindowProc(proc);
+	}
+
+	public void Dispose()
+	{
+		RegisterWindowProc(null);
+		resNet.Dispose();
+		host.Dispose();
+	}
+
+	// The items as the host hands them over: read by GetItem, top-level controls under the form,
+	// every control allowed to move and resize.
+	SItems[] Items()
+	{
+		SItems[] items = resNet.PreviewFormInitialise(Names.Length);
+		for (int i = 0; i < Names.Length; i++)
+		{
+			items[i] = SampleModule.Item(resNet, Names[i]);
+			items[i].iControlDatabaseID = i + 1;
+			items[i].uInheritedInfo = 4 | 8;
+			if (i > 0 && items[i].szParent == "")
+				items[i].szParent = items[0].szIDName;
+		}
+		return items;
+	}
+
+	CPreviewForm Open()
+	{
+		int handle = resNet.PreviewForm(Items(), host.Handle.ToInt32(), false, true);
+		Assert.NotEqual(0, handle);
+		resNet.InvalidatePreview(true);
+		// The parent window is the host's to place and show.
+		return (CPreviewForm) Control.FromHandle(new IntPtr(handle)).Controls[0];
+	}
+
+	SUpdateControl Info(string name)
+	{
+		SUpdateControl info = resNet.UpdateControlInitialize();
+		info.iAnchor = 100;
+		info.strControlName = name;
+		resNet.GetUpdateControlInfo(ref info, "");
+		return info;
+	}
+
+	static Control Find(Control parent, string name)
+	{
+		return parent.Controls.Find(name, true)[0];
+	}
+
+	[Fact]
+	public void BuildsEveryControlAtItsPlace()
+	{
+		CPreviewForm preview = Open();
+		Control label = Find(preview, "label1");
+		Assert.Equal("groupBox1", label.Parent.Name);
+		Assert.Equal(new Point(8, 20), label.Location);
+		Assert.Equal("Fi&nd", Find(preview, "button1").Text);
+		Assert.Equal(2, ((TabControl) Find(preview, "tabControl1")).TabPages.Count);
+		SUpdateControl info = Info("button2");
+		Assert.Equal(new[] { 392, 324, 80, 24 }, new[] { info.location.X, info.location.Y, info.size.Width, info.size.Hight });
+		Assert.Equal(7, info.iControlDatabaseID);
+		preview.Parent.Show();
+		Assert.True(preview.Visible);
+		Assert.Equal(0, resNet.PreviewForm(null, 1, false, true));
+	}
+
+	[Fact]
+	public void UpdateControlChangesTheControl()
+	{
+		CPreviewForm preview = Open();
+		SUpdateControl update = resNet.UpdateControlInitialize();
+		update.strControlName = "button2";
+		update.strControlText = "Schlie&ssen";
+		update.location.X = 300;
+		update.location.Y = 310;
+		update.size.Width = 90;
+		update.size.Hight = 26;
+		update.sFont.iFontUnit = 0;
+		update.sFont.lfWidth = 12;
+		resNet.UpdateControl(update, true);
+
+		Control button = Find(preview, "button2");
+		Assert.Equal("Schlie&ssen", button.Text);
+		Assert.Equal(12f, button.Font.SizeInPoints);
+		// The host heard of the font change and read it back.
+		Assert.Equal("button2", reported.strControlName);
+		Assert.Equal(12, reported.sFont.lfWidth);
+		SUpdateControl info = Info("button2");
+		Assert.Equal(new[] { 300, 310, 90, 26 }, new[] { info.location.X, info.location.Y, info.size.Width, info.size.Hight });
+		Assert.Equal(new[] { "button2" }, resNet.GetSelectedControlNames());
+	}
+
+	[Fact]
+	public void KeyMoveStopsAtTheParentEdge()
+	{
+		CPreviewForm preview = Open();
+		SUpdateControl select = resNet.UpdateControlInitialize();
+		select.strControlName = "label1";
+		resNet.UpdateControl(select, false);
+		resNet.KeyControlMove((int) Keys.Right);
+		Assert.Equal(9, Info("label1").location.X);
+		resNet.KeyControlMove((int) Keys.Left);
+		resNet.KeyControlMove(0);
+		for (int i = 0; i < 25; i++)
+			resNet.KeyControlMove((int) Keys.Up);
+		Assert.Equal(new[] { 8, 1 }, new[] { Info("label1").location.X, Info("label1").location.Y });
+		Assert.True(messages.Contains("1025:0"));
+	}
+
+	[Fact]
+	public void AlignsAndSizesTwoSelectedControls()
+	{
+		CPreviewForm preview = Open();
+		SUpdateControl select = resNet.UpdateControlInitialize();
+		select.strControlName = "textBox1";
+		resNet.UpdateControl(select, false);
+		resNet.SetControlKeyStatus(true);
+		select.strControlName = "checkBox1";
+		resNet.UpdateControl(select, false);
+		resNet.SetControlKeyStatus(false);
+		Assert.Equal(new[] { "checkBox1", "textBox1" }, resNet.GetSelectedControlNames());
+
+		resNet.SetControlAlignment(sCONTROL_ALIGNMENT.SIZE_WIDTH);
+		Assert.Equal(Find(preview, "textBox1").Width, Find(preview, "checkBox1").Width);
+		resNet.SetControlAlignment(sCONTROL_ALIGNMENT.MOVE_RIGHT);
+		Assert.Equal(Find(preview, "textBox1").Right, Find(preview, "checkBox1").Right);
+		resNet.SetControlAlignment(sCONTROL_ALIGNMENT.CENTER_HORIZONTAL);
+		Control box = Find(preview, "checkBox1");
+		Assert.Equal(preview.ClientSize.Width / 2 - box.Width / 2, box.Left);
+	}
+
+	[Fact]
+	public void GridDuplicateKeysAndFontMetrics()
+	{
+		CPreviewForm preview = Open();
+		resNet.SetPreview(true, 10, 10);
+		resNet.ShowDuplicateAccelerators(true);
+		Assert.Equal("DuplicateAccelerator", Find(preview, "label1").AccessibleDescription);
+		Assert.Equal("DuplicateAccelerator", Find(preview, "button1").AccessibleDescription);
+		Assert.Equal("", Find(preview, "tabPage1").AccessibleDescription);
+
+		SUpdateControl text = resNet.UpdateControlInitialize();
+		text.strControlName = "label1";
+		SSize size = resNet.GetFontTextSize(text);
+		Assert.True(size.Width > 20 && size.Hight > 5);
+		Assert.True(resNet.GetFontAcent("label1") > resNet.GetFontDescent("label1"));
+		Assert.Equal(0f, resNet.GetFontAcent("noSuchControl"));
+	}
+
+	[Fact]
+	public void MouseDragSelectsAndMovesAControl()
+	{
+		CPreviewForm preview = Open();
+		// Screen positions need the window on the screen.
+		preview.Parent.Show();
+		Application.DoEvents();
+		Control button = Find(preview, "button2");
+		Point place = button.Location;
+		Cursor.Position = button.PointToScreen(new Point(10, 10));
+		Raise(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+		Assert.Equal(new[] { "button2" }, resNet.GetSelectedControlNames());
+		Point start = button.PointToScreen(new Point(10, 10));
+		Cursor.Position = new Point(start.X - 20, start.Y - 14);
+		Raise(button, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -10, -4, 0));
+		Raise(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, -10, -4, 0));
+		Assert.Equal(new Point(place.X - 20, place.Y - 14), button.Location);
+	}
+
+	static void Raise(Control control, string method, MouseEventArgs e)
+	{
+		control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+	}
+
+	[Fact]
+	public void PreviewsABitmap()
+	{
+		SItems image = new SItems();
+		byte[] data = resNet.GetImageItem(ref image, "pictureBox1.Image", 0);
+		int handle = resNet.PreviewBitmap(data, host.Handle.ToInt32(), false);
+		Form bitmap = (Form) Control.FromHandle(new IntPtr(handle));
+		Assert.Equal(new Size(16, 16), bitmap.Size);
+		Assert.Equal(0, resNet.PreviewBitmap(null, 0, false));
+	}
+
+	[Fact]
+	public void TestFormClosesOnEscape()
+	{
+		Timer timer = new Timer();
+		timer.Interval = 300;
+		timer.Tick += delegate
+		{
+			timer.Stop();
+			Form shown = Form.ActiveForm;
+			foreach (Form form in Application.OpenForms)
+				if (form is CPreviewTestForm)
+					shown = form;
+			Assert.IsType<CPreviewTestForm>(shown);
+			shown.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shown, new object[] { new KeyEventArgs(Keys.Escape) });
+		};
+		timer.Start();
+		Assert.NotEqual(0, resNet.PreviewTestForm(Items()));
+	}
+}
