@@ -48,8 +48,8 @@ public class PreviewTests : IDisposable
 		host.Dispose();
 	}
 
-	// The items as the host hands them over: read by GetItem, top-level controls under the form,
-	// every control allowed to move and resize.
+	// The items as the host hands them over: read by GetItem, shown and enabled after their
+	// styles, top-level controls under the form, every control allowed to move and resize.
 	SItems[] Items()
 	{
 		SItems[] items = resNet.PreviewFormInitialise(Names.Length);
@@ -58,6 +58,8 @@ public class PreviewTests : IDisposable
 			items[i] = SampleModule.Item(resNet, Names[i]);
 			items[i].iControlDatabaseID = i + 1;
 			items[i].uInheritedInfo = 4 | 8;
+			items[i].bVisible = (items[i].lControlStyles & 0x10000000) != 0;
+			items[i].bEnable = (items[i].lControlStyles & 0x08000000) == 0;
 			if (i > 0 && items[i].szParent == "")
 				items[i].szParent = items[0].szIDName;
 		}
@@ -101,6 +103,7 @@ public class PreviewTests : IDisposable
 		Assert.Equal(7, info.iControlDatabaseID);
 		preview.Parent.Show();
 		Assert.True(preview.Visible);
+		Assert.True(label.Visible);
 		Assert.Equal(0, resNet.PreviewForm(null, 1, false, true));
 	}
 

@@ -20,6 +20,8 @@ class MakeResources
 		res[name + ".Size"] = new Size(w, h);
 		res[name + ".TabIndex"] = zorder;
 		res[name + ".Anchor"] = AnchorStyles.Top | AnchorStyles.Left;
+		res[name + ".Visible"] = true;
+		res[name + ".Enabled"] = true;
 		res[">>" + name + ".Name"] = name;
 		res[">>" + name + ".Type"] = type.Contains(",") ? type : "System.Windows.Forms." + type + Forms;
 		res[">>" + name + ".Parent"] = parent;
