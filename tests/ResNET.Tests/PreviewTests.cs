@@ -101,6 +101,11 @@ public class PreviewTests : IDisposable
 		SUpdateControl info = Info("button2");
 		Assert.Equal(new[] { 392, 324, 80, 24 }, new[] { info.location.X, info.location.Y, info.size.Width, info.size.Hight });
 		Assert.Equal(7, info.iControlDatabaseID);
+		SUpdateControlSpecial special = resNet.UpdateControlInitializeSpecial();
+		special.iAnchor = 100;
+		special.strControlName = "textBox1";
+		resNet.GetUpdateControlInfoSpecial(ref special);
+		Assert.Equal(new[] { 240, 36 }, new[] { special.location.X, special.location.Y });
 		preview.Parent.Show();
 		Assert.True(preview.Visible);
 		Assert.True(label.Visible);
