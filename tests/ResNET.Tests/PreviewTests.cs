@@ -178,10 +178,9 @@ public class PreviewTests : IDisposable
 	}
 
 	[Fact]
-	public void GridDuplicateKeysAndFontMetrics()
+	public void DuplicateKeysAndFontMetrics()
 	{
 		CPreviewForm preview = Open();
-		resNet.SetPreview(true, 10, 10);
 		resNet.ShowDuplicateAccelerators(true);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "label1").AccessibleDescription);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "button1").AccessibleDescription);
@@ -212,6 +211,13 @@ public class PreviewTests : IDisposable
 		Raise(button, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -10, -4, 0));
 		Raise(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, -10, -4, 0));
 		Assert.Equal(new Point(place.X - 20, place.Y - 14), button.Location);
+
+		// With the grid shown, a move lands on the grid.
+		resNet.SetPreview(true, 10, 10);
+		Cursor.Position = new Point(start.X - 7, start.Y + 13);
+		Raise(button, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 13, 27, 0));
+		Assert.Equal(new[] { 0, 0 }, new[] { button.Left % 10, button.Top % 10 });
+		Assert.NotEqual(new Point(place.X - 20, place.Y - 14), button.Location);
 	}
 
 	static void Raise(Control control, string method, MouseEventArgs e)
