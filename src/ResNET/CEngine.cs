@@ -15,8 +15,7 @@ namespace ResNET
 	public class CEngine
 	{
 		private CAllResourceItems		m_allResourceItems	= null;
-		private SFileVersionString		m_fileVersion;
-		private bool					m_bFileVersionRead	= false;
+		private SFileVersionString		m_fileVersion		= new CResNET().GetEmptyFileVersion();
 
 		public int IlDasmResources(string moduleName, string moduleDirectory, string sdkPath, bool bGenerateILFile)
 		{
@@ -104,9 +103,7 @@ namespace ResNET
 
 		public SFileVersionString GetFileVersion()
 		{
-			if (m_bFileVersionRead)
-				return m_fileVersion;
-			return new CResNET().GetEmptyFileVersion();
+			return m_fileVersion;
 		}
 
 		public CAllResourceItems GetAllResourceItems()
@@ -139,7 +136,6 @@ namespace ResNET
 				m_fileVersion.szOriginalFilename = info.OriginalFilename ?? "";
 				m_fileVersion.szProductName = info.ProductName ?? "";
 				m_fileVersion.szProductVersion = info.ProductVersion ?? "";
-				m_bFileVersionRead = true;
 			}
 			catch (Exception)
 			{
