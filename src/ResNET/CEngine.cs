@@ -1,8 +1,9 @@
 /*
  * Runs the SDK tools for CResNET in the module directory: the IL disassembler (the IL text and the
- * module's resource files), the IL assembler, the assembly linker and ResGen. Each step returns a
- * code: the ERRORS values on failure, and the success code its caller tests for. The disassembled
- * IL is kept parsed for GetAllResourceItems, and the module's version strings for GetFileVersion.
+ * module's resource files), the IL assembler beside it, the runtime's strong-name tool, the assembly
+ * linker and ResGen. Each step returns a code: the ERRORS values on failure, and the success code its
+ * caller tests for. The disassembled IL is kept parsed for GetAllResourceItems, and the module's
+ * version strings for GetFileVersion.
  */
 using System;
 using System.Diagnostics;
@@ -16,11 +17,14 @@ namespace ResNET
 	{
 		private CAllResourceItems		m_allResourceItems	= null;
 		private SFileVersionString		m_fileVersion		= new CResNET().GetEmptyFileVersion();
+		// The folder of the disassembler the module was read with; the IL assembler lies beside it.
+		private string					m_szToolsDirectory	= "";
 
 		public int IlDasmResources(string moduleName, string moduleDirectory, string sdkPath, bool bGenerateILFile)
 		{
 			if (!File.Exists(sdkPath))
 				return (int) ERRORS.ERR_ILDASM_NOT_FOUND;
+			m_szToolsDirectory = Path.GetDirectoryName(sdkPath);
 
 			// The module file is deleted by LoadResources right after, so its version is read now.
 			ReadFileVersion(moduleDirectory + moduleName);
@@ -45,6 +49,7 @@ namespace ResNET
 		{
 			if (!File.Exists(sdkPath))
 				return (int) ERRORS.ERR_ILDASM_NOT_FOUND;
+			m_szToolsDirectory = Path.GetDirectoryName(sdkPath);
 
 			int iRet = RunIlDasm(moduleName, moduleDirectory, sdkPath);
 			return (iRet == 0) ? 1 : iRet;
@@ -52,19 +57,25 @@ namespace ResNET
 
 		public int IlAsmResources(string moduleDirectory, string targetFileName, string appName, byte[] publicKey, string snkFile)
 		{
-			string szIlAsm = Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "ilasm.exe");
+			string szIlAsm = Path.Combine(m_szToolsDirectory, "ilasm");
 			if (!File.Exists(szIlAsm))
 				return (int) ERRORS.ERR_ILASM_NOT_FOUND;
 
-			string szTarget = Path.GetExtension(targetFileName).ToLower() == ".exe" ? "/exe" : "/dll";
-			string szArgs = szTarget + " /quiet \"/output:" + targetFileName + "\"";
-			if (IsSigned(publicKey, snkFile))
-				szArgs += " \"/key:" + snkFile + "\"";
+			// This assembler can't sign: the .publickey in the IL of a signed module makes it write a
+			// delay-signed assembly, which the runtime's strong-name tool then signs with the key.
+			string szTarget = Path.GetExtension(targetFileName).ToLower() == ".exe" ? "-exe" : "-dll";
+			string szArgs = szTarget + " -quiet \"-output=" + targetFileName + "\"";
 			szArgs += " \"" + Path.GetFileNameWithoutExtension(appName) + ".il\"";
 
 			int iExit = RunProcess(szIlAsm, szArgs, moduleDirectory);
 			if (iExit != 0 || !File.Exists(targetFileName))
 				return (int) ERRORS.ERR_UTILITY_ILASM_CRASH;
+			if (IsSigned(publicKey, snkFile))
+			{
+				string szSn = Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "sn.exe");
+				if (RunProcess(szSn, "-q -R \"" + targetFileName + "\" \"" + snkFile + "\"", moduleDirectory) != 0)
+					return (int) ERRORS.ERR_UTILITY_ILASM_CRASH;
+			}
 			return 1;
 		}
 

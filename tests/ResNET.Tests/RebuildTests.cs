@@ -1,7 +1,10 @@
+using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Resources;
+using System.Windows.Forms;
 using ResNET;
 using Xunit;
 
@@ -29,7 +32,8 @@ public class RebuildTests
 		return values;
 	}
 
-	static Assembly Rebuild(bool signed)
+	// Rebuilds the sample with the changed label and creates its form from the rebuilt module.
+	static string Rebuild(bool signed)
 	{
 		CResNET resNet = new CResNET();
 		LoadForUpdate(resNet, SampleModule.Assembly(signed));
@@ -43,25 +47,31 @@ public class RebuildTests
 		resNet.SetTargetFile(target);
 		Assert.True(resNet.RefreshApplicationFile("Sample.dll"));
 		Assert.Equal(signed, resNet.IsModuleSigned(target));
-		return Assembly.Load(File.ReadAllBytes(target));
+		Assembly rebuilt = Assembly.Load(File.ReadAllBytes(target));
+		using (Form form = (Form) Activator.CreateInstance(rebuilt.GetType("Sample.Form1")))
+		{
+			Assert.Equal("Ihr &Name:", form.Controls.Find("label1", true)[0].Text);
+			Assert.Equal("Fi&nd", form.Controls.Find("button1", true)[0].Text);
+		}
+		return target;
 	}
 
 	[Fact]
 	public void RebuildsTheAssemblyWithTheNewText()
 	{
-		Assembly rebuilt = Rebuild(false);
-		Hashtable values = Read(rebuilt.GetManifestResourceStream("Sample.Form1.resources"));
-		Assert.Equal("Ihr &Name:", values["label1.Text"]);
-		Assert.Equal("Fi&nd", values["button1.Text"]);
-		Assert.NotNull(rebuilt.GetType("Sample.Form1"));
+		Rebuild(false);
 	}
 
 	[Fact]
 	public void RebuildsASignedAssemblyWithTheMatchingKey()
 	{
-		Assembly rebuilt = Rebuild(true);
-		Assert.Equal("Ihr &Name:", Read(rebuilt.GetManifestResourceStream("Sample.Form1.resources"))["label1.Text"]);
-		Assert.NotEmpty(rebuilt.GetName().GetPublicKey());
+		string target = Rebuild(true);
+		Assert.NotEmpty(AssemblyName.GetAssemblyName(target).GetPublicKey());
+		using (Process sn = Process.Start(new ProcessStartInfo("mono", "/usr/lib/mono/4.5/sn.exe -q -vf " + target) { UseShellExecute = false }))
+		{
+			sn.WaitForExit();
+			Assert.Equal(0, sn.ExitCode);
+		}
 	}
 
 	[Fact]
