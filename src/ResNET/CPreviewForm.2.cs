@@ -48,6 +48,7 @@ namespace ResNET
 
 		private void InitializeComponent()
 		{
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.SystemColors.Window;
 			this.ClientSize = new System.Drawing.Size(768, 384);

@@ -1359,7 +1359,7 @@ namespace ResNET
 						string strConrolText = cControl.Text.ToLower();
 						for(int i=0;i<m_alAccelerators.Count;i++)
 						{
-							if(strConrolText.LastIndexOf((string)m_alAccelerators[i]) > 0)
+							if(strConrolText.LastIndexOf((string)m_alAccelerators[i]) >= 0)
 							{ 
 								cControl.AccessibleDescription = "DuplicateAccelerator"; 
 								cControl.Update();

@@ -93,6 +93,9 @@ public class PreviewTests : IDisposable
 	public void BuildsEveryControlAtItsPlace()
 	{
 		CPreviewForm preview = Open();
+		// Shown as the host shows it: the layout stays that of the resources.
+		preview.Parent.Show();
+		Application.DoEvents();
 		Control label = Find(preview, "label1");
 		Assert.Equal("groupBox1", label.Parent.Name);
 		Assert.Equal(new Point(8, 20), label.Location);
@@ -106,7 +109,6 @@ public class PreviewTests : IDisposable
 		special.strControlName = "textBox1";
 		resNet.GetUpdateControlInfoSpecial(ref special);
 		Assert.Equal(new[] { 240, 36 }, new[] { special.location.X, special.location.Y });
-		preview.Parent.Show();
 		Assert.True(preview.Visible);
 		Assert.True(label.Visible);
 		Assert.Equal(0, resNet.PreviewForm(null, 1, false, true));
@@ -181,6 +183,21 @@ public class PreviewTests : IDisposable
 	public void DuplicateKeysAndFontMetrics()
 	{
 		CPreviewForm preview = Open();
+		resNet.ShowDuplicateAccelerators(true);
+		Assert.Equal("DuplicateAccelerator", Find(preview, "label1").AccessibleDescription);
+		Assert.Equal("DuplicateAccelerator", Find(preview, "button1").AccessibleDescription);
+		Assert.Equal("", Find(preview, "tabPage1").AccessibleDescription);
+		// A key at the start of a text counts too.
+		SUpdateControl update = resNet.UpdateControlInitialize();
+		update.strControlName = "tabPage1";
+		update.strControlText = "&General";
+		resNet.UpdateControl(update, true);
+		update.strControlName = "label1";
+		update.strControlText = "&Quantity:";
+		resNet.UpdateControl(update, true);
+		update.strControlName = "button1";
+		update.strControlText = "&Quick wrap";
+		resNet.UpdateControl(update, true);
 		resNet.ShowDuplicateAccelerators(true);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "label1").AccessibleDescription);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "button1").AccessibleDescription);
