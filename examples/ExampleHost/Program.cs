@@ -63,7 +63,7 @@ static class Program
 	static int Set(string module, string resourceFile, string itemName, string text, string output)
 	{
 		CResNET resNet = new CResNET();
-		string[] files = resNet.InitialiseUpdateResources(ScratchCopy(module), Sdk, Scratch(), module.EndsWith(".resx"));
+		string[] files = resNet.InitialiseUpdateResources(ScratchCopy(module), Sdk, Scratch(), IsResourceFile(module));
 		if (files == null)
 			return Fail(resNet, "InitialiseUpdateResources");
 		int index = Array.IndexOf(files, resourceFile);
@@ -71,9 +71,11 @@ static class Program
 		if (index < 0 || !resNet.GetItem(ref item, itemName, index))
 			return Fail(resNet, "GetItem " + resourceFile + " " + itemName);
 		Console.WriteLine("{0}: \"{1}\" -> \"{2}\"", itemName, item.szString, text);
+		// UpdateItem finds the item by its resource name, which GetItem gives the form by another.
+		item.szIDName = itemName;
 		item.szString = text;
 		item.sFont.iFontUnit = -1;
-		if (!resNet.UpdateItem(item, false) || resNet.SaveResources(resourceFile, index) != 1)
+		if (!resNet.UpdateItem(item, item.ertType == 0) || resNet.SaveResources(resourceFile, index) != 1)
 			return Fail(resNet, "UpdateItem / SaveResources");
 		resNet.SetTargetFile(Path.GetFullPath(output));
 		bool done = IsResourceFile(module) ? resNet.RefreshResourceFile(Sdk) : resNet.RefreshApplicationFile(Path.GetFileName(module));
@@ -113,14 +115,15 @@ static class Program
 			if (msg == WM_NETCONTROLSELECTED)
 			{
 				SUpdateControl info = resNet.UpdateControlInitialize();
-				resNet.GetUpdateControlInfo(ref info, "");
+				string[] selected = resNet.GetSelectedControlNames();
+				resNet.GetUpdateControlInfo(ref info, selected.Length > 0 ? selected[0] : "");
 				if (wParam == 100)
 				{
 					Console.WriteLine("font of {0}: {1} {2}pt", info.strControlName, info.sFont.lfFaceName, info.sFont.lfWidth);
 					resNet.EndUpdateSendMessageFlag(1);
 				}
 				else
-					Console.WriteLine("selected {0}: {1},{2} {3}x{4}", string.Join(", ", resNet.GetSelectedControlNames()),
+					Console.WriteLine("selected {0}: {1},{2} {3}x{4}", string.Join(", ", selected),
 						info.location.X, info.location.Y, info.size.Width, info.size.Hight);
 			}
 			return IntPtr.Zero;
@@ -192,11 +195,13 @@ static class Program
 		return dir + "/";
 	}
 
-	// The host hands the library a copy: loading deletes the module from its folder.
+	// The host hands the library a copy: loading deletes the module from its folder. A module that
+	// does not exist is handed on as it is, for the library to report.
 	static string ScratchCopy(string module)
 	{
 		string copy = Scratch() + Path.GetFileName(module);
-		File.Copy(module, copy);
+		if (File.Exists(module))
+			File.Copy(module, copy);
 		return copy;
 	}
 }

@@ -13,7 +13,7 @@ public class RebuildTests
 {
 	static string[] LoadForUpdate(CResNET resNet, string module)
 	{
-		string[] files = resNet.InitialiseUpdateResources(module, SampleModule.Sdk, SampleModule.Scratch(), module.EndsWith(".resx"));
+		string[] files = resNet.InitialiseUpdateResources(module, SampleModule.Sdk, SampleModule.Scratch(), !module.EndsWith(".dll"));
 		Assert.NotNull(files);
 		SItems label = SampleModule.Item(resNet, "label1");
 		label.szString = "Ihr &Name:";
@@ -118,5 +118,25 @@ public class RebuildTests
 				values[entry.Key] = entry.Value;
 		Assert.Equal("Ihr &Name:", values["label1.Text"]);
 		Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(module)));
+	}
+
+	[Fact]
+	public void WritesAResourcesModuleBackWithANewTitle()
+	{
+		CResNET resNet = new CResNET();
+		string[] files = LoadForUpdate(resNet, SampleModule.Copy(SampleModule.Generated("Sample.Form1.resources")));
+		// GetItem names the form by its name; UpdateItem finds it by its resource name.
+		SItems form = SampleModule.Item(resNet, "$this");
+		form.szIDName = "$this";
+		form.szString = "Suchformular";
+		form.sFont.iFontUnit = -1;
+		Assert.True(resNet.UpdateItem(form, true));
+		Assert.Equal(1, resNet.SaveResources(files[0], 0));
+		string target = SampleModule.Scratch() + "Sample.Form1.de.resources";
+		resNet.SetTargetFile(target);
+		Assert.True(resNet.RefreshResourceFile(SampleModule.Sdk));
+		Hashtable values = Read(File.OpenRead(target));
+		Assert.Equal("Suchformular", values["$this.Text"]);
+		Assert.Equal("Ihr &Name:", values["label1.Text"]);
 	}
 }
