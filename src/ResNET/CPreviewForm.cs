@@ -279,6 +279,7 @@ namespace ResNET
 							else
 							{
 								m_sllControls.Add(newControl.Name, newControl);
+								newControl.Paint += new PaintEventHandler(ControlPaint);
 							}   
 						}
 						else if(item.m_SControl.iConrolType == (int)EResourceTypes.RT_RTOOLBAR_BUTTON)
@@ -1369,6 +1370,12 @@ namespace ResNET
 					} 
 				}
 			}	
+			// Mono's Refresh repaints only the form's direct children, so the scanned (nested)
+			// controls are invalidated for their frame to be drawn or dropped.
+			foreach(Control cScanned in m_sllControls.Values)
+			{
+				cScanned.Invalidate();
+			}
 			this.Refresh();
 		} 
 

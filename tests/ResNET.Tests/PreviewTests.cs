@@ -183,6 +183,8 @@ public class PreviewTests : IDisposable
 	public void DuplicateKeysAndFontMetrics()
 	{
 		CPreviewForm preview = Open();
+		preview.Parent.Show();
+		Application.DoEvents();
 		resNet.ShowDuplicateAccelerators(true);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "label1").AccessibleDescription);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "button1").AccessibleDescription);
@@ -202,6 +204,10 @@ public class PreviewTests : IDisposable
 		Assert.Equal("DuplicateAccelerator", Find(preview, "label1").AccessibleDescription);
 		Assert.Equal("DuplicateAccelerator", Find(preview, "button1").AccessibleDescription);
 		Assert.Equal("", Find(preview, "tabPage1").AccessibleDescription);
+		// A marked control gets a red frame while the display is on.
+		Assert.Equal(Color.Red.ToArgb(), TopLeftPixel(Find(preview, "button1")));
+		resNet.ShowDuplicateAccelerators(false);
+		Assert.NotEqual(Color.Red.ToArgb(), TopLeftPixel(Find(preview, "button1")));
 
 		SUpdateControl text = resNet.UpdateControlInitialize();
 		text.strControlName = "label1";
@@ -209,6 +215,18 @@ public class PreviewTests : IDisposable
 		Assert.True(size.Width > 20 && size.Hight > 5);
 		Assert.True(resNet.GetFontAcent("label1") > resNet.GetFontDescent("label1"));
 		Assert.Equal(0f, resNet.GetFontAcent("noSuchControl"));
+	}
+
+	// The control's top left pixel as the shown window has it.
+	static int TopLeftPixel(Control control)
+	{
+		Application.DoEvents();
+		using (Bitmap bitmap = new Bitmap(1, 1))
+		using (Graphics graphics = Graphics.FromImage(bitmap))
+		{
+			graphics.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, bitmap.Size);
+			return bitmap.GetPixel(0, 0).ToArgb();
+		}
 	}
 
 	[Fact]
