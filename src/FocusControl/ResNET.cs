@@ -58,7 +58,7 @@ namespace FocusControl
 
 		protected override void OnGotFocus(EventArgs e)
 		{
-			base.OnLostFocus(e);
+			base.OnGotFocus(e);
 			// Requires a non-null Parent.
 			this.Parent.Focus();
 		}

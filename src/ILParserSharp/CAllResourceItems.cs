@@ -99,6 +99,7 @@ namespace ILParserSharp
 			m_FileParser		= new CILFileParser();
 			m_arrResourceItems	= new ArrayList();
 			m_arrControlItems	= new ArrayList();
+			m_arrMenuMatrix     = new ArrayList();
 			m_arrArrayMatrix	= new ArrayList();
 		}
 
@@ -1280,16 +1281,19 @@ namespace ILParserSharp
 				}
 				else
 				{
-					((CResourceItem)m_arrResourceItems[1]).SetItemStyle(MAIN_LAST_ITEM);
-					((CResourceItem)m_arrResourceItems[1]).SetItemID(iNumberOfItems);
-					for (int i=2; i < m_arrResourceItems.Count-1; i++)
+					if (m_arrResourceItems.Count > 1)
 					{
-						iNumberOfItems++;
-						((CResourceItem)m_arrResourceItems[i]).SetItemStyle(0);
-						((CResourceItem)m_arrResourceItems[i]).SetItemID(iNumberOfItems);
+						((CResourceItem)m_arrResourceItems[1]).SetItemStyle(MAIN_LAST_ITEM);
+						((CResourceItem)m_arrResourceItems[1]).SetItemID(iNumberOfItems);
+						for (int i=2; i < m_arrResourceItems.Count-1; i++)
+						{
+							iNumberOfItems++;
+							((CResourceItem)m_arrResourceItems[i]).SetItemStyle(0);
+							((CResourceItem)m_arrResourceItems[i]).SetItemID(iNumberOfItems);
+						}
+						((CResourceItem)m_arrResourceItems[m_arrResourceItems.Count-1]).SetItemStyle(LAST_ITEM);
+						((CResourceItem)m_arrResourceItems[m_arrResourceItems.Count-1]).SetItemID(iNumberOfItems+1);
 					}
-					((CResourceItem)m_arrResourceItems[m_arrResourceItems.Count-1]).SetItemStyle(LAST_ITEM);
-					((CResourceItem)m_arrResourceItems[m_arrResourceItems.Count-1]).SetItemID(iNumberOfItems+1);
 					arrReturnList = m_arrResourceItems;
 					return false;
 				}

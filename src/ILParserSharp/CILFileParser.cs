@@ -225,7 +225,8 @@ namespace ILParserSharp
 					int ival = 0;
 					try 
 					{
-						ival = Convert.ToInt32(strRes);
+						// "ldc.i4.m1" pushes minus one.
+						ival = (strRes.TrimEnd() == "m1") ? -1 : Convert.ToInt32(strRes);
 					}
 					catch (Exception)
 					{
@@ -286,7 +287,8 @@ namespace ILParserSharp
 		}
 
 		/// <summary>
-		/// Walks back from before '::' to a '.' or index 0, so "NS.Form1::get_X()" gives "Form1".
+		/// Walks back from before '::' to a '.' or through index 0, so "NS.Form1::get_X()" and
+		/// "Form1::get_X()" both give "Form1".
 		/// </summary>
 		public bool GetFormName(string strLine, ref string strRet)
 		{
@@ -303,8 +305,9 @@ namespace ILParserSharp
 					cBuf = strLine[iStart];
 					iStart = iStart - 1;
 					iLen = iLen + 1;
-				}while(cBuf != '.' && (iStart != 0));
-				iLen = iLen - 1;
+				}while(cBuf != '.' && (iStart >= 0));
+				if (cBuf == '.')
+					iLen = iLen - 1;
 
 				strRet = strLine.Substring(iPos - iLen, iLen);
 				return true;
@@ -325,6 +328,10 @@ namespace ILParserSharp
 			int nRet = nCurrentPos;
 			do
 			{
+				// A previous line needs two breaks at or before nRet; with fewer, none is left.
+				int nBreak = m_strBuffer.LastIndexOf('\r', nRet);
+				if (nBreak <= 0 || m_strBuffer.LastIndexOf('\r', nBreak - 1) < 0)
+					break;
 				nRet = GetPreviousLineStart(nRet);
 				if (GetCurrentLine(nRet).Trim() == "{") 
 				{

@@ -158,7 +158,7 @@ namespace ResNET
 					}
 
 					// A tab page flagged with iActive 1 becomes its TabControl's selected tab.
-					if( m_sItems.m_SControl.iConrolType == CONTROL_TYPE_TABPAGE && m_sItems.iActive == 1)
+					if( tempControl != null && m_sItems.m_SControl.iConrolType == CONTROL_TYPE_TABPAGE && m_sItems.iActive == 1)
 					{
 						((TabControl)tempControl.Parent).SelectedTab = (TabPage)tempControl; 
 					}
@@ -179,15 +179,15 @@ namespace ResNET
 							}				
 
 							// SortedList rejects a duplicate key, so a clashing tab order is
-							// replaced by the current count; with keys 0 and 1 present, a second 1
-							// becomes 2.
+							// replaced by the one after the highest; with keys 1 and 2 present, a
+							// second 1 becomes 3.
 							try
 							{
 								SortedTest.Add(m_sItems.iTabOrder, tempControl);
 							}
 							catch(System.Exception)
 							{
-								m_sItems.iTabOrder = SortedTest.Count;
+								m_sItems.iTabOrder = (int) SortedTest.GetKey(SortedTest.Count - 1) + 1;
 								SortedTest.Add(m_sItems.iTabOrder, tempControl);
 							}
 

@@ -190,9 +190,10 @@ namespace ResNET
 			SortedList aControls = new SortedList();
 			SortedList sortControlFromDialog = new SortedList();
 			Control cControl = null;
-			// Clears the lists so a second call starts from an empty set, although m_sllControls,
-			// m_sortToolBarButtons and the tab-order keys are not reset here.
+			// Clears the lists so a second call starts from an empty set.
 			m_slAllCntrols.Clear();
+			m_sllControls.Clear();
+			m_sortToolBarButtons.Clear();
 
 			m_sortControl = new SortedList();
 			m_sortControlID = new SortedList();   
@@ -264,15 +265,15 @@ namespace ResNET
 								}
 
 								// SortedList.Add throws on a duplicate key, so a clashing tab
-								// order is replaced by the current count. For example, orders 0,0
-								// become 0,1.
+								// order is replaced by the one after the highest. For example,
+								// orders 0,0 become 0,1, and orders 1,1 become 1,2.
 								try  
 								{
 									aControls.Add(item.iTabOrder, newControl);
 								}
 								catch(Exception )
 								{
-									item.iTabOrder = aControls.Count;
+									item.iTabOrder = (int) aControls.GetKey(aControls.Count - 1) + 1;
 									aControls.Add(item.iTabOrder, newControl);
 								}
 							} 
@@ -304,12 +305,11 @@ namespace ResNET
 					}
 				}   
 
-				// Keeps only the first items, as many as controls were created, so sItems and the
-				// tracker's copy both match the controls built.
+				// Keeps only the items whose controls were created, so sItems and the tracker's
+				// copy both match the controls built.
 				if(m_slAllCntrols.Count < control.Length)
 				{
-					SItems[] sCopy = new SItems[m_slAllCntrols.Count];
-					Array.Copy(control, sCopy, m_slAllCntrols.Count);
+					SItems[] sCopy = Array.FindAll(control, delegate(SItems sItem) { return m_sortControl.ContainsKey(sItem.szIDName); });
 					control = new SItems[sCopy.Length];
 					sCopy.CopyTo(control,0);
 				}
@@ -562,7 +562,8 @@ namespace ResNET
 		/// <summary>
 		/// Needs at least three selected controls. The first pass grows cRect from the first
 		/// control to the span of all of them on the chosen axis. The second pass centres every
-		/// control that does not touch either end of that span.
+		/// control that does not touch either end of that span in its own slot, so that the
+		/// controls keep their order on the axis with equal gaps between them.
 		/// </summary>
 		private void LayoutEditorSpaceEvenly(int iSpaceType)
 		{
@@ -607,9 +608,33 @@ namespace ResNET
 				}
 			}
 
+			// The order on the axis is taken before any control moves, and the room that the
+			// span leaves beside the controls is shared out in equal gaps.
+			bool bHorizontal = (iSpaceType == (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL);
+			int[] aStarts = new int[m_SelectedControls.Count];
+			int[] aSizes = new int[m_SelectedControls.Count];
+			int iGap = bHorizontal ? cRect.Width : cRect.Height;
+			for(int i=0;i<aStarts.Length;i++)
+			{
+				Control cControl = ((CTracker)m_rectTrack.m_SelectedControls[m_SelectedControls.GetKey(i)]).GetTrackControl();
+				aStarts[i] = bHorizontal ? cControl.Left : cControl.Top;
+				aSizes[i] = bHorizontal ? cControl.Width : cControl.Height;
+				iGap -= aSizes[i];
+			}
+			iGap = iGap / (aStarts.Length - 1);
+
 			for(int i=0;i<m_SelectedControls.Count;i++)
 			{
 				Control cControl = ((CTracker)m_rectTrack.m_SelectedControls[m_SelectedControls.GetKey(i)]).GetTrackControl();
+				// The control's slot follows every control before it, each with its gap.
+				Rectangle rSlot = new Rectangle(cRect.Location, cControl.Size);
+				for(int j=0;j<aStarts.Length;j++)
+				{
+					if(aStarts[j] < aStarts[i] || (aStarts[j] == aStarts[i] && j < i))
+					{
+						rSlot.Offset(bHorizontal ? aSizes[j] + iGap : 0, bHorizontal ? 0 : aSizes[j] + iGap);
+					}
+				}
 				switch(iSpaceType)
 				{
 					case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL:
@@ -618,14 +643,14 @@ namespace ResNET
 						if(cControl.Left == cRect.Left || cControl.Right == cRect.Right)
 							break;
 
-						SpaceEvenlyControl(cControl, cRect, iSpaceType);
+						SpaceEvenlyControl(cControl, rSlot, iSpaceType);
 
 						break;
 					case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_VERTICAL: 
 						if(cControl.Top == cRect.Top || cControl.Bottom == cRect.Bottom)
 							break;
 
-						SpaceEvenlyControl(cControl, cRect, iSpaceType);
+						SpaceEvenlyControl(cControl, rSlot, iSpaceType);
 
 						break;
 				}
@@ -945,7 +970,7 @@ namespace ResNET
 							cFontControl = (Control)m_sortControl[strControlName]; 
 							if(sControlInfo.strControlName != "") 
 							{
-								cFontControl = (Control)m_SelectedControls[sControlInfo.strControlName];
+								cFontControl = ((CTracker)m_SelectedControls[sControlInfo.strControlName]).GetTrackControl();
 							}
 							// A tab control is reported through its selected page, so the page's
 							// geometry goes back to the host.
@@ -1133,7 +1158,8 @@ namespace ResNET
 				if(m_sllControls.Count > 0)
 				{
 					Control c = (Control)m_slAllCntrols[szControlName];
-					return FontClass.CalcAscent(c.Font, Graphics.FromHwnd(c.Handle));
+					using (Graphics g = Graphics.FromHwnd(c.Handle))
+						return FontClass.CalcAscent(c.Font, g);
 				}
 			}
 			catch(Exception )
@@ -1150,7 +1176,8 @@ namespace ResNET
 				if(m_sllControls.Count > 0)
 				{
 					Control c = (Control)m_slAllCntrols[szControlName];
-					return FontClass.CalcDescent(c.Font, Graphics.FromHwnd(c.Handle));
+					using (Graphics g = Graphics.FromHwnd(c.Handle))
+						return FontClass.CalcDescent(c.Font, g);
 				}
 			}
 			catch(Exception )
@@ -1161,7 +1188,7 @@ namespace ResNET
 		}
 
 		/// <summary>
-		/// The size is measured for the control's current Text and client rectangle, rounded to
+		/// The size is measured for szText in the control's font and client rectangle, rounded to
 		/// whole pixels. It stays 0x0 on any failure.
 		/// </summary>
 		public SSize GetFontTextSize(string szControlName, string szText)
@@ -1174,7 +1201,8 @@ namespace ResNET
 					FontClass fClass = new FontClass();
 					Control c = (Control)m_slAllCntrols[szControlName];  
 					Graphics g = Graphics.FromHwnd(c.Handle);
-					SizeF rTextSize = fClass.CalcTextSize(c.Font, g, c.Text, c.ClientRectangle, c.GetType().ToString());
+					SizeF rTextSize = fClass.CalcTextSize(c.Font, g, szText, c.ClientRectangle, c.GetType().ToString());
+					g.Dispose();
 					sTextSize.Width = System.Convert.ToInt32(rTextSize.Width);
 					sTextSize.Hight = System.Convert.ToInt32(rTextSize.Height);
 				}

@@ -197,7 +197,7 @@ namespace ResNET
 			{
 				return false;
 			}
-			bool breturn = System.Convert.ToBoolean(m_arrResourceTabControls.IndexOf(szText));
+			bool breturn = m_arrResourceTabControls.IndexOf(szText) >= 0;
 			return breturn;
 		}
 		/// <summary>
@@ -246,6 +246,7 @@ namespace ResNET
 									if (m_arrResourceMainMenus.Contains(((CResourceItem) m_arrResourceMenu[i]).GetItemName()))
 									{
 										m_arrResourceMenu.RemoveAt(i);
+										i--;
 									}
 								}
 							}

@@ -114,6 +114,7 @@ namespace ResNET
 				if ( m_pPreviewTemplate.SetEngine(this, aItemList, bCanChangeDialogBox) == false )
 				{
 					m_pPreviewTemplate.Dispose ( );
+					m_pPreviewTemplate				= null;
 					return 0;
 				}
 
@@ -239,6 +240,8 @@ namespace ResNET
 				// Convert.ToInt32 rounds to even, so 12.5 gives 12 and 13.5 gives 14.
 				size.Width								= Convert.ToInt32 ( sizeF.Width );
 				size.Hight								= Convert.ToInt32 ( sizeF.Height );
+				graph.Dispose ( );
+				control.Dispose ( );
 
 				return size;
 			}
@@ -999,6 +1002,7 @@ namespace ResNET
 				
 				// write memory stream
 				image.Save ( stream, image.RawFormat );
+				image.Dispose ( );
 
                 return stream.ToArray();
 			}
@@ -1074,6 +1078,7 @@ namespace ResNET
 				m_strSNKFile								= null;
 				FileStream			fileStream				= new FileStream ( strSNKFile, FileMode.Open, FileAccess.Read );
 				StrongNameKeyPair	keyPair					= new System.Reflection.StrongNameKeyPair ( fileStream );
+				fileStream.Close ( );
 				byte[]				szPublicKey				= keyPair.PublicKey;
 
 				bool				bMatch					= true;
@@ -1507,6 +1512,8 @@ namespace ResNET
 					sourceResFileInfo							= null;
 
 					m_iInternalError							= m_engine.ResGenConvert ( szSourceResFileName, m_szTargetFileName, m_szModuleDirectory, szResGenFilePath );
+					if ( m_iInternalError != 0 )
+						return false;
 				}
 				else if ( szExtension == ".resources" )
 				{
@@ -1592,10 +1599,13 @@ namespace ResNET
 			
 				if ( controlDesc != null )
 					controlDesc.SetValue ( controlDesc.ResourceName.GetType(), szValue );
+				else
+					return false;
 			}
 			catch ( Exception e)
 			{
 				MessageBox.Show ( e.Message );
+				return false;
 			}
 
 			return true;
@@ -1850,7 +1860,8 @@ namespace ResNET
 				else
 					szAssemblyName			= m_szWorkingDir + args.Name.Substring(0, iIndexOfComma) + ".dll";
 
-				return Assembly.LoadFrom(szAssemblyName);
+				if ( File.Exists ( szAssemblyName ) )
+					return Assembly.LoadFrom(szAssemblyName);
 			}
 
 			return null;
@@ -1940,7 +1951,7 @@ namespace ResNET
 									return null;
 							}
 
-							return alResourceFiles;
+							return m_alResourceFiles = alResourceFiles;
 						}
 						finally
 						{
@@ -2020,6 +2031,7 @@ namespace ResNET
 							// Only .resx and .resources streams are supported. Any other extension
 							// stops the whole load with error 106 and returns null.
 							m_iInternalError				= 106;
+							stream.Close ( );
 							return null;
 						}
 					
@@ -2150,7 +2162,6 @@ namespace ResNET
             CResourceDescriptor controlDescTypeName = (CResourceDescriptor)m_resHolder[item.iResHolderIndex].GetPropsCollection().Find(">>" + item.szIDName + ".Type", false);
 			if ( controlDescTypeName == null )
 			{
-				ResNETSettings						= null;
 				item.ertType						= 6;
 			}
 			else
@@ -2928,7 +2939,7 @@ namespace ResNET
 			}
 			catch (System.Exception)
 			{
-				
+				return false;
 			}
 
 			// The root form item becomes the only cache entry, which parents for the following
@@ -3463,7 +3474,8 @@ namespace ResNET
 							case (int) ToolStripItemType.LISTVIEW :
 							{
 								ControlCreate				= new ListView();
-								((ListView) ControlCreate).BorderStyle			= (BorderStyle) sItem.m_SControl.iBorderStyle;
+								if ( sItem.m_SControl.iBorderStyle > -1 )
+									((ListView) ControlCreate).BorderStyle			= (BorderStyle) sItem.m_SControl.iBorderStyle;
 								break;
 							}
 							case (int) ToolStripItemType.COMBOBOX :

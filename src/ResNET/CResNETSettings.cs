@@ -366,9 +366,9 @@ namespace ResNET
                     break;
                 case "Form":
                     // The flags occupy distinct bits, so their sum equals their OR: 0x80000000 +
-                    // 0xC00000 + 0x80000 + 0x20000 + 0x10000 = 0x80CB0000. WS_OVERLAPPED adds
-                    // nothing.
-                    lRetVal = (long) (StylesIndexControl.WS_OVERLAPPED + StylesIndexControl.WS_POPUP + StylesIndexControl.WS_CAPTION + StylesIndexControl.WS_SYSMENU + StylesIndexControl.WS_MINIMIZEBOX + StylesIndexControl.WS_MAXIMIZEBOX);
+                    // 0xC00000 + 0x80000 = 0x80C80000. WS_OVERLAPPED adds nothing; the box bits
+                    // follow the two parameters.
+                    lRetVal = (long) (StylesIndexControl.WS_OVERLAPPED + StylesIndexControl.WS_POPUP + StylesIndexControl.WS_CAPTION + StylesIndexControl.WS_SYSMENU);
 
                     if (bMaximize == true)
                         lRetVal |= (long) StylesIndexControl.WS_MAXIMIZEBOX;
@@ -789,13 +789,12 @@ namespace ResNET
         }
 
         /// <summary>
-        /// Reads a weight back by masking with 700 (0x2BC) and requiring all of those bits. 700
-        /// gives Bold, while 400 (0x190) masks to 0x90 and gives Regular.
+        /// Reads a weight back: 700 (bold) and heavier give Bold, while 400 gives Regular.
         /// </summary>
         public System.Drawing.FontStyle SetWeightFontProperty(long lFontStyle)
         {
             System.Drawing.FontStyle fsStyle  = FontStyle.Regular;
-            if ((lFontStyle & (long) StylesIndexFontWeight.FW_BOLD) == (long) StylesIndexFontWeight.FW_BOLD)
+            if (lFontStyle >= (long) StylesIndexFontWeight.FW_BOLD)
             {
                 fsStyle = FontStyle.Bold;
             }

@@ -51,7 +51,7 @@ namespace ResNET
 			int iTempHeight = 0;
 			int iTempMaxWidth = 0;
 			int iAddSpace = 0;
-			Size sizeSpace = new Size (0,0);
+			Size sizeSpace = gr.MeasureString(" ", font).ToSize();
 
 			for (i = 0; i < arrWords.Count; i++)
 			{
@@ -68,8 +68,6 @@ namespace ResNET
 					else
 					{
 						strTemp = strTemp + " " + (string)arrWords[i];
-						// The space width is never set and stays 0, so a gap between words adds
-						// nothing to the line width.
 						iTempWidth = iTempWidth + sizeSpace.Width;
 						iAddSpace = sizeSpace.Width;
 					}
@@ -269,18 +267,18 @@ namespace ResNET
 						sizeTemp.Height = sizeTempBound.Height;
 						sizeTemp.Width = sizeTempBound.Width;
 
-						if (bAscent || bDescent)
+						if (!bAscent || !bDescent)
 						{
 							float fDescent = CalcDescent(font, graphics);
 
 							// if top or bottom not used, shrink
-							if (bAscent)
+							if (!bAscent)
 							{
 								sizeTemp.Height = sizeTemp.Height - fDescent;
 							} 
 
 							// if top or bottom not used, shrink
-							if (bDescent)
+							if (!bDescent)
 							{	
 								sizeTemp.Height = sizeTemp.Height - fDescent; 
 							}
@@ -314,7 +312,10 @@ namespace ResNET
 			Size size = sizeNeeded.ToSize();
 
 			// An empty string measures to zero width or height, and a Bitmap cannot be created
-			// that size, so this throws.
+			// that size, so it has no ink to look for.
+			if (size.Width == 0 || size.Height == 0)
+				return;
+
 			Bitmap bmp = new Bitmap(size.Width,size.Height, graphics);
 
 			Graphics gr = System.Drawing.Graphics.FromImage(bmp);
@@ -370,6 +371,8 @@ namespace ResNET
 					}
 				}	
 			}		
+			gr.Dispose();
+			bmp.Dispose();
 		} 
 
 		/// <summary>
@@ -475,7 +478,8 @@ namespace ResNET
 				strLetter = (string)strMidText.Substring(nMidpos, nStartpos);							
 				sizeTemp = CalcTextSize(font, gr, strLetter);
 
-				if (sizeTemp.Width <= rect.Width)
+				// A single character that is still too wide takes a line of its own.
+				if (sizeTemp.Width <= rect.Width || nStartpos == 1)
 				{
 					nMidpos += strLetter.Length;
 					nStartpos = strMidText.Length - nMidpos;
@@ -494,8 +498,6 @@ namespace ResNET
 				}
 				else 
 				{
-					// If even one character is too wide, the length reaches 0, the loop ends, and
-					// the rest of the word is dropped.
 					nStartpos --;
 				}
 

@@ -117,10 +117,10 @@ namespace Track
 				{
 					m_bInvalidate = true;
 
-					// Left and top share a corner outside the control, offset by one track width
-					// and one track height.
-					m_Left.Location = 
+					// The top strip starts at the corner outside the control, offset by one track
+					// width and one track height; the left strip starts level with the control.
 					m_Top.Location = new Point (pLocation.X - m_iTrackWidth, pLocation.Y - m_iTrackHeight);
+					m_Left.Location = new Point (pLocation.X - m_iTrackWidth, pLocation.Y);
 
 					m_Top.Size = new Size(sSize.Width + 2*m_iTrackWidth, m_iTrackHeight);
 					if(!m_Top.Visible)

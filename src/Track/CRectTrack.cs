@@ -526,7 +526,7 @@ namespace Track
 					 {
 						  // Movable children get the SizeAll cursor; the form itself keeps the
 						  // default cursor.
-						  m_TrackControl.Cursor = (!m_bControlTracker && m_TrackControl.Parent != null) ? Cursors.SizeAll : Cursors.Default;
+						  m_TrackControl.Cursor = (m_bControlTracker && m_TrackControl.Parent != null) ? Cursors.SizeAll : Cursors.Default;
 						  if (!IsParent(m_TrackControl))
 						  {
 								m_TrackControl.Cursor = Cursors.SizeAll;

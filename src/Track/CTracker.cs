@@ -1421,6 +1421,8 @@ namespace Track
 				oBrush = (bTrack) ? blkBrush : greyBrush ;
 				g.FillRectangle(oBrush,rcMid);
 			}//EndIf
+			blkBrush.Dispose();
+			greyBrush.Dispose();
 		}//EndMethod DrawTracker
 	}//EndClass CTracker
 }//EndNameSpace

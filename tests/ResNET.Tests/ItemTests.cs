@@ -40,6 +40,8 @@ public class ItemTests
 		Assert.Equal(480, form.m_SDialog.size.Width);
 		Assert.Equal(new[] { 240, 230, 220 }, new[] { form.sBkColor.iRColor, form.sBkColor.iGColor, form.sBkColor.iBColor });
 		Assert.Equal(-1, form.sFkColor.iRColor);
+		// The form has no maximize box and keeps its minimize box.
+		Assert.Equal(0x20000, form.lControlStyles & 0x30000);
 
 		SItems label = SampleModule.Item(resNet, "label1");
 		Assert.Equal(1, label.ertType);
@@ -87,6 +89,21 @@ public class ItemTests
 		Assert.False(string.IsNullOrEmpty(font.lfFaceName));
 	}
 
+	// The reader of the disassembled code that the items rest on.
+	[Fact]
+	public void ReadsNamesConstantsAndScopesOfTheCode()
+	{
+		ILParserSharp.CILFileParser parser = new ILParserSharp.CILFileParser("x\r\n  ldc.i4.m1\r\n  ret\r\n");
+		string name = "";
+		Assert.True(parser.GetFormName("Form1::get_menuItem1()", ref name));
+		Assert.Equal("Form1", name);
+		int value = 0;
+		Assert.True(parser.GetLdci4UniConstant("IL_0001:  ldc.i4.m1", ref value));
+		Assert.Equal(-1, value);
+		// No line before holds a scope's opening brace.
+		Assert.Equal(-1, parser.GetScopeStart(18));
+	}
+
 	[Fact]
 	public void UnknownItemsAndIndexesFail()
 	{
@@ -127,6 +144,10 @@ public class ItemTests
 		text.sFont.iFontUnit = -1;
 		Assert.True(resNet.UpdateItem(text, false));
 		Assert.Equal("Hallo", SampleModule.Item(resNet, "MessageText").szString);
+		// An item without a type entry takes a font too.
+		text.sFont = label.sFont;
+		text.sFont.iFontUnit = 0;
+		Assert.True(resNet.UpdateItem(text, false));
 
 		Assert.Equal(1, resNet.SaveResources("Saved.resources", 0));
 		Hashtable values = ReadSaved(resNet);

@@ -16,7 +16,7 @@ public class PreviewTests : IDisposable
 	static extern void RegisterWindowProc(WindowProc proc);
 
 	static readonly string[] Names = { "$this", "toolBar1", "toolBarButton1", "groupBox1", "label1", "button1", "button2",
-		"textBox1", "checkBox1", "radioButton1", "comboBox1", "listBox1", "tabControl1", "tabPage1", "tabPage2", "pictureBox1" };
+		"textBox1", "checkBox1", "radioButton1", "comboBox1", "listBox1", "tabControl1", "tabPage1", "tabPage2", "pictureBox1", "listView1" };
 
 	readonly CResNET resNet = SampleModule.Load();
 	readonly Form host = new Form();
@@ -64,6 +64,33 @@ public class PreviewTests : IDisposable
 				items[i].szParent = items[0].szIDName;
 		}
 		return items;
+	}
+
+	// Every top-level control at tab order 1.
+	static SItems[] SameTabOrder(SItems[] items)
+	{
+		for (int i = 1; i < items.Length; i++)
+			if (items[i].szParent == items[0].szIDName)
+				items[i].iTabOrder = 1;
+		return items;
+	}
+
+	// Closes the error boxes that the library shows, so that a failing step returns.
+	static Timer CloseErrorBoxes()
+	{
+		Timer timer = new Timer();
+		timer.Interval = 100;
+		timer.Tick += delegate
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form.GetType().Name == "MessageBoxForm")
+				{
+					form.Close();
+					return;
+				}
+		};
+		timer.Start();
+		return timer;
 	}
 
 	CPreviewForm Open()
@@ -115,6 +142,17 @@ public class PreviewTests : IDisposable
 	}
 
 	[Fact]
+	public void BuildsControlsOfOneTabOrderAndWithoutABorderStyle()
+	{
+		SItems[] items = SameTabOrder(Items());
+		items[items.Length - 1].m_SControl.iBorderStyle = -1;
+		using (CloseErrorBoxes())
+			Assert.NotEqual(0, resNet.PreviewForm(items, host.Handle.ToInt32(), false, true));
+		// The list view comes after a toolbar button, which makes no control of its own.
+		Assert.Equal(12u, Info("listView1").uInheritedInfo);
+	}
+
+	[Fact]
 	public void UpdateControlChangesTheControl()
 	{
 		CPreviewForm preview = Open();
@@ -154,11 +192,15 @@ public class PreviewTests : IDisposable
 		for (int i = 0; i < 25; i++)
 			resNet.KeyControlMove((int) Keys.Up);
 		Assert.Equal(new[] { 8, 1 }, new[] { Info("label1").location.X, Info("label1").location.Y });
+		// The selected control is reported by its name.
+		select.strControlName = "label1";
+		resNet.GetUpdateControlInfo(ref select, "");
+		Assert.Equal(1, select.location.Y);
 		Assert.True(messages.Contains("1025:0"));
 	}
 
 	[Fact]
-	public void AlignsAndSizesTwoSelectedControls()
+	public void AlignsSizesAndSpacesSelectedControls()
 	{
 		CPreviewForm preview = Open();
 		SUpdateControl select = resNet.UpdateControlInitialize();
@@ -177,6 +219,17 @@ public class PreviewTests : IDisposable
 		resNet.SetControlAlignment(sCONTROL_ALIGNMENT.CENTER_HORIZONTAL);
 		Control box = Find(preview, "checkBox1");
 		Assert.Equal(preview.ClientSize.Width / 2 - box.Width / 2, box.Left);
+
+		// Four controls spaced evenly keep their order with equal gaps: 36+20, 72+24, 112+24, 152.
+		resNet.SetControlKeyStatus(true);
+		foreach (string name in new[] { "radioButton1", "listBox1" })
+		{
+			select.strControlName = name;
+			resNet.UpdateControl(select, false);
+		}
+		resNet.SetControlKeyStatus(false);
+		resNet.SetControlAlignment(sCONTROL_ALIGNMENT.SPACEEVENLY_VERTICAL);
+		Assert.Equal(new[] { 72, 112 }, new[] { Find(preview, "checkBox1").Top, Find(preview, "radioButton1").Top });
 	}
 
 	[Fact]
@@ -211,10 +264,17 @@ public class PreviewTests : IDisposable
 
 		SUpdateControl text = resNet.UpdateControlInitialize();
 		text.strControlName = "label1";
+		text.strControlText = "Your &name:";
 		SSize size = resNet.GetFontTextSize(text);
 		Assert.True(size.Width > 20 && size.Hight > 5);
 		Assert.True(resNet.GetFontAcent("label1") > resNet.GetFontDescent("label1"));
 		Assert.Equal(0f, resNet.GetFontAcent("noSuchControl"));
+		// The given text wraps in the 100 pixel label with its spaces, a double one too. Lines
+		// with no tall or low glyphs measure lower than lines with them.
+		text.strControlText = "a a a a a a  a a a a a a a";
+		SSize plain = resNet.GetFontTextSize(text);
+		text.strControlText = "T a a a a a a a a a a a a a a a a a a g";
+		Assert.True(plain.Width <= 100 && plain.Hight < resNet.GetFontTextSize(text).Hight);
 	}
 
 	// The control's top left pixel as the shown window has it.
@@ -253,6 +313,14 @@ public class PreviewTests : IDisposable
 		Raise(button, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 13, 27, 0));
 		Assert.Equal(new[] { 0, 0 }, new[] { button.Left % 10, button.Top % 10 });
 		Assert.NotEqual(new Point(place.X - 20, place.Y - 14), button.Location);
+
+		// A band dragged in the group box has its side strips level with each other.
+		Control group = Find(preview, "groupBox1");
+		Raise(group, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, 50, 0));
+		Raise(group, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 30, 60, 0));
+		Raise(group, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 60, 70, 0));
+		Control left = Find(group, "Left"), right = Find(group, "Right");
+		Assert.Equal(new[] { left.Top, left.Bottom }, new[] { right.Top, right.Bottom });
 	}
 
 	static void Raise(Control control, string method, MouseEventArgs e)
@@ -276,17 +344,22 @@ public class PreviewTests : IDisposable
 	{
 		Timer timer = new Timer();
 		timer.Interval = 300;
+		int built = -1;
 		timer.Tick += delegate
 		{
-			timer.Stop();
-			Form shown = Form.ActiveForm;
 			foreach (Form form in Application.OpenForms)
-				if (form is CPreviewTestForm)
-					shown = form;
-			Assert.IsType<CPreviewTestForm>(shown);
-			shown.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shown, new object[] { new KeyEventArgs(Keys.Escape) });
+				if (form is CPreviewTestForm && form.Visible)
+				{
+					timer.Stop();
+					built = form.Controls.Find("listView1", true).Length;
+					form.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(Keys.Escape) });
+					return;
+				}
 		};
 		timer.Start();
-		Assert.NotEqual(0, resNet.PreviewTestForm(Items()));
+		// All of the form is built although its top-level controls share one tab order.
+		using (CloseErrorBoxes())
+			Assert.NotEqual(0, resNet.PreviewTestForm(SameTabOrder(Items())));
+		Assert.Equal(1, built);
 	}
 }

@@ -111,6 +111,10 @@ public class RebuildTests
 		LoadForUpdate(resNet, module);
 		string target = SampleModule.Scratch() + "Form1.de.resx";
 		resNet.SetTargetFile(target);
+		// Without ResGen beside the tools the module is not written, and its files stay.
+		string noResGen = SampleModule.Scratch() + "ildasm";
+		File.WriteAllText(noResGen, "");
+		Assert.False(resNet.RefreshResourceFile(noResGen));
 		Assert.True(resNet.RefreshResourceFile(SampleModule.Sdk));
 		Hashtable values = new Hashtable();
 		using (ResXResourceReader reader = new ResXResourceReader(target))

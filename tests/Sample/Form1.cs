@@ -288,6 +288,7 @@ namespace Sample
 				this.textBox1,
 				this.button2,
 				this.toolBar1});
+			this.MaximizeBox = false;
 			this.Menu = this.mainMenu1;
 			this.Name = "Form1";
 			this.Text = resources.GetString("$this.Text");
