@@ -227,7 +227,7 @@ namespace ResNET
 						Control newControl = null; 
 						// Picture controls get the image from pictureBox1, a single border and
 						// stretching, so an empty picture still shows its bounds.
-						if(item.m_SControl.iConrolType == (int)EResourceTypes.RT_RDIALOG_PICTURE_CONTROL)
+						if(item.m_SControl.iConrolType == (int)typControl.PICTURE)
 						{
 							newControl = engine.CreateObject(item, cControl, true);
 
@@ -283,7 +283,7 @@ namespace ResNET
 								newControl.Paint += new PaintEventHandler(ControlPaint);
 							}   
 						}
-						else if(item.m_SControl.iConrolType == (int)EResourceTypes.RT_RTOOLBAR_BUTTON)
+						else if(item.m_SControl.iConrolType == (int)typControl.TOOLBARBUTTON)
 						{
 							// No control is created for a toolbar button; the button's ID is
 							// recorded against its parent so UpdateControl can find it later.

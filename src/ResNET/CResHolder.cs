@@ -1402,9 +1402,9 @@ namespace ResNET
 			lAppearance = 0;
 			if (res != null)
 			{
-				// Type 8 takes the TabAppearance number as is. Other types are mapped from the
-				// value's name through SetFlatStyle.
-				if (iType == 8)
+				// A tab control takes the TabAppearance number as is. Other types are mapped from
+				// the value's name through SetFlatStyle.
+				if (iType == (int) eResTyp.TABCONTROL)
 				{
 					lAppearance = (long) ((TabAppearance) res.ResourceValue);
 				}

@@ -2415,10 +2415,10 @@ namespace ResNET
 				string						strResourceName		= "";
 				m_resHolder [ iResourceIndex ].GetResourceName ( szResourceName, ref strResourceName );
 				// get foregound colour
-				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( strResourceName, (int) SourceResourceDataType.A, ref item.sFkColor );
+				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( strResourceName, CAllResourceItems.FORECOLOR_INPUT_TYPE, ref item.sFkColor );
 			}
 			else
-				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( szResourceName, (int) SourceResourceDataType.A, ref item.sFkColor );
+				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( szResourceName, CAllResourceItems.FORECOLOR_INPUT_TYPE, ref item.sFkColor );
 
 			// update fore colour
 			if ( item.sFkColor.iRColor == -1 && item.sFkColor.iGColor == -1 && item.sFkColor.iBColor == -1 &&
@@ -2445,10 +2445,10 @@ namespace ResNET
 				string						strResourceName		= "";
 				m_resHolder [ iResourceIndex ].GetResourceName ( szResourceName, ref strResourceName );
 				// get background colour
-				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( strResourceName, (int) SourceResourceDataType.B, ref item.sBkColor );
+				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( strResourceName, CAllResourceItems.BACKCOLOR_INPUT_TYPE, ref item.sBkColor );
 			}
 			else
-				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( szResourceName, (int) SourceResourceDataType.B, ref item.sBkColor );
+				m_resHolder [ iResourceIndex ].GetResourceRGBColor ( szResourceName, CAllResourceItems.BACKCOLOR_INPUT_TYPE, ref item.sBkColor );
 
 			// update back colour
 			if ( item.sBkColor.iRColor == -1 && item.sBkColor.iGColor == -1 && item.sBkColor.iBColor == -1 &&
@@ -2468,7 +2468,7 @@ namespace ResNET
 				item.sBkColor.iBColor				= itemParent.sBkColor.iBColor;
 			}
 
-			m_resHolder [ iResourceIndex ].GetResourceRGBColor ( szResourceName, (int) SourceResourceDataType.C, ref item.sLinkColor );
+			m_resHolder [ iResourceIndex ].GetResourceRGBColor ( szResourceName, CAllResourceItems.LINKCOLOR_INPUT_TYPE, ref item.sLinkColor );
 			// A link colour missing from the resources defaults to RGB 0,0,255.
 			if ( item.sLinkColor.iRColor == -1 && item.sLinkColor.iGColor == -1 && item.sLinkColor.iBColor == -1 )
 			{
@@ -2503,14 +2503,14 @@ namespace ResNET
 				// extract the "correct" name from the resource control data
 				CResourceDescriptor	controlDescName		= ( CResourceDescriptor ) m_resHolder [ iResourceIndex ].GetPropsCollection ( ) . Find (  ">>" + szResourceName + ".Name", false );
 				// The ">>name.Name" entry marks a designer-serialized component. Without it, only
-				// a System.String value is accepted, and it is reported as an alien item whose id
+				// a System.String value is accepted, and it is reported as a string item whose id
 				// is prefixed with "<holder>.". UpdateItem later removes that prefix.
 				if ( controlDescName == null )
 				{
 					CResourceDescriptor	resDesc				= ( CResourceDescriptor ) m_resHolder [ iResourceIndex ].GetPropsCollection ( ) . Find (szResourceName, false);
 					if ( resDesc != null && resDesc.PropertyType.ToString ( ) == "System.String" )
 					{
-						item.ertType						= (int) SourceResourceSharedType.alien;
+						item.ertType						= (int) eResTyp.STRING;
 						item.szType							= resDesc.ResourceValue.GetType().ToString();
 						item.szString						= resDesc.ResourceValue.ToString();
 						item.szIDName						= m_resHolder [ iResourceIndex ].GetResHolderName() + CHAR_SEPARATOR + item.szIDName ;
@@ -2566,7 +2566,7 @@ namespace ResNET
 					if ( i <= 0 )
 					{
 						// normal update
-						item.ertType						= (int) SourceResourceSharedType.alien;
+						item.ertType						= (int) eResTyp.STRING;
 						item.szType							= controlDescTypeName.ResourceValue.GetType().ToString();
 						item.szString						= controlDescTypeName.ResourceValue.ToString();
 						return true;
@@ -2717,7 +2717,7 @@ namespace ResNET
 							}
 							case "System.Windows.Forms.Form" :
 							{
-								item.ertType				= (int) SourceResourceSharedType.dialogBox;
+								item.ertType				= (int) eResTyp.DIALOG;
 								SetControlColor ( ref item, ref mid_item, szResourceName, item.szType, iResourceIndex );
 								// use original name for filename, not name as change by developer, extra data
 								m_resHolder [ iResourceIndex ].GetResourceName ( szResourceName, ref item.szIDName );
@@ -2745,7 +2745,7 @@ namespace ResNET
 							}
 							case "System.Windows.Forms.ToolBar" :
 							{
-								item.ertType				= (int) SourceResourceSharedType.toolBar;
+								item.ertType				= (int) eResTyp.TOOLBAR;
 								m_resHolder [ iResourceIndex ].GetResourceSize ( szResourceName, ref item.m_SToolBar.size.Width, ref item.m_SToolBar.size.Hight, ref item.bSizePresent );
 								m_resHolder [ iResourceIndex ].GetResourceLocation ( szResourceName, ref item.m_SToolBar.point.X, ref item.m_SToolBar.point.Y, ref item.bPosPresent );
 								m_resHolder [ iResourceIndex ].GetResourceButtonSize ( szResourceName, ref item.m_SToolBar.sizeButton.Width, ref item.m_SToolBar.sizeButton.Hight );
@@ -2770,14 +2770,14 @@ namespace ResNET
 									item.sFont.lfFaceName			= mid_item.sFont.lfFaceName;
 								}
 								// tool bar
-								m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SToolBar.lAppearance, (int) SourceResourceSharedType.toolBar );
+								m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SToolBar.lAppearance, (int) eResTyp.TOOLBAR );
 								break;
 							}
 							case "System.Windows.Forms.TabControl" :
 							{
-								item.ertType					= (int) SourceResourceSharedType.tabControl;
+								item.ertType					= (int) eResTyp.TABCONTROL;
 								SetControlColor ( ref item, ref mid_item, szResourceName, item.szType, iResourceIndex );
-								m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_STabControl.lAppearance, (int) SourceResourceSharedType.tabControl );
+								m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_STabControl.lAppearance, (int) eResTyp.TABCONTROL );
 								m_resHolder [ iResourceIndex ].GetResourceSize ( szResourceName, ref item.m_STabControl.size.Width, ref item.m_STabControl.size.Hight, ref item.bSizePresent );
 								m_resHolder [ iResourceIndex ].GetResourceLocation ( szResourceName, ref item.m_STabControl.point.X, ref item.m_STabControl.point.Y, ref item.bPosPresent );
 								m_resHolder [ iResourceIndex ].GetResourceShowToolTips ( szResourceName, ref item.m_STabControl.bShowToolTips );
@@ -2826,7 +2826,7 @@ namespace ResNET
 							case "System.Windows.Forms.TrackBar" :
 							default :
 							{
-								item.ertType				= (int) SourceResourceSharedType.userControl;
+								item.ertType				= (int) eResTyp.CONTROL;
 								SetControlColor ( ref item, ref mid_item, szResourceName, item.szType, iResourceIndex );
 								item.m_SControl.iConrolType		= ResNETSettings.SetControlType(item.szType);
 								m_resHolder [ iResourceIndex ].GetResourceSize ( szResourceName, ref item.m_SControl.size.Width, ref item.m_SControl.size.Hight, ref item.bSizePresent );
@@ -2895,13 +2895,13 @@ namespace ResNET
 									case "System.Windows.Forms.CheckBox" :
 									{
 										m_resHolder [ iResourceIndex ].GetResourceCheckAlign ( szResourceName, ref item.m_SControl.sCheckBox.lCheckAlignment );
-										m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SControl.sCheckBox.lAppearance, (int) SourceResourceSharedType.userControl );
+										m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SControl.sCheckBox.lAppearance, (int) eResTyp.CONTROL );
 										break;
 									}
 									case "System.Windows.Forms.RadioButton" :
 									{
 										m_resHolder [ iResourceIndex ].GetResourceCheckAlign ( szResourceName, ref item.m_SControl.sRadioButton.lCheckAlignment );
-										m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SControl.sRadioButton.lAppearance, (int) SourceResourceSharedType.userControl );
+										m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SControl.sRadioButton.lAppearance, (int) eResTyp.CONTROL );
 										break;
 									}
 									case "System.Windows.Forms.ComboBox" :
@@ -3050,7 +3050,7 @@ namespace ResNET
 			}
 
 			// Toolbar buttons have no Anchor property, so their anchor is not written.
-			if ( item.m_SControl.iConrolType != (int) ToolStripItemType.TOOLBARBUTTON)
+			if ( item.m_SControl.iConrolType != (int) typControl.TOOLBARBUTTON)
 			{
 				CResourceDescriptor	propAnchor			= ( CResourceDescriptor ) m_resHolder [ item.iResHolderIndex ].GetPropsCollection ( ) . Find ( item.szIDName + ".Anchor", false );
 				if ( propAnchor != null )
@@ -3061,13 +3061,13 @@ namespace ResNET
 			}
 			
 			// text alignment
-			if ( ( item.m_SControl.lTextAlignment > 0 && item.ertType == (int) SourceResourceSharedType.userControl ) || item.m_SControl.iConrolType == (int) ToolStripItemType.TOOLBARBUTTON)
+			if ( ( item.m_SControl.lTextAlignment > 0 && item.ertType == (int) eResTyp.CONTROL ) || item.m_SControl.iConrolType == (int) typControl.TOOLBARBUTTON)
 			{
 				CResourceDescriptor	resRightToLeft					= ( CResourceDescriptor ) m_resHolder [ item.iResHolderIndex ].GetPropsCollection ( ) . Find ( item.szIDName + ".TextAlign", false );
 				switch ( item.m_SControl.iConrolType )
 				{
-					case (int) ToolStripItemType.TEXTBOX :
-					case (int) ToolStripItemType.DOMAINUPDOWN :
+					case (int) typControl.EDIT :
+					case (int) typControl.SPINBUTTON :
 					{
 						if ( resRightToLeft != null )
 						{
@@ -3076,7 +3076,7 @@ namespace ResNET
 						}
 						break;
 					}
-					case (int) ToolStripItemType.TOOLBARBUTTON :
+					case (int) typControl.TOOLBARBUTTON :
 					{
 						if ( resRightToLeft != null )
 						{
@@ -3118,7 +3118,7 @@ namespace ResNET
 
 				// Menu array data is loaded only when at least one menu item exists.
 				if ( iCount > 0 )
-					m_resHolder [ iIndex ].LoadResoruceArrayItem ( (int) SourceResourceItemType.Menu );
+					m_resHolder [ iIndex ].LoadResoruceArrayItem ( (int) CResHolder.RES_ITEMS.MENU );
 
 			}
 		}
@@ -3331,18 +3331,18 @@ namespace ResNET
 			{
 				switch ( sItem.ertType )
 				{
-					case (int) SourceResourceSharedType.userControl :
+					case (int) eResTyp.CONTROL :
 					{
 						switch ( sItem.m_SControl.iConrolType )
 						{
-							case (int) ToolStripItemType.LINKLABEL :
-							// Type 21 is created as a LinkLabel like LINKLABEL. Only type 21 later
-							// receives the stored LinkColor, while LINKLABEL is given a
+							case (int) typControl.UNKNOWN :
+							// An unknown type is created as a LinkLabel like LINKLABEL. Only LINKLABEL
+							// later receives the stored LinkColor, while UNKNOWN is given a
 							// FixedSingle border.
-							case 21 :
-							case (int) ToolStripItemType.LABEL :
+							case (int) typControl.LINKLABEL :
+							case (int) typControl.STATIC :
 							{
-								if ( sItem.m_SControl.iConrolType == (int) ToolStripItemType.LABEL )
+								if ( sItem.m_SControl.iConrolType == (int) typControl.STATIC )
 								{
 									ControlCreate			= new Label();
 									// text alignment
@@ -3371,7 +3371,7 @@ namespace ResNET
 								}
 								break;
 							}
-							case (int) ToolStripItemType.BUTTON :
+							case (int) typControl.BUTTON :
 							{
 								ControlCreate			= new Button();
 								// flat style
@@ -3383,7 +3383,7 @@ namespace ResNET
 								
 								break;
 							}
-							case (int) ToolStripItemType.DOMAINUPDOWN :
+							case (int) typControl.SPINBUTTON :
 							{
 								ControlCreate			= new FocusControl.CDomainUpDownNET();
 								// text alignment
@@ -3397,7 +3397,7 @@ namespace ResNET
 									((FocusControl.CDomainUpDownNET) ControlCreate).BorderStyle		= (BorderStyle) sItem.m_SControl.iBorderStyle;
 								break;
 							}
-							case (int) ToolStripItemType.RADIOBUTTON :
+							case (int) typControl.RADIOBUTTON :
 							{
 								ControlCreate			= new RadioButton();
 								// text alignment
@@ -3415,7 +3415,7 @@ namespace ResNET
 								((RadioButton) ControlCreate).AutoCheck	= false;
 								break;
 							}
-							case (int) ToolStripItemType.CHECKBOX :
+							case (int) typControl.CHECKBOX :
 							{
 								ControlCreate			= new CheckBox();
 								// text alignment
@@ -3433,12 +3433,12 @@ namespace ResNET
 								((CheckBox) ControlCreate).AutoCheck	= false;
 								break;
 							}
-							case (int) ToolStripItemType.TABPAGE :
+							case (int) typControl.TABCONTROLPAGE :
 							{
 								ControlCreate			= new TabPage ( );
 								break;
 							}
-							case (int) ToolStripItemType.TEXTBOX :
+							case (int) typControl.EDIT :
 							{
 								ControlCreate			= new FocusControl.CTextBoxNET();
 								// text alignment
@@ -3461,7 +3461,7 @@ namespace ResNET
 									((TextBoxBase) ControlCreate).BorderStyle			= (BorderStyle) sItem.m_SControl.iBorderStyle;
 								break;
 							}
-							case (int) ToolStripItemType.LISTBOX :
+							case (int) typControl.LISTBOX :
 							{
 								ControlCreate			= new ListBox();
 								((ListBox) ControlCreate).HorizontalScrollbar	= sItem.m_SControl.sListBox.bHorizontalScrollbar;
@@ -3471,14 +3471,14 @@ namespace ResNET
 								((ListBox) ControlCreate).IntegralHeight	= false;
 								break;
 							}
-							case (int) ToolStripItemType.LISTVIEW :
+							case (int) typControl.LISTVIEW :
 							{
 								ControlCreate				= new ListView();
 								if ( sItem.m_SControl.iBorderStyle > -1 )
 									((ListView) ControlCreate).BorderStyle			= (BorderStyle) sItem.m_SControl.iBorderStyle;
 								break;
 							}
-							case (int) ToolStripItemType.COMBOBOX :
+							case (int) typControl.COMBOBOX :
 							{
 								ControlCreate			= new FocusControl.CComboBoxResNET();
 								// we can only have three options
@@ -3488,7 +3488,7 @@ namespace ResNET
 									((FocusControl.CComboBoxResNET) ControlCreate).DropDownStyle		= ComboBoxStyle.DropDownList;
 								break;
 							}
-							case (int) ToolStripItemType.GROUPBOX :
+							case (int) typControl.GROUPBOX :
 							{
 								ControlCreate			= new GroupBox ( );
 								// flat style
@@ -3496,7 +3496,7 @@ namespace ResNET
 									((GroupBox) ControlCreate).FlatStyle			= ResNETSettings.GetFlatStyle(sItem.m_SControl.lFlatStyle);
 								break;
 							}
-							case (int) ToolStripItemType.TOOLBARBUTTON :
+							case (int) typControl.TOOLBARBUTTON :
 							{
 								// A toolbar button is not a Control. It is added to the parent
 								// ToolBar's Buttons collection, tagged with its id, and null is
@@ -3524,7 +3524,7 @@ namespace ResNET
 								}
 								break;
 							}
-							case (int) ToolStripItemType.TRACKBAR :
+							case (int) typControl.TRACKBAR :
 							{
 								ControlCreate			= new TrackBar ( );
 								if ( sItem.m_SControl.sTrackBar.iOrientation == (int) Orientation.Horizontal )
@@ -3533,22 +3533,22 @@ namespace ResNET
 									((TrackBar) ControlCreate).Orientation		= Orientation.Vertical;
 								break;
 							}
-							case (int) ToolStripItemType.STATUSBAR :
+							case (int) typControl.STATUSBAR :
 							{
 								ControlCreate			= new StatusBar ( );
 								break;
 							}
-							case (int) ToolStripItemType.DATAGRID :
+							case (int) typControl.DATAGRID :
 							{
 								ControlCreate			= new DataGrid ( );
 								break;
 							}
-							case (int) ToolStripItemType.PROGRESSBAR :
+							case (int) typControl.PROGRESSBAR :
 							{
 								ControlCreate			= new ProgressBar ( );
 								break;
 							}
-							case (int) ToolStripItemType.SCROLLBAR :
+							case (int) typControl.SCROLLBAR :
 							{
 								// lControlStyles 0 means vertical, and any other value means
 								// horizontal.
@@ -3559,7 +3559,7 @@ namespace ResNET
 
 								break;
 							}
-							case (int) ToolStripItemType.PANEL :
+							case (int) typControl.PANEL :
 							{
 								ControlCreate			= new Panel ( );
 								if ( sItem.m_SControl.iBorderStyle > -1 )
@@ -3574,7 +3574,7 @@ namespace ResNET
 
 								break;
 							}
-							case (int) ToolStripItemType.PICTUREBOX :
+							case (int) typControl.PICTURE :
 							{
 								ControlCreate			= new PictureBox ( );
 								break;
@@ -3582,7 +3582,7 @@ namespace ResNET
 						}
 						break;
 					}
-					case (int) SourceResourceSharedType.dialogBox :
+					case (int) eResTyp.DIALOG :
 					{
 						// Dialog items configure the given parent form itself instead of creating
 						// a new control. The later ControlCreate != controlParent test depends on
@@ -3598,7 +3598,7 @@ namespace ResNET
 
 						break;
 					}
-					case (int) SourceResourceSharedType.tabControl :
+					case (int) eResTyp.TABCONTROL :
 					{
 						ControlCreate			= new TabControl ( );
 						// style
@@ -3620,7 +3620,7 @@ namespace ResNET
 						((TabControl) ControlCreate).Multiline			= sItem.m_STabControl.bMultiline;
 						break;
 					}
-					case (int) SourceResourceSharedType.toolBar :
+					case (int) eResTyp.TOOLBAR :
 					{
 						ControlCreate				= new ToolBar ( );
 						// text align
@@ -3678,7 +3678,7 @@ namespace ResNET
 					{
 						// A tab page can only be placed in a TabControl. Under any other parent it
 						// is discarded and null is returned.
-						if ( sItem.m_SControl.iConrolType == (int) ToolStripItemType.TABPAGE && (( object ) controlParent).GetType().FullName != "System.Windows.Forms.TabControl" )
+						if ( sItem.m_SControl.iConrolType == (int) typControl.TABCONTROLPAGE && (( object ) controlParent).GetType().FullName != "System.Windows.Forms.TabControl" )
 						{
 							if ( ControlCreate != null )
 								ControlCreate.Dispose ( );
@@ -3692,19 +3692,19 @@ namespace ResNET
 							ControlCreate.Parent						= controlParent;
 						
 							// visible
-							if ( sItem.m_SControl.iConrolType != (int) ToolStripItemType.TABPAGE )
+							if ( sItem.m_SControl.iConrolType != (int) typControl.TABCONTROLPAGE )
 								ControlCreate.Visible						= sItem.bVisible;
 						}
 
 						// size for toolbarButon, can't have alignment
-						if ( sItem.ertType == (int) SourceResourceSharedType.tabControl )
+						if ( sItem.ertType == (int) eResTyp.TABCONTROL )
 						{
 							ControlCreate.ClientSize					= new Size ( sItem.m_STabControl.size.Width,
 																				sItem.m_STabControl.size.Hight);
 							ControlCreate.Location						= new Point ( sItem.m_STabControl.point.X,
 																				sItem.m_STabControl.point.Y);
 						}
-						else if ( sItem.ertType == (int) SourceResourceSharedType.toolBar )
+						else if ( sItem.ertType == (int) eResTyp.TOOLBAR )
 						{
 							ControlCreate.ClientSize					= new Size ( sItem.m_SToolBar.size.Width,
 																				sItem.m_SToolBar.size.Hight);
@@ -3748,12 +3748,12 @@ namespace ResNET
 					if ( sItem.szString != "" )
 						ControlCreate.Text				= sItem.szString;
 					// Items are removed so that the combo box shows only the stored text.
-					if ( sItem.m_SControl.iConrolType == (int) ToolStripItemType.COMBOBOX )
+					if ( sItem.m_SControl.iConrolType == (int) typControl.COMBOBOX )
 						((FocusControl.CComboBoxResNET) ControlCreate).Items.Clear ( );
 
 					// The item height follows the font that was just applied, so rows match the
 					// chosen font.
-					if ( sItem.m_SControl.iConrolType == (int) ToolStripItemType.LISTBOX )
+					if ( sItem.m_SControl.iConrolType == (int) typControl.LISTBOX )
 						((ListBox) ControlCreate).ItemHeight		= ControlCreate.Font.Height;
 
 					// anchor
@@ -3775,12 +3775,12 @@ namespace ResNET
 							ControlCreate.ForeColor						= Color.FromArgb ( sItem.sFkColor.iRColor, sItem.sFkColor.iGColor, sItem.sFkColor.iBColor );
 					}
 
-					if ( sItem.m_SControl.iConrolType == (int) ToolStripItemType.LINKLABEL )
+					if ( sItem.m_SControl.iConrolType == (int) typControl.UNKNOWN )
 					{
 						((Label) ControlCreate).BorderStyle				= BorderStyle.FixedSingle;
 					}
 
-					if ( sItem.m_SControl.iConrolType == 21 )
+					if ( sItem.m_SControl.iConrolType == (int) typControl.LINKLABEL )
 					{
 						if ( sItem.sLinkColor.iRColor > -1 )
 							((LinkLabel) ControlCreate).LinkColor						= Color.FromArgb ( sItem.sLinkColor.iRColor, sItem.sLinkColor.iGColor, sItem.sLinkColor.iBColor );

@@ -55,7 +55,7 @@ public class ItemTests
 
 		SItems button = SampleModule.Item(resNet, "button1");
 		Assert.Equal(new[] { 0, 128, 255 }, new[] { button.sBkColor.iRColor, button.sBkColor.iGColor, button.sBkColor.iBColor });
-		Assert.Equal((int) ToolStripItemType.BUTTON, button.m_SControl.iConrolType);
+		Assert.Equal((int) typControl.BUTTON, button.m_SControl.iConrolType);
 	}
 
 	[Fact]
@@ -64,7 +64,7 @@ public class ItemTests
 		CResNET resNet = SampleModule.Load();
 		Assert.Equal(4, SampleModule.Item(resNet, "toolBar1").ertType);
 		SItems toolButton = SampleModule.Item(resNet, "toolBarButton1");
-		Assert.Equal((int) ToolStripItemType.TOOLBARBUTTON, toolButton.m_SControl.iConrolType);
+		Assert.Equal((int) typControl.TOOLBARBUTTON, toolButton.m_SControl.iConrolType);
 		Assert.Equal("toolBar1", toolButton.szParent);
 		Assert.Equal(8, SampleModule.Item(resNet, "tabControl1").ertType);
 		Assert.Equal("tabControl1", SampleModule.Item(resNet, "tabPage2").szParent);
