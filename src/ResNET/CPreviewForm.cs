@@ -481,24 +481,24 @@ namespace ResNET
 		{
 			switch(iAlignmentType)
 			{
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_CENTER_VERTICAL: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_CENTER_HORIZONTAL: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_CENTER_BOTH: 
+				case sCONTROL_ALIGNMENT.CENTER_VERTICAL: 
+				case sCONTROL_ALIGNMENT.CENTER_HORIZONTAL: 
+				case sCONTROL_ALIGNMENT.CENTER_CENTER: 
 					LayoutEditorCenter(iAlignmentType);
 					break;
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_LEFT: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_TOP: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_RIGHT: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_BOTTOM: 
+				case sCONTROL_ALIGNMENT.MOVE_LEFT: 
+				case sCONTROL_ALIGNMENT.MOVE_TOP: 
+				case sCONTROL_ALIGNMENT.MOVE_RIGHT: 
+				case sCONTROL_ALIGNMENT.MOVE_BOTTOM: 
 					LayoutEditorAlignment(iAlignmentType);
 					break;
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SIZE_WIDTH: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SIZE_HEIGHT: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SIZE_HEIGHT_AND_WIDTH: 
+				case sCONTROL_ALIGNMENT.SIZE_WIDTH: 
+				case sCONTROL_ALIGNMENT.SIZE_HEIGHT: 
+				case sCONTROL_ALIGNMENT.SIZE_BOTH: 
 					LayoutEditorSize(iAlignmentType);
 					break;
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_VERTICAL: 
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL: 
+				case sCONTROL_ALIGNMENT.SPACEEVENLY_VERTICAL: 
+				case sCONTROL_ALIGNMENT.SPACEEVENLY_HORIZONTAL: 
 					LayoutEditorSpaceEvenly(iAlignmentType);
 					break;
 			}
@@ -524,13 +524,13 @@ namespace ResNET
 
 			switch(iCenterType)
 			{
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_CENTER_BOTH: 
+				case sCONTROL_ALIGNMENT.CENTER_CENTER: 
 					cControl.Location = new Point(p.X - c.X, p.Y - c.Y);
 					break;
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_CENTER_HORIZONTAL: 
+				case sCONTROL_ALIGNMENT.CENTER_HORIZONTAL: 
 					cControl.Location = new Point(p.X - c.X, cControl.Location.Y);
 					break;
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_CENTER_VERTICAL: 
+				case sCONTROL_ALIGNMENT.CENTER_VERTICAL: 
 					cControl.Location = new Point(cControl.Location.X, p.Y - c.Y);
 					break;
 			}
@@ -548,11 +548,11 @@ namespace ResNET
 			int iY;
 			switch(iSpaceType)
 			{
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL:
+				case sCONTROL_ALIGNMENT.SPACEEVENLY_HORIZONTAL:
 					iX = cRect.Left + (c.X - p.X);
 					cControl.Location = new Point(iX, cControl.Location.Y);
 					break;
-				case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_VERTICAL: 
+				case sCONTROL_ALIGNMENT.SPACEEVENLY_VERTICAL: 
 					iY = cRect.Top + (c.Y - p.Y);
 					cControl.Location = new Point(cControl.Location.X, iY);
 					break;
@@ -579,7 +579,7 @@ namespace ResNET
 				Control cControl = ((CTracker)m_rectTrack.m_SelectedControls[m_SelectedControls.GetKey(i)]).GetTrackControl();
 				switch(iSpaceType)
 				{
-					case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL:
+					case sCONTROL_ALIGNMENT.SPACEEVENLY_HORIZONTAL:
 						if(cControl.Left < cRect.Left)
 						{
 							cRect.Width = cRect.Width + (cRect.Left-cControl.Left);
@@ -592,7 +592,7 @@ namespace ResNET
 						}
 
 						break;
-					case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_VERTICAL: 
+					case sCONTROL_ALIGNMENT.SPACEEVENLY_VERTICAL: 
 						if(cControl.Top < cRect.Top)
 						{
 							cRect.Height = cRect.Height + (cRect.Top-cControl.Top);
@@ -610,7 +610,7 @@ namespace ResNET
 
 			// The order on the axis is taken before any control moves, and the room that the
 			// span leaves beside the controls is shared out in equal gaps.
-			bool bHorizontal = (iSpaceType == (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL);
+			bool bHorizontal = (iSpaceType == sCONTROL_ALIGNMENT.SPACEEVENLY_HORIZONTAL);
 			int[] aStarts = new int[m_SelectedControls.Count];
 			int[] aSizes = new int[m_SelectedControls.Count];
 			int iGap = bHorizontal ? cRect.Width : cRect.Height;
@@ -637,7 +637,7 @@ namespace ResNET
 				}
 				switch(iSpaceType)
 				{
-					case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL:
+					case sCONTROL_ALIGNMENT.SPACEEVENLY_HORIZONTAL:
 						// Controls on either edge of the span anchor it and are left where they
 						// are.
 						if(cControl.Left == cRect.Left || cControl.Right == cRect.Right)
@@ -646,7 +646,7 @@ namespace ResNET
 						SpaceEvenlyControl(cControl, rSlot, iSpaceType);
 
 						break;
-					case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SPACE_EVENLY_VERTICAL: 
+					case sCONTROL_ALIGNMENT.SPACEEVENLY_VERTICAL: 
 						if(cControl.Top == cRect.Top || cControl.Bottom == cRect.Bottom)
 							break;
 
@@ -685,13 +685,13 @@ namespace ResNET
 				{
 					switch(iType)
 					{
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SIZE_WIDTH: 
+						case sCONTROL_ALIGNMENT.SIZE_WIDTH: 
 							cControl.SetBounds(0,0,c.Width,0,BoundsSpecified.Width);
 							break;
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SIZE_HEIGHT: 
+						case sCONTROL_ALIGNMENT.SIZE_HEIGHT: 
 							cControl.SetBounds(0,0,0,c.Height,BoundsSpecified.Height);
 							break;
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_SIZE_HEIGHT_AND_WIDTH: 
+						case sCONTROL_ALIGNMENT.SIZE_BOTH: 
 							cControl.SetBounds(0,0,c.Width,c.Height,BoundsSpecified.Width | BoundsSpecified.Height);
 							break;
 						default:
@@ -718,17 +718,17 @@ namespace ResNET
 				{
 					switch(iType)
 					{
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_LEFT: 
+						case sCONTROL_ALIGNMENT.MOVE_LEFT: 
 							cControl.SetBounds(c.Left,0,0,0,BoundsSpecified.X);
 							break;
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_RIGHT: 
+						case sCONTROL_ALIGNMENT.MOVE_RIGHT: 
 							int iR = c.Right - cControl.Right;
 							cControl.SetBounds(cControl.Left+iR,0,0,0,BoundsSpecified.X);
 							break;
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_TOP: 
+						case sCONTROL_ALIGNMENT.MOVE_TOP: 
 							cControl.SetBounds(0,c.Top,0,0,BoundsSpecified.Y);
 							break;
-						case (int)CRectTrack.ELayoutEditorAlignment.RESNET_LAYOUT_ALIGN_BOTTOM: 
+						case sCONTROL_ALIGNMENT.MOVE_BOTTOM: 
 							int iB = c.Bottom - cControl.Bottom;
 							cControl.SetBounds(0,cControl.Top+iB,0,0,BoundsSpecified.Y);
 							break;

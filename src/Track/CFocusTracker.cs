@@ -6,7 +6,7 @@ using System.Collections;
 namespace Track
 {
 	/// <summary>
-	/// Summary description for CTracker.
+	/// Summary description for CFocusTracker.
 	/// </summary>
 	public class CFocusTracker
 		{
@@ -109,11 +109,11 @@ namespace Track
 			{
 				// The width of the last frame is recovered from the top strip, which is wider than
 				// the control by one track width on each side.
-				Size sizeTemp = new Size(m_Top.Size.Width + 2 * m_iTrackWidth, m_Left.Height);
+				Size sizeLastFrame = new Size(m_Top.Size.Width + 2 * m_iTrackWidth, m_Left.Height);
 
 				// Repaints are only flagged when the location or the size changes, so repeated
 				// calls with the same rectangle cost nothing.
-				if (m_Left.Location != pLocation || sizeTemp != sSize)
+				if (m_Left.Location != pLocation || sizeLastFrame != sSize)
 				{
 					m_bInvalidate = true;
 
@@ -203,9 +203,8 @@ namespace Track
 					// The graphics come from the panel handle instead of the paint arguments, so
 					// they are disposed here.
 					Graphics g=Graphics.FromHwnd(pPanel.Handle);
-					Rectangle r1 = new Rectangle(new Point(0,0),pPanel.Size);
-					Rectangle r2 = new Rectangle(new Point(pPanel.Width,0),pPanel.Size);
-					ControlPaint.DrawBorder(g,r1,Color.Black,ButtonBorderStyle.Solid);
+					Rectangle rcFrame = new Rectangle(new Point(0,0),pPanel.Size);
+					ControlPaint.DrawBorder(g,rcFrame,Color.Black,ButtonBorderStyle.Solid);
 					g.Dispose();
 				}
 			}

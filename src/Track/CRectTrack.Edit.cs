@@ -1,6 +1,6 @@
 /*
- * The rest of CRectTrack: its constructor, the press that starts a selection, a move or a focus
- * band, and the alignment codes the host passes to SetControlAlignment.
+ * The rest of CRectTrack: its constructor and the press that starts a selection, a move or a focus
+ * band.
  */
 using System.Collections;
 using System.Drawing;
@@ -10,25 +10,6 @@ namespace Track
 {
 	 public partial class CRectTrack
 	 {
-		  /// <summary>
-		  /// The host's alignment codes, the same values as sCONTROL_ALIGNMENT.
-		  /// </summary>
-		  public enum ELayoutEditorAlignment
-		  {
-				RESNET_LAYOUT_CENTER_BOTH = 0,
-				RESNET_LAYOUT_CENTER_VERTICAL = 1,
-				RESNET_LAYOUT_CENTER_HORIZONTAL = 2,
-				RESNET_LAYOUT_ALIGN_LEFT = 3,
-				RESNET_LAYOUT_ALIGN_TOP = 4,
-				RESNET_LAYOUT_ALIGN_RIGHT = 5,
-				RESNET_LAYOUT_ALIGN_BOTTOM = 6,
-				RESNET_LAYOUT_SIZE_WIDTH = 7,
-				RESNET_LAYOUT_SIZE_HEIGHT = 8,
-				RESNET_LAYOUT_SIZE_HEIGHT_AND_WIDTH = 9,
-				RESNET_LAYOUT_SPACE_EVENLY_HORIZONTAL = 10,
-				RESNET_LAYOUT_SPACE_EVENLY_VERTICAL = 11
-		  }
-
 		  private const int TRACKER_SIZE = 6;
 		  private const int GRID_SIZE = 8;
 

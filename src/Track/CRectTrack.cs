@@ -150,7 +150,7 @@ namespace Track
 
 		  public void	ParentMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		  {
-				((Control)m_pFormParent).Cursor = Cursors.Default;
+				m_pFormParent.Cursor = Cursors.Default;
 				RefreshView();
 				Activate();
 		  }

@@ -44,7 +44,7 @@ namespace Track
 			m_TrackControl = pTrackControl;
 			m_pTrackerParent = pTrackerParent;
 			m_iKeyMoveSize = 1;
-			m_iType = 9;
+			m_iType = (int) eType.NONE;
 			m_bPrimaryGrab = true;
 			m_PreviousLocation = pTrackControl.Location;
 			SetTrackGrab();
@@ -273,7 +273,7 @@ namespace Track
 			switch(m_iType)
 			{
 				//LEFT TOP
-				case (0):
+				case (int) eType.LEFT_TOP:
 				{
 					if( oldX > X )
 					{
@@ -298,7 +298,7 @@ namespace Track
 				}break;
 				
 				//TOP MIDDLE
-				case (1):
+				case (int) eType.TOP:
 				{
 					if(oldY > Y)
 					{
@@ -313,7 +313,7 @@ namespace Track
 				}break;
 				
 				//RIGHT TOP
-				case (2):
+				case (int) eType.RIGHT_TOP:
 				{
 					if(oldY > Y)
 					{
@@ -336,7 +336,7 @@ namespace Track
 				}break;
 				
 				//RIGHT MIDDLE
-				case (3):
+				case (int) eType.RIGHT:
 				{
 					if(oldX > X)
 					{
@@ -349,7 +349,7 @@ namespace Track
 				}break;
 				
 				//RIGHT BOTTOM
-				case (4):
+				case (int) eType.RIGHT_BOTTOM:
 				{
 					if(oldX > X)
 					{
@@ -370,7 +370,7 @@ namespace Track
 				}break;
 				
 				//BOTTOM MIDDLE
-				case (5):
+				case (int) eType.BOTTOM:
 				{
 					if(oldY > Y)
 					{
@@ -383,7 +383,7 @@ namespace Track
 				}break;
 				
 				//LEFT BOTTOM
-				case (6):
+				case (int) eType.LEFT_BOTTOM:
 				{
 					if(oldX > X)
 					{
@@ -406,7 +406,7 @@ namespace Track
 				}break;
 				
 				//LEFT MIDDLE
-				case (7):
+				case (int) eType.LEFT:
 				{
 					if(oldX > X)
 					{
@@ -421,13 +421,13 @@ namespace Track
 				}break;
 				
 				//SELECT ALL
-				case (8):
+				case (int) eType.MOVE:
 				{
 
 				}break;
 				
 				//DEFAULT
-				case (9):
+				case (int) eType.NONE:
 				{
 
 				}break;
@@ -668,8 +668,8 @@ namespace Track
 
 		/// <summary>
 		/// Hit-tests the point against the handle squares on the given frame panel. It sets m_iType
-		/// (0 to 7 for a handle, clockwise from the top-left; 8 for move; 9 for none) and returns
-		/// the matching cursor. A disabled handle returns type 9, so dragging it does nothing.
+		/// (an eType: a handle, MOVE or NONE) and returns the matching cursor. A disabled handle
+		/// sets NONE, so dragging it does nothing.
 		/// </summary>
 		private System.Windows.Forms.Cursor SetCursor(System.Drawing.Point point,System.Drawing.Rectangle	rcDrawRect,System.Windows.Forms.Panel pPanel)
 		{
@@ -677,7 +677,7 @@ namespace Track
 			// move.
 			if(m_pTrackerParent.IsMultiSelection())
 			{
-				m_iType = 8 ;
+				m_iType = (int) eType.MOVE ;
 				return System.Windows.Forms.Cursors.SizeAll;
 			}//EndIf
 
@@ -734,10 +734,10 @@ namespace Track
 			{
 				if( !m_TrackGrab.bLEFT )
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 7;
+				m_iType = (int) eType.LEFT;
 				return System.Windows.Forms.Cursors.SizeWE;
 			}//EndIf
 			else 
@@ -745,10 +745,10 @@ namespace Track
 			{
 				if(!m_TrackGrab.bRIGHT)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 3;
+				m_iType = (int) eType.RIGHT;
 				return System.Windows.Forms.Cursors.SizeWE;
 			}//EndIf
 			else 
@@ -756,10 +756,10 @@ namespace Track
 			{
 				if(!m_TrackGrab.bTOP)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 1;
+				m_iType = (int) eType.TOP;
 				return System.Windows.Forms.Cursors.SizeNS;
 			}//EndIf
 			else 
@@ -767,10 +767,10 @@ namespace Track
 			{
 				if(!m_TrackGrab.bBOTTOM)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 5;
+				m_iType = (int) eType.BOTTOM;
 				return System.Windows.Forms.Cursors.SizeNS;
 			}//EndIf
 			else 
@@ -778,10 +778,10 @@ namespace Track
 			{
 				if(!m_TrackGrab.bLEFT_TOP)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 0;
+				m_iType = (int) eType.LEFT_TOP;
 				return System.Windows.Forms.Cursors.SizeNWSE;
 			}//EndIf
 			else 
@@ -789,10 +789,10 @@ namespace Track
 			{
 				if(!m_TrackGrab.bLEFT_BOTTOM)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 6;
+				m_iType = (int) eType.LEFT_BOTTOM;
 				return System.Windows.Forms.Cursors.SizeNESW;
 			}//EndIf
 			else 
@@ -800,10 +800,10 @@ namespace Track
 			{
 				if(!m_TrackGrab.bRIGHT_TOP)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 2;
+				m_iType = (int) eType.RIGHT_TOP;
 				return System.Windows.Forms.Cursors.SizeNESW;
 			}//EndIf
 			else 
@@ -811,16 +811,16 @@ namespace Track
 			{	
 				if(!m_TrackGrab.bRIGHT_BOTTOM)
 				{
-					m_iType = 9;
+					m_iType = (int) eType.NONE;
 					return System.Windows.Forms.Cursors.Default ;
 				}//EndIf
-				m_iType = 4;
+				m_iType = (int) eType.RIGHT_BOTTOM;
 				return System.Windows.Forms.Cursors.SizeNWSE;
 			}//EndIf
 			else
 			{
 				// The frame outside any handle acts as a move grip.
-				m_iType = 8 ;
+				m_iType = (int) eType.MOVE ;
 				return System.Windows.Forms.Cursors.SizeAll;
 			}//EndElse
 		}//EndMethod SetCursor
@@ -857,7 +857,7 @@ namespace Track
 		{
 			// Ending the drag resets the handle type to "none", so a later move without a press
 			// does not keep resizing.
-			m_iType = 9 ;
+			m_iType = (int) eType.NONE ;
 			m_bResizeTracker = false ;
 			m_pTrackerParent.m_bMovingControl = false;
 			m_pTrackerParent.ActivateControlSelection(true);
@@ -889,7 +889,7 @@ namespace Track
 			if( !m_pTrackerParent.m_bCanChangeDialogBox )	// テンプレートを読み込んだか、選択肢が押されたらリサイズできなくなる
 				return ;
 
-			if(((int)e.Button) == ((int)System.Windows.Forms.MouseButtons.Left))
+			if(e.Button == System.Windows.Forms.MouseButtons.Left)
 			{
 				// コントロールの属性でリサイズ、移動を制御
 				bool bInheritMove = false;
@@ -908,7 +908,7 @@ namespace Track
 					m_pFormPosition = System.Windows.Forms.Cursor.Position;
 				}//EndIf
 
-				if(m_iType == 8)//CLICK MIDDLE
+				if(m_iType == (int) eType.MOVE)//CLICK MIDDLE
 				{
 					if( ! bInheritMove )
 						return;
@@ -917,16 +917,13 @@ namespace Track
 				}//EndIf
 
 				else
-				if(m_iType != 9)
+				if(m_iType != (int) eType.NONE)
 				{
 					if( ! bInheritResize )
 						return;
 
-					Point oldPoint = new Point(0,0);
-					Point newPoint = new Point(0,0);
-
-					newPoint = m_TrackControl.Parent.PointToClient(System.Windows.Forms.Cursor.Position) ;
-					oldPoint = m_pTrackerParent.m_pFormPoint;
+					Point newPoint = m_TrackControl.Parent.PointToClient(System.Windows.Forms.Cursor.Position) ;
+					Point oldPoint = m_pTrackerParent.m_pFormPoint;
 
 					RectResize(oldPoint.X,oldPoint.Y,newPoint.X,newPoint.Y,m_TrackControl);
 					RecalculatePosition(m_TrackControl.Location,m_TrackControl.Size);
@@ -937,19 +934,19 @@ namespace Track
 					// resize from compounding.
 					if(((Control)sender).Name == m_Top.Name)
 					{
-						if(m_iType == 2)
+						if(m_iType == (int) eType.RIGHT_TOP)
 						{	
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X + m_TrackControl.Width ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y ;					
 						}
 						else
-						if(m_iType == 1)
+						if(m_iType == (int) eType.TOP)
 						{
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X + m_TrackControl.Width/2 ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y ;
 						}
 						else
-						if(m_iType == 0)
+						if(m_iType == (int) eType.LEFT_TOP)
 						{
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y ;					
@@ -958,7 +955,7 @@ namespace Track
 
 					if(((Control)sender).Name == m_Left.Name)
 					{
-						if(m_iType == 7)
+						if(m_iType == (int) eType.LEFT)
 						{	
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y ;					
@@ -967,19 +964,19 @@ namespace Track
 
 					if(((Control)sender).Name == m_Bottom.Name)
 					{
-						if(m_iType == 6)
+						if(m_iType == (int) eType.LEFT_BOTTOM)
 						{	
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y + m_TrackControl.Height ;					
 						}
 						else
-						if(m_iType == 5)
+						if(m_iType == (int) eType.BOTTOM)
 						{
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X + m_TrackControl.Width/2 ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y + m_TrackControl.Height;
 						}
 						else
-						if(m_iType == 4)
+						if(m_iType == (int) eType.RIGHT_BOTTOM)
 						{
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X + m_TrackControl.Width ;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y + m_TrackControl.Height;					
@@ -988,7 +985,7 @@ namespace Track
 
 					if(((Control)sender).Name == m_Right.Name)
 					{
-						if(m_iType == 3)
+						if(m_iType == (int) eType.RIGHT)
 						{	
 							m_pTrackerParent.m_pFormPoint.X = m_TrackControl.Location.X + m_TrackControl.Width;
 							m_pTrackerParent.m_pFormPoint.Y = m_TrackControl.Location.Y + m_TrackControl.Height/2  ;					
@@ -1011,7 +1008,7 @@ namespace Track
 				else
 				if(m_bResizeTracker)
 				{
-					m_iType = 9 ;
+					m_iType = (int) eType.NONE ;
 				}//EndIf
 				((Panel)sender).Cursor = SetCursor(
 					new Point(e.X,e.Y),
@@ -1025,7 +1022,7 @@ namespace Track
 		}//EndMethod MouseMove
 		
 		/// <summary>
-		/// Moves the selection for a drag in the middle of the frame (type 8), from m_MousePoint to
+		/// Moves the selection for a drag in the middle of the frame (MOVE), from m_MousePoint to
 		/// m_pFormPosition, with the cursor at pCursor in screen coordinates.
 		/// </summary>
 		private void MoveSelection(object sender, Point pCursor)
@@ -1037,14 +1034,10 @@ namespace Track
 				// is applied.
 				if(m_MousePoint.X != 0 || m_MousePoint.Y != 0)
 				{
-					int ixDiff = 0;
-					int iyDiff = 0;
+					int ixDiff = m_pFormPosition.X - m_MousePoint.X ;
+					int iyDiff = m_pFormPosition.Y - m_MousePoint.Y ;
 
-					ixDiff = m_pFormPosition.X - m_MousePoint.X ;
-					iyDiff = m_pFormPosition.Y - m_MousePoint.Y ;
-
-					Point ptFormPoint = new Point(0,0);
-					ptFormPoint = m_TrackControl.Parent.PointToClient(pCursor) ;
+					Point ptFormPoint = m_TrackControl.Parent.PointToClient(pCursor) ;
 
 					if(m_pTrackerParent.IsMultiSelection())
 					{
@@ -1208,7 +1201,7 @@ namespace Track
 		{
 			if( !m_pTrackerParent.m_bCanChangeDialogBox || ( this.GetInheritedInfo( m_TrackControl.Name ) & 4u ) == 0 )
 				return;
-			m_iType = 8;
+			m_iType = (int) eType.MOVE;
 			m_MousePoint = pFrom;
 			m_pFormPosition = pTo;
 			MoveSelection(sender, pTo);
@@ -1218,20 +1211,19 @@ namespace Track
 		private System.Drawing.Point GetGridMatch(Point rPoint, int iSizeX, int iSizeY)
 		{
 			Point pMatchPoint = rPoint;
-			Point pNewPoint = rPoint;
 			Size sGridSize = m_pTrackerParent.GetGridSize();
 
 			// Integer division truncates toward zero, so a negative coordinate rounds toward zero
 			// instead of down.
-			int ximang = (pNewPoint.X/sGridSize.Width);
-			int xmod = (pNewPoint.X % sGridSize.Width );
+			int xCells = (rPoint.X/sGridSize.Width);
+			int xmod = (rPoint.X % sGridSize.Width );
 			if(iSizeX != 0)
-				pMatchPoint.X = (sGridSize.Width*(ximang + System.Convert.ToInt32( xmod > (sGridSize.Width/2))));
+				pMatchPoint.X = (sGridSize.Width*(xCells + System.Convert.ToInt32( xmod > (sGridSize.Width/2))));
 
-			int yimang = (pNewPoint.Y/sGridSize.Height);
-			int ymod = (pNewPoint.Y % sGridSize.Height );
+			int yCells = (rPoint.Y/sGridSize.Height);
+			int ymod = (rPoint.Y % sGridSize.Height );
 			if(iSizeY != 0)
-				pMatchPoint.Y = (sGridSize.Height*(yimang + System.Convert.ToInt32( ymod > (sGridSize.Height /2))));
+				pMatchPoint.Y = (sGridSize.Height*(yCells + System.Convert.ToInt32( ymod > (sGridSize.Height /2))));
 
 			return pMatchPoint;
 		}//EndMethod GetGridMatch
@@ -1407,7 +1399,7 @@ namespace Track
 				g.FillRectangle(oBrush,rcMidMid);
 
 				//TOP AND BOTTOM RIGHT RECTANGLE
-				Rectangle rcMid = 
+				Rectangle rcTopRight = 
 					new Rectangle(
 					rcDrawRect.Width - m_iTrackWidth,
 					0,
@@ -1419,7 +1411,7 @@ namespace Track
 					m_TrackGrab.bRIGHT_TOP : m_TrackGrab.bRIGHT_BOTTOM;
 
 				oBrush = (bTrack) ? blkBrush : greyBrush ;
-				g.FillRectangle(oBrush,rcMid);
+				g.FillRectangle(oBrush,rcTopRight);
 			}//EndIf
 			blkBrush.Dispose();
 			greyBrush.Dispose();
