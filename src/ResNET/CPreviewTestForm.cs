@@ -1,77 +1,14 @@
 /*
- * Hosts a designed form inside a borderless window and builds a standalone test window from a list
- * of control descriptions. CPreviewParentForm hands itself, a parent handle and a shared selection
- * list to a CRectTrack. AddTemplate then routes the host's mouse events to that tracker.
- * CPreviewTestForm.SetEngine asks the engine to create each described control under its
- * already-built parent. It orders the top-level controls by tab order and leaves the window hidden
- * for the caller to show.
+ * Builds a standalone test window from a list of control descriptions. CPreviewTestForm.SetEngine
+ * asks the engine to create each described control under its already-built parent. It orders the
+ * top-level controls by tab order and leaves the window hidden for the caller to show.
  */
 using System; 
 using System.Drawing; 
-using System.Runtime.InteropServices; 
 using System.Windows.Forms; 
-using Track;
 
 namespace ResNET
 {
-	public class CPreviewParentForm : Form
-	{ 
-		#region Code to retrieve the Mouse Position.
-
-		[ DllImport("User32", CharSet=CharSet.Auto) ] 
-				public static extern int GetCursorPos(ref Point lParam); 
-
-		#endregion Code to retrieve the Mouse Position.
- 
-		private System.ComponentModel.Container components = null; 
-		private CRectTrack m_rectTrack = null;
-		/// <summary>
-		/// Passed by ref to the tracker, so the tracker and this form share one selection list.
-		/// </summary>
-		private System.Collections.SortedList m_SelectedControls = new System.Collections.SortedList();
-
-		public CPreviewParentForm(int iParentHandle)
-		{
-			InitializeComponent();
-			// Built after InitializeComponent so the tracker receives a fully configured form.
-			m_rectTrack = new CRectTrack(this, iParentHandle, ref m_SelectedControls, false, false);
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null) 
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
-		private void InitializeComponent()
-		{
-			this.AutoScale = false;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.BackColor = System.Drawing.SystemColors.Window;
-			this.ClientSize = new System.Drawing.Size(768, 384);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-			this.Name = "Form1";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-			this.Text = "Form1";
-		}
-
-		/// <summary>
-		/// Adds the template as a child and shows it before wiring the host's MouseUp, MouseDown
-		/// and MouseMove to the tracker.
-		/// </summary>
-		public void AddTemplate(CPreviewForm pFormTemplate)
-		{
-			this.Controls.Add(pFormTemplate);
-			pFormTemplate.Show();
-			this.MouseUp += new MouseEventHandler(m_rectTrack.ParentMouseUp);
-			this.MouseDown += new MouseEventHandler(m_rectTrack.ParentMouseDown);
-			this.MouseMove += new MouseEventHandler(m_rectTrack.ParentMouseMove);
-		}
-	}
-
 	public class CPreviewTestForm : Form 
 	{
 		#region Constants.
@@ -100,7 +37,7 @@ namespace ResNET
 		public void SetEngine(CResNET engine, SItems[] control)
 		{
 			// CONTROLS ARE CREATED HERE. //
-			System.Collections.SortedList SortedTest = new System.Collections.SortedList();
+			System.Collections.SortedList SortedByTabOrder = new System.Collections.SortedList();
 			System.Collections.SortedList Parents = new System.Collections.SortedList();
 			
 			System.Windows.Forms.Control pControl;
@@ -114,14 +51,14 @@ namespace ResNET
 
 				for(i=0; i < control.GetLength(0); i++ )
 				{
-					SItems m_sItems = control[i];
+					SItems sItem = control[i];
 
 					pControl = this;
 
 					// A null or empty parent name places the control directly on this form.
-					if( m_sItems.szParent != null && m_sItems.szParent != "")
+					if( sItem.szParent != null && sItem.szParent != "")
 					{
-						int index = Parents.IndexOfKey(m_sItems.szParent);
+						int index = Parents.IndexOfKey(sItem.szParent);
                              
 						if(index >= 0)
 						{
@@ -134,48 +71,48 @@ namespace ResNET
 						}
 					}
 
-					System.Windows.Forms.Control tempControl = null;
+					System.Windows.Forms.Control newControl = null;
 
 					// Picture boxes get the placeholder image from the CPreviewForm resources,
 					// framed and centred.
-					if( m_sItems.m_SControl.iConrolType == CONTROL_TYPE_PICTUREBOX)
+					if( sItem.m_SControl.iConrolType == CONTROL_TYPE_PICTUREBOX)
 					{
-						tempControl = engine.CreateObject(m_sItems, pControl, false);
+						newControl = engine.CreateObject(sItem, pControl, false);
 
-						if(tempControl != null)
+						if(newControl != null)
 						{							
 							System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CPreviewForm));
 
-							((PictureBox)tempControl).Image = (System.Drawing.Bitmap)resources.GetObject("pictureBox1.Image");
-							((PictureBox)tempControl).BorderStyle = BorderStyle.FixedSingle;
-							((PictureBox)tempControl).SizeMode = PictureBoxSizeMode.CenterImage;
+							((PictureBox)newControl).Image = (System.Drawing.Bitmap)resources.GetObject("pictureBox1.Image");
+							((PictureBox)newControl).BorderStyle = BorderStyle.FixedSingle;
+							((PictureBox)newControl).SizeMode = PictureBoxSizeMode.CenterImage;
 						}
 
 					}
 					else
 					{
-						tempControl = engine.CreateObject(m_sItems, pControl, false);
+						newControl = engine.CreateObject(sItem, pControl, false);
 					}
 
 					// A tab page flagged with iActive 1 becomes its TabControl's selected tab.
-					if( tempControl != null && m_sItems.m_SControl.iConrolType == CONTROL_TYPE_TABPAGE && m_sItems.iActive == 1)
+					if( newControl != null && sItem.m_SControl.iConrolType == CONTROL_TYPE_TABPAGE && sItem.iActive == 1)
 					{
-						((TabControl)tempControl.Parent).SelectedTab = (TabPage)tempControl; 
+						((TabControl)newControl.Parent).SelectedTab = (TabPage)newControl; 
 					}
 					// Keyed by ID name so later items can name this control as their parent.
-					Parents.Add(m_sItems.szIDName, tempControl);
-					createdControls.Add(tempControl);
+					Parents.Add(sItem.szIDName, newControl);
+					createdControls.Add(newControl);
 
 					// Only controls placed directly on this form take part in tab ordering.
-					if( tempControl != null )
+					if( newControl != null )
 					{
-						if(tempControl.Parent == this)
+						if(newControl.Parent == this)
 						{
 							// A negative tab order takes the count of controls already sorted;
 							// with two sorted, it becomes 2.
-							if(m_sItems.iTabOrder < 0)
+							if(sItem.iTabOrder < 0)
 							{
-								m_sItems.iTabOrder = SortedTest.Count; 
+								sItem.iTabOrder = SortedByTabOrder.Count; 
 							}				
 
 							// SortedList rejects a duplicate key, so a clashing tab order is
@@ -183,12 +120,12 @@ namespace ResNET
 							// second 1 becomes 3.
 							try
 							{
-								SortedTest.Add(m_sItems.iTabOrder, tempControl);
+								SortedByTabOrder.Add(sItem.iTabOrder, newControl);
 							}
 							catch(System.Exception)
 							{
-								m_sItems.iTabOrder = (int) SortedTest.GetKey(SortedTest.Count - 1) + 1;
-								SortedTest.Add(m_sItems.iTabOrder, tempControl);
+								sItem.iTabOrder = (int) SortedByTabOrder.GetKey(SortedByTabOrder.Count - 1) + 1;
+								SortedByTabOrder.Add(sItem.iTabOrder, newControl);
 							}
 
 						}
@@ -197,9 +134,9 @@ namespace ResNET
 
 				int j;
 				// Top-level controls are added in ascending tab-order key.
-				for(j=0; j < SortedTest.Count; j++)
+				for(j=0; j < SortedByTabOrder.Count; j++)
 				{					
-					this.Controls.Add((System.Windows.Forms.Control)SortedTest[SortedTest.GetKey(j)]);
+					this.Controls.Add((System.Windows.Forms.Control)SortedByTabOrder[SortedByTabOrder.GetKey(j)]);
 					this.UpdateZOrder(); 
 				}
 
