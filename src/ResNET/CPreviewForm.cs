@@ -309,9 +309,7 @@ namespace ResNET
 				// copy both match the controls built.
 				if(m_slAllCntrols.Count < control.Length)
 				{
-					SItems[] sCopy = Array.FindAll(control, delegate(SItems sItem) { return m_sortControl.ContainsKey(sItem.szIDName); });
-					control = new SItems[sCopy.Length];
-					sCopy.CopyTo(control,0);
+					control = Array.FindAll(control, delegate(SItems sItem) { return m_sortControl.ContainsKey(sItem.szIDName); });
 				}
 
 				sItems = new SItems[control.Length];
@@ -766,18 +764,17 @@ namespace ResNET
 					// reports it, so the frame is not counted.
 					if(cUpdateControl.GetType().ToString() == this.GetType().ToString())
 					{
-						cUpdateControl.ClientSize = new Size((int)sArrayFontChange.size.Width, (int)sArrayFontChange.size.Hight);  
+						cUpdateControl.ClientSize = new Size(sArrayFontChange.size.Width, sArrayFontChange.size.Hight);  
 					}
 					else
 					{
-						cUpdateControl.Size = new Size((int)sArrayFontChange.size.Width, (int)sArrayFontChange.size.Hight);
+						cUpdateControl.Size = new Size(sArrayFontChange.size.Width, sArrayFontChange.size.Hight);
 					}
 				} 
 
 				if(sArrayFontChange.location.X > -1)
 				{
-					Point p = new Point((int)sArrayFontChange.location.X, (int)sArrayFontChange.location.Y);
-					cUpdateControl.Location = p;
+					cUpdateControl.Location = new Point(sArrayFontChange.location.X, sArrayFontChange.location.Y);
 				}
 
 				if (sArrayFontChange.iAnchor > -1)
@@ -848,8 +845,7 @@ namespace ResNET
 			SetMinDialogSize();
 			try
 			{
-				Control cUpdateControl;  
-				cUpdateControl = (Control)m_sortControl[sArrayFontChange.strControlName];
+				Control cUpdateControl = (Control)m_sortControl[sArrayFontChange.strControlName];
 				// Controls the tracker reports as templates are not updated directly; they fall
 				// through to the toolbar and form lookups.
 				if(cUpdateControl != null &&
@@ -1017,8 +1013,7 @@ namespace ResNET
 				{
 					if(sControlInfo.iAnchor ==100 )
 					{
-						Control cFontControl = null;   
-						cFontControl = (Control)m_sortControl[sControlInfo.strControlName];
+						Control cFontControl = (Control)m_sortControl[sControlInfo.strControlName];
 						sControlInfo.iControlDatabaseID =  GetControlID(cFontControl.Name);
 						sControlInfo.iControlType = m_rectTrack.GetControlType();
 						sControlInfo.strControlName = cFontControl.Name;   
@@ -1282,7 +1277,7 @@ namespace ResNET
 						// none.
 						case Keys.Tab:
 					{ 
-						Control c = GetNextControl((Control)m_rectTrack.GetTrackControl(), false);
+						Control c = GetNextControl(m_rectTrack.GetTrackControl(), false);
 						if(c == null) 
 							c = this;
 											
@@ -1310,7 +1305,7 @@ namespace ResNET
 			}
 			if(this.Parent != null) 
 			{
-				this.Parent.Size = new Size(this.Size.Width + (int)iPropSize, this.Size.Height + (int)iPropSize);
+				this.Parent.Size = new Size(this.Size.Width + iPropSize, this.Size.Height + iPropSize);
 				
 			}
 		} 
@@ -1390,7 +1385,7 @@ namespace ResNET
 						{
 							if(strConrolText.LastIndexOf((string)m_alAccelerators[i]) >= 0)
 							{ 
-								cControl.AccessibleDescription = "DuplicateAccelerator"; 
+								cControl.AccessibleDescription = STrackerConstants.szDuplicateAccelerators; 
 								cControl.Update();
 								break;
 							} 
@@ -1414,7 +1409,7 @@ namespace ResNET
 		private void ControlPaint(object sender,System.Windows.Forms.PaintEventArgs e)
 		{ 
 			if(m_bShowDuplicateAccelerators == true && 
-				((Control)sender).AccessibleDescription == "DuplicateAccelerator")  
+				((Control)sender).AccessibleDescription == STrackerConstants.szDuplicateAccelerators)  
 			{
 				Rectangle rCBorder = new Rectangle(new Point(0,0), ((Control)sender).ClientSize);
 				System.Windows.Forms.ControlPaint.DrawBorder(e.Graphics, rCBorder, Color.Red, ButtonBorderStyle.Solid);

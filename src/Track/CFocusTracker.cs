@@ -85,7 +85,7 @@ namespace Track
 					// nothing shows until RecalculatePosition places them.
 					for (int i = 0; i < m_Controls.Count; i++)
 					{
-						((Control)m_Controls[i]).Tag = "Tracker";
+						((Control)m_Controls[i]).Tag = ResNET.STracker.TRACKER;
 						((Control)m_Controls[i]).BackColor = Color.White;
 						((Control)m_Controls[i]).Parent = pParent;
 						((Control)m_Controls[i]).Visible = false;

@@ -244,7 +244,7 @@ namespace Track
 										  {
 												// Controls tagged "Tracker" are skipped.
 												if (cCurrentControl.Tag == null ||
-													 cCurrentControl.Tag.ToString() != "Tracker")
+													 cCurrentControl.Tag.ToString() != ResNET.STracker.TRACKER)
 												{
 													 SelectControl(cCurrentControl);
 												}
