@@ -140,9 +140,9 @@ namespace ResNET
 
 			for ( int i = 0 ; i < aItemList.Length; i++ )
 			{
-				// Dialog entries (ertType 0) are pushed to the front so that OrderItems takes the
+				// Dialog entries (DIALOG) are pushed to the front so that OrderItems takes the
 				// form as the root. If several are present, the last one met ends up first.
-				if ( aItemList [ i ].ertType == 0 )
+				if ( aItemList [ i ].ertType == (int) eResTyp.DIALOG )
 					arNewList.Insert ( 0, aItemList [ i ] );
 				else
 					arNewList.Add ( aItemList [ i ] );
@@ -163,7 +163,7 @@ namespace ResNET
 			}
 			else
 			{
-				m_iInternalError					= 116;
+				m_iInternalError					= (int) ERRORS.ERR_PREPARE_BEFORE_CREATING;
 				return false;
 			}
 		}
@@ -337,7 +337,7 @@ namespace ResNET
 
 			if ( m_engine == null )
 			{
-				m_iInternalError							= 110;
+				m_iInternalError							= (int) ERRORS.ERR_RESNET_IS_NOT_INITIALISED;
 				return false;
 			}
 
@@ -357,7 +357,7 @@ namespace ResNET
 
 				if ( m_engine == null )
 				{
-					m_iInternalError							= 110;
+					m_iInternalError							= (int) ERRORS.ERR_RESNET_IS_NOT_INITIALISED;
 					return false;
 				}
 
@@ -470,14 +470,14 @@ namespace ResNET
 			// never filled.
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 110;
+				m_iInternalError	= (int) ERRORS.ERR_RESNET_IS_NOT_INITIALISED;
 				return null;
 			}
 
 			// An empty control list is reported as error 112.
 			if ( m_resHolder [ iResourceIndex ].GetControlCollectionCount() <= 0 )
 			{
-				m_iInternalError						= 112;
+				m_iInternalError						= (int) ERRORS.ERR_NO_STANDARD_FORMPARENT_CONTROLS;
 				return null;
 			}
 			
@@ -494,7 +494,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 110;
+				m_iInternalError	= (int) ERRORS.ERR_RESNET_IS_NOT_INITIALISED;
 				return null;
 			}
 
@@ -515,7 +515,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 100;
+				m_iInternalError	= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return null;
 			}
 
@@ -530,7 +530,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 100;
+				m_iInternalError	= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return null;
 			}
 
@@ -543,7 +543,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 100;
+				m_iInternalError	= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return "";
 			}
 
@@ -563,7 +563,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 114;
+				m_iInternalError	= (int) ERRORS.ERR_NO_TABCONTROL_FOUND;
 				return null;
 			}
 
@@ -577,7 +577,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 113;
+				m_iInternalError	= (int) ERRORS.ERR_NO_TOOLBARS_FOUND;
 				return null;
 			}
 
@@ -810,7 +810,7 @@ namespace ResNET
 
 			if ( item.iResHolderIndex >= m_iResourcesCount || item.iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -850,7 +850,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || szResourceName == "" || iResourceIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return null;
 			}
 
@@ -861,11 +861,11 @@ namespace ResNET
 				// extract the "correct" name from the resource control data
 				CResourceDescriptor	controlDesc		= ( CResourceDescriptor ) m_resHolder [ iResourceIndex ].GetPropsCollection ( ) . Find (  szResourceName, false );
 				
-				// Only Bitmap-typed resources are returned. ertType 10 marks the item as an image.
+				// Only Bitmap-typed resources are returned. BITMAP marks the item as an image.
 				if ( controlDesc == null || controlDesc.PropertyType.ToString() != "System.Drawing.Bitmap" )
 					return null;
 
-				sItem.ertType						= 10;
+				sItem.ertType						= (int) eResTyp.BITMAP;
 				sItem.szType						= controlDesc.PropertyType.ToString();
 
 				MemoryStream		stream			= new MemoryStream( );
@@ -1172,7 +1172,7 @@ namespace ResNET
 
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -1199,7 +1199,7 @@ namespace ResNET
 
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return null;
 			}
 
@@ -1293,7 +1293,7 @@ namespace ResNET
 
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -1377,7 +1377,7 @@ namespace ResNET
 
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -1541,7 +1541,7 @@ namespace ResNET
 		{
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return null;
 			}
 
@@ -1562,7 +1562,7 @@ namespace ResNET
 		{
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return "";
 			}
 
@@ -1587,7 +1587,7 @@ namespace ResNET
 		{
 			if ( iResHolderIndex >= m_iResourcesCount || iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -1723,13 +1723,13 @@ namespace ResNET
 				}
 				catch ( Exception )
 				{
-					m_iInternalError			= 102;
+					m_iInternalError			= (int) ERRORS.ERR_EXCEPTION_DURING_INITIALISATION;
 					return 0;
 				}
 			}
 			else
 			{
-				m_iInternalError				= 101;
+				m_iInternalError				= (int) ERRORS.ERR_PARAMETER_ALLOCATION;
 				return 0;
 			}
 
@@ -1748,14 +1748,14 @@ namespace ResNET
 
 			if ( szModuleName == null )
 			{
-				m_iInternalError				= 103;
+				m_iInternalError				= (int) ERRORS.ERR_EMPTY_STRING;
 				return null;
 			}
 
 			FileInfo						fileInfo		= new FileInfo ( szModuleName );
 			if ( !fileInfo.Exists )
 			{
-				m_iInternalError				= 104;
+				m_iInternalError				= (int) ERRORS.ERR_NO_FILE_EXIST;
 				return null;
 			}
 
@@ -1880,7 +1880,7 @@ namespace ResNET
 
 			if ( szModuleName == null || szSDKPath == null )
 			{
-				m_iInternalError				= 103;
+				m_iInternalError				= (int) ERRORS.ERR_EMPTY_STRING;
 				return null;
 			}
 
@@ -1889,7 +1889,7 @@ namespace ResNET
 				FileInfo						fileInfo		= new FileInfo ( szModuleName );
 				if ( !fileInfo.Exists )
 				{
-					m_iInternalError				= 104;
+					m_iInternalError				= (int) ERRORS.ERR_NO_FILE_EXIST;
 					fileInfo						= null;
 					return null;
 				}
@@ -2030,7 +2030,7 @@ namespace ResNET
 						{
 							// Only .resx and .resources streams are supported. Any other extension
 							// stops the whole load with error 106 and returns null.
-							m_iInternalError				= 106;
+							m_iInternalError				= (int) ERRORS.ERR_NO_RESOURCES;
 							stream.Close ( );
 							return null;
 						}
@@ -2082,7 +2082,7 @@ namespace ResNET
 			{
 				// Error 115 covers a null name or an index outside 0..m_iResourcesCount-1. The
 				// method returns 1 on success and 0 on any failure.
-				m_iInternalError				= 115;
+				m_iInternalError				= (int) ERRORS.ERR_SAVE_RESSOURCES;
 				return 0;
 			}
 
@@ -2111,7 +2111,7 @@ namespace ResNET
 			{
 				// Any exception while deleting or writing is reported only as code 107, with no
 				// message.
-				m_iInternalError	= 107;
+				m_iInternalError	= (int) ERRORS.ERR_SAVING_RESOURCES;
 				return 0;
 			}
 
@@ -2126,7 +2126,7 @@ namespace ResNET
 
 			if ( iIndex >= m_iResourcesCount || iIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return 0;
 			}
 
@@ -2140,7 +2140,7 @@ namespace ResNET
 
 			if ( item.iResHolderIndex >= m_iResourcesCount || item.iResHolderIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -2154,7 +2154,7 @@ namespace ResNET
                 resourcePropName = (CResourceDescriptor)m_resHolder[item.iResHolderIndex].GetPropsCollection().Find(item.szIDName, false);
 			if ( resourcePropName == null )
 			{
-				m_iInternalError				= 108;
+				m_iInternalError				= (int) ERRORS.ERR_NO_CONROL_NAME_IN_RESOURCE_COLLECTION;
 				return false;
 			}
 
@@ -2162,18 +2162,18 @@ namespace ResNET
             CResourceDescriptor controlDescTypeName = (CResourceDescriptor)m_resHolder[item.iResHolderIndex].GetPropsCollection().Find(">>" + item.szIDName + ".Type", false);
 			if ( controlDescTypeName == null )
 			{
-				item.ertType						= 6;
+				item.ertType						= (int) eResTyp.STRING;
 			}
 			else
 			{
 				// The type value has the form "Namespace.Type, Assembly, ...". When there is no
 				// comma (i == -1) or the value starts with a comma (i == 0), the item is treated
-				// as a string update (6).
+				// as a string update (STRING).
 				int									i					= controlDescTypeName.ResourceValue.ToString().IndexOf(",");
 				if ( i <= 0 )
 				{
 					// normal update
-					item.ertType					= 6;
+					item.ertType					= (int) eResTyp.STRING;
 				}
 				else
 				{
@@ -2203,28 +2203,28 @@ namespace ResNET
                         case "System.Windows.Forms.VScrollBar":
                         case "System.Windows.Forms.Panel":
                         case "System.Windows.Forms.PictureBox":
-                            item.ertType = 1;
+                            item.ertType = (int) eResTyp.CONTROL;
                             item.m_SControl.iConrolType = ResNETSettings.SetControlType(item.szType);
                             break;
 						case "System.Windows.Forms.Form" :
 						case "System.Windows.Forms.UserControl" :
-							item.ertType					= 0;
+							item.ertType					= (int) eResTyp.DIALOG;
 							break;
 						case "System.Windows.Forms.MainMenu" :
 						case "System.Windows.Forms.ContextMenu" :
-							item.ertType					= 2;
+							item.ertType					= (int) eResTyp.MENU;
 							break;
 						case "System.Windows.Forms.MenuItem" :
-							item.ertType					= 3;
+							item.ertType					= (int) eResTyp.MENUITEM;
 							break;
 						case "System.Windows.Forms.ToolBar" :
-							item.ertType					= 4;
+							item.ertType					= (int) eResTyp.TOOLBAR;
 							break;
 						case "System.Windows.Forms.TabControl" :
-							item.ertType					= 8;
+							item.ertType					= (int) eResTyp.TABCONTROL;
 							break;
 						default :
-							item.ertType					= 1;
+							item.ertType					= (int) eResTyp.CONTROL;
 							item.m_SControl.iConrolType		= ResNETSettings.SetControlType(item.szType);
 							break;
 					}
@@ -2232,7 +2232,7 @@ namespace ResNET
 					// The caller's dialog flag overrides whatever type was detected, so the update
 					// is routed to UpdateItemForms.
 					if ( bDialog )
-						item.ertType						= 0;
+						item.ertType						= (int) eResTyp.DIALOG;
 				}
 			}
 
@@ -2321,32 +2321,31 @@ namespace ResNET
 
 			}
 
-			// These ertType values are those set above: 0 form, 1 control, 2 menu, 3 menu item, 4
-			// toolbar, 6 plain string, 8 tab control. Any other value makes the update report
+			// These ertType values are those set above. Any other value makes the update report
 			// failure.
 			switch ( item.ertType )
 			{
-				case 4 :
+				case (int) eResTyp.TOOLBAR :
 				{
 					UpdateItemControlToolBars ( ref item, item.iResHolderIndex );
 					break;
 				}
-				case 0 :
+				case (int) eResTyp.DIALOG :
 					UpdateItemForms ( ref item, item.iResHolderIndex );
 					break;
-				case 6 :
+				case (int) eResTyp.STRING :
 				{
 					UpdateItemControlString ( ref item, item.iResHolderIndex );
 					break;
 				}
-				case 1 :
-				case 2 :
-				case 3 :
+				case (int) eResTyp.CONTROL :
+				case (int) eResTyp.MENU :
+				case (int) eResTyp.MENUITEM :
 				{
 					UpdateItemControl ( ref item, item.iResHolderIndex );
 					break;
 				}
-				case 8 :
+				case (int) eResTyp.TABCONTROL :
 				{
 					UpdateItemTabControl ( ref item, item.iResHolderIndex );
 					break;
@@ -2491,7 +2490,7 @@ namespace ResNET
 
 			if ( iResourceIndex >= m_iResourcesCount || szResourceName == "" || iResourceIndex < 0 )
 			{
-				m_iInternalError				= 100;
+				m_iInternalError				= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -2694,10 +2693,10 @@ namespace ResNET
 								{
 									case "System.Windows.Forms.MainMenu" :
 									case "System.Windows.Forms.ContextMenu" :
-										item.ertType					= 2;
+										item.ertType					= (int) eResTyp.MENU;
 										break;
 									case "System.Windows.Forms.MenuItem" :
-										item.ertType					= 3;
+										item.ertType					= (int) eResTyp.MENUITEM;
 										break;
 								}
 
@@ -3138,7 +3137,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 100;
+				m_iInternalError	= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return false;
 			}
 
@@ -3156,7 +3155,7 @@ namespace ResNET
 
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
-				m_iInternalError	= 100;
+				m_iInternalError	= (int) ERRORS.ERR_NO_RESSOURCE_FOUND;
 				return "";
 			}
 

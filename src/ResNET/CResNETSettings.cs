@@ -453,63 +453,63 @@ namespace ResNET
 
         /// <summary>
         /// Maps a full Windows Forms type name to a numeric control kind. The match is exact and
-        /// ordinal, and any other name, including null, keeps the default 17. Types that share a
+        /// ordinal, and any other name, including null, keeps the default UNKNOWN. Types that share a
         /// code (DomainUpDown with NumericUpDown, VScrollBar with HScrollBar) cannot be told apart
         /// from the result alone. Direction bits come from SetControlStyle's "Vertical" case and
         /// from SetScrollBars.
         /// </summary>
         public int SetControlType(string szType)
         {
-            int Val = 17;
+            int Val = (int) typControl.UNKNOWN;
             switch(szType)
             {
-                case "System.Windows.Forms.TextBox": Val = 1;
+                case "System.Windows.Forms.TextBox": Val = (int) typControl.EDIT;
                     break;
-                case "System.Windows.Forms.Label": Val = 0;
+                case "System.Windows.Forms.Label": Val = (int) typControl.STATIC;
                     break;
-                case "System.Windows.Forms.LinkLabel": Val = 21;
+                case "System.Windows.Forms.LinkLabel": Val = (int) typControl.LINKLABEL;
                     break;
-                case "System.Windows.Forms.Button": Val = 2;
+                case "System.Windows.Forms.Button": Val = (int) typControl.BUTTON;
                     break;
-                case "System.Windows.Forms.ListBox": Val = 3;
+                case "System.Windows.Forms.ListBox": Val = (int) typControl.LISTBOX;
                     break;
-                case "System.Windows.Forms.ListView": Val = 4;
+                case "System.Windows.Forms.ListView": Val = (int) typControl.LISTVIEW;
                     break;
-                case "System.Windows.Forms.CheckBox": Val = 5;
+                case "System.Windows.Forms.CheckBox": Val = (int) typControl.CHECKBOX;
                     break;
-                case "System.Windows.Forms.ComboBox": Val = 6;
+                case "System.Windows.Forms.ComboBox": Val = (int) typControl.COMBOBOX;
                     break;
-                case "System.Windows.Forms.GroupBox": Val = 7;
+                case "System.Windows.Forms.GroupBox": Val = (int) typControl.GROUPBOX;
                     break;
-                case "System.Windows.Forms.RadioButton": Val = 8;
+                case "System.Windows.Forms.RadioButton": Val = (int) typControl.RADIOBUTTON;
                     break;
-                case "System.Windows.Forms.ToolBarButton": Val = 9;
+                case "System.Windows.Forms.ToolBarButton": Val = (int) typControl.TOOLBARBUTTON;
                     break;
-                case "System.Windows.Forms.TabPage": Val = 10;
+                case "System.Windows.Forms.TabPage": Val = (int) typControl.TABCONTROLPAGE;
                     break;
-                case "System.Windows.Forms.TrackBar": Val = 11;
+                case "System.Windows.Forms.TrackBar": Val = (int) typControl.TRACKBAR;
                     break;
-                case "System.Windows.Forms.StatusBar": Val = 12;
+                case "System.Windows.Forms.StatusBar": Val = (int) typControl.STATUSBAR;
                     break;
-                case "System.Windows.Forms.DataGrid": Val = 13;
+                case "System.Windows.Forms.DataGrid": Val = (int) typControl.DATAGRID;
                     break;
-                case "System.Windows.Forms.ProgressBar": Val = 14;
+                case "System.Windows.Forms.ProgressBar": Val = (int) typControl.PROGRESSBAR;
                     break;
                 case "System.Windows.Forms.DomainUpDown":
-                case "System.Windows.Forms.NumericUpDown": Val = 15;
+                case "System.Windows.Forms.NumericUpDown": Val = (int) typControl.SPINBUTTON;
                     break;
                 case "System.Windows.Forms.VScrollBar":
-                case "System.Windows.Forms.HScrollBar": Val = 16; 
+                case "System.Windows.Forms.HScrollBar": Val = (int) typControl.SCROLLBAR; 
                     break;
-                case "System.Windows.Forms.ToolBar": Val = 18; 
+                case "System.Windows.Forms.ToolBar": Val = (int) typControl.TOOLBAR; 
                     break;
-                case "System.Windows.Forms.Panel": Val = 19;
+                case "System.Windows.Forms.Panel": Val = (int) typControl.PANEL;
                     break;
-                case "System.Windows.Forms.PictureBox": Val = 20;
+                case "System.Windows.Forms.PictureBox": Val = (int) typControl.PICTURE;
                     break;
-                case "System.Windows.Forms.CheckedListBox": Val = 25; 
+                case "System.Windows.Forms.CheckedListBox": Val = (int) typControl.CHECKEDLISTBOX; 
                     break;
-                case "System.Windows.Forms.TreeView": Val = 26;
+                case "System.Windows.Forms.TreeView": Val = (int) typControl.TREEVIEW;
                     break;
             }
             return Val;
