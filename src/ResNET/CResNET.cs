@@ -102,7 +102,7 @@ namespace ResNET
 
 				// OrderItems rebuilds the list from the first entry by following szParent links.
 				// Any item that cannot be reached from that root is dropped, the counts no longer
-				// match, and the call fails with error 116.
+				// match, and the call fails with ERR_PREPARE_BEFORE_CREATING.
 				if ( SortSItemsByParent ( ref aItemList )   ==  false )
 					return 0;
 				
@@ -466,7 +466,7 @@ namespace ResNET
 		{
 			m_iInternalError							= 0;
 
-			// Error 110 covers an index outside 0..m_iResourcesCount-1 or a holder slot that was
+			// ERR_RESNET_IS_NOT_INITIALISED covers an index outside 0..m_iResourcesCount-1 or a holder slot that was
 			// never filled.
 			if ( iResourceIndex>=m_iResourcesCount || iResourceIndex < 0 || m_resHolder [ iResourceIndex ] == null )
 			{
@@ -474,7 +474,7 @@ namespace ResNET
 				return null;
 			}
 
-			// An empty control list is reported as error 112.
+			// An empty control list is reported as ERR_NO_STANDARD_FORMPARENT_CONTROLS.
 			if ( m_resHolder [ iResourceIndex ].GetControlCollectionCount() <= 0 )
 			{
 				m_iInternalError						= (int) ERRORS.ERR_NO_STANDARD_FORMPARENT_CONTROLS;
@@ -1630,26 +1630,25 @@ namespace ResNET
 
 
 		// internal functions ----------------------------------
-		public void OrderItems ( ref ArrayList m_sItemsAllControls	)
+		public void OrderItems ( ref ArrayList sItemsAllControls	)
 		{
 			// initialise variables
-			ArrayList				arRoot			= new ArrayList ( );
-			arRoot							= ( ArrayList ) m_sItemsAllControls.Clone ( );
-			m_sItemsAllControls.Clear ( );
+			ArrayList				arRoot			= ( ArrayList ) sItemsAllControls.Clone ( );
+			sItemsAllControls.Clear ( );
 
 			// The first element is the root of the walk. The result is a depth-first, pre-order
 			// list: each parent is followed by its children, and every child subtree comes before
 			// the next sibling.
 			SItems					item			= ( SItems ) arRoot[0];
-			HandleNode ( ref m_sItemsAllControls, arRoot, item );
+			HandleNode ( ref sItemsAllControls, arRoot, item );
 
 		}
 
 		[ComVisible(false)]
-		private void HandleNode ( ref ArrayList m_sItemsAllControls, ArrayList arrAllControls, SItems item)
+		private void HandleNode ( ref ArrayList sItemsAllControls, ArrayList arrAllControls, SItems item)
 		{
 			// add control to ordered list
-			m_sItemsAllControls.Add ( item );
+			sItemsAllControls.Add ( item );
 			// get all children
 			ArrayList				arrChildrenItems	= new ArrayList ( );
 			GetChildrenItems ( ref arrChildrenItems, arrAllControls, item );
@@ -1657,7 +1656,7 @@ namespace ResNET
 			for ( int i = 0 ; i < arrChildrenItems.Count ; i ++ )
 			{
 				item							= ( SItems ) arrChildrenItems [ i ];
-				HandleNode ( ref m_sItemsAllControls, arrAllControls, item );
+				HandleNode ( ref sItemsAllControls, arrAllControls, item );
 			}
 		}
 
@@ -1711,7 +1710,8 @@ namespace ResNET
 			// clear all resources
 			m_iInternalError					= 0;
 
-			// A count of 0 or less leaves the existing holders untouched and fails with 101.
+			// A count of 0 or less leaves the existing holders untouched and fails with
+			// ERR_PARAMETER_ALLOCATION.
 			if ( iCount > 0 )
 			{
 				m_iResourcesCount				= iCount;
@@ -2029,7 +2029,7 @@ namespace ResNET
 						else
 						{
 							// Only .resx and .resources streams are supported. Any other extension
-							// stops the whole load with error 106 and returns null.
+							// stops the whole load with ERR_NO_RESOURCES and returns null.
 							m_iInternalError				= (int) ERRORS.ERR_NO_RESOURCES;
 							stream.Close ( );
 							return null;
@@ -2080,8 +2080,8 @@ namespace ResNET
 			// check validity
 			if ( szNewResourcename == null || iResIndex >= m_iResourcesCount || iResIndex < 0 )
 			{
-				// Error 115 covers a null name or an index outside 0..m_iResourcesCount-1. The
-				// method returns 1 on success and 0 on any failure.
+				// ERR_SAVE_RESSOURCES covers a null name or an index outside
+				// 0..m_iResourcesCount-1. The method returns 1 on success and 0 on any failure.
 				m_iInternalError				= (int) ERRORS.ERR_SAVE_RESSOURCES;
 				return 0;
 			}
@@ -2109,8 +2109,8 @@ namespace ResNET
 			}
 			catch ( Exception )
 			{
-				// Any exception while deleting or writing is reported only as code 107, with no
-				// message.
+				// Any exception while deleting or writing is reported only as
+				// ERR_SAVING_RESOURCES, with no message.
 				m_iInternalError	= (int) ERRORS.ERR_SAVING_RESOURCES;
 				return 0;
 			}
@@ -2270,7 +2270,7 @@ namespace ResNET
 					if ( autoScaleSize != null)
 					{
 						SizeF				autoScaleFontSize				= Form.GetAutoScaleSize (newFont );
-						Size				autoScaleSizeValue				= new Size ( ( int ) Math.Round( (float) autoScaleFontSize.Width ), ( int ) Math.Round ((float) autoScaleFontSize.Height ) );
+						Size				autoScaleSizeValue				= new Size ( ( int ) Math.Round( autoScaleFontSize.Width ), ( int ) Math.Round ( autoScaleFontSize.Height ) );
 						autoScaleSize.SetValue ( autoScaleSize.ResourceName.GetType(), autoScaleSizeValue );
 						autoScaleSize								= null;
 					}
@@ -2526,7 +2526,7 @@ namespace ResNET
 				// FindResHolder for parent of control - Dialog parent always has to be at index 0 in data 
 				m_resHolder [ iResourceIndex ].GetControlParent ( szResourceName, ref item.szParent );
 				// control
-				SItems					mid_item			= GetEmptyItem ();
+				SItems					parentItem			= GetEmptyItem ();
 				// Parent items are cached in m_ar so that each parent is resolved only once. A
 				// parent that is not cached is resolved recursively and then added. The cache is
 				// reset when "$this" is read, which must therefore happen before its controls.
@@ -2535,19 +2535,18 @@ namespace ResNET
 					bool				bFound				= false;
 					for ( int i = 0 ; i < m_ar.Count ; i ++ )
 					{
-						SItems			midittitem			= GetEmptyItem ();
-						midittitem							= ( SItems ) m_ar [ i ];
-						if ( midittitem.szIDName == item.szParent )
+						SItems			cachedItem			= ( SItems ) m_ar [ i ];
+						if ( cachedItem.szIDName == item.szParent )
 						{
-							mid_item						= midittitem;
+							parentItem						= cachedItem;
 							bFound							= true;
 							break;
 						}
 					}
 					if ( !bFound )
 					{
-						FindResourceItem ( ref mid_item,item.szParent, iResourceIndex );
-						m_ar.Add ( mid_item );
+						FindResourceItem ( ref parentItem,item.szParent, iResourceIndex );
+						m_ar.Add ( parentItem );
 					}
 				}
 
@@ -2583,7 +2582,7 @@ namespace ResNET
 								item.szType				= "System.Windows.Forms.Form";
 
 								if ( controlTypeParts[1].Trim() != "System.Windows.Forms" )
-									item.szParent		= ( controlTypeParts[0].ToString().Substring ( controlTypeParts[0].LastIndexOf(CHAR_SEPARATOR)+ 1)).Trim();
+									item.szParent		= ( controlTypeParts[0].Substring ( controlTypeParts[0].LastIndexOf(CHAR_SEPARATOR)+ 1)).Trim();
 								
 							}
 							else
@@ -2665,7 +2664,7 @@ namespace ResNET
 						m_resHolder [ iResourceIndex ].GetResourceRightToLeft ( szResourceName, ref item.iRightToLeft, ref item.bDirectionPresent );
 						// An unset RightToLeft (-1) is taken from the parent item.
 						if ( item.iRightToLeft == -1 )
-							item.iRightToLeft							= mid_item.iRightToLeft;
+							item.iRightToLeft							= parentItem.iRightToLeft;
 						m_resHolder [ iResourceIndex ].GetResourceAnchor ( szResourceName, ref item.iAnchor, ref item.bAnchorPresent );
 						m_resHolder [ iResourceIndex ].GetResourceZOrder ( szResourceName, ref item.iTabOrder );
 
@@ -2700,7 +2699,7 @@ namespace ResNET
 										break;
 								}
 
-								resArrayItem						= m_resHolder [ iResourceIndex ].GetResourceArrayItem ( item.szIDName, 0 );
+								resArrayItem						= m_resHolder [ iResourceIndex ].GetResourceArrayItem ( item.szIDName, (int) CResHolder.GETRESOURCEARRAYITEM_INPUT_TYPE.MENU );
 								if ( resArrayItem != null )
 								{
 									item.m_SMenu.iItemID					= resArrayItem.GetItemID ( );
@@ -2717,7 +2716,7 @@ namespace ResNET
 							case "System.Windows.Forms.Form" :
 							{
 								item.ertType				= (int) eResTyp.DIALOG;
-								SetControlColor ( ref item, ref mid_item, szResourceName, item.szType, iResourceIndex );
+								SetControlColor ( ref item, ref parentItem, szResourceName, item.szType, iResourceIndex );
 								// use original name for filename, not name as change by developer, extra data
 								m_resHolder [ iResourceIndex ].GetResourceName ( szResourceName, ref item.szIDName );
 
@@ -2758,15 +2757,15 @@ namespace ResNET
 								// parent, so the preview renders it with the inherited font.
 								if ( item.sFont.iFontUnit == -1 )
 								{
-									item.sFont.iFontUnit			= mid_item.sFont.iFontUnit;
-									item.sFont.lfHeight				= mid_item.sFont.lfHeight;
-									item.sFont.lfWidth				= mid_item.sFont.lfWidth;
-									item.sFont.lfWeight				= mid_item.sFont.lfWeight;
-									item.sFont.lfItalic				= mid_item.sFont.lfItalic;
-									item.sFont.lfUnderline			= mid_item.sFont.lfUnderline;
-									item.sFont.lfStrikeOut			= mid_item.sFont.lfStrikeOut;
-									item.sFont.lfCharSet			= mid_item.sFont.lfCharSet;
-									item.sFont.lfFaceName			= mid_item.sFont.lfFaceName;
+									item.sFont.iFontUnit			= parentItem.sFont.iFontUnit;
+									item.sFont.lfHeight				= parentItem.sFont.lfHeight;
+									item.sFont.lfWidth				= parentItem.sFont.lfWidth;
+									item.sFont.lfWeight				= parentItem.sFont.lfWeight;
+									item.sFont.lfItalic				= parentItem.sFont.lfItalic;
+									item.sFont.lfUnderline			= parentItem.sFont.lfUnderline;
+									item.sFont.lfStrikeOut			= parentItem.sFont.lfStrikeOut;
+									item.sFont.lfCharSet			= parentItem.sFont.lfCharSet;
+									item.sFont.lfFaceName			= parentItem.sFont.lfFaceName;
 								}
 								// tool bar
 								m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_SToolBar.lAppearance, (int) eResTyp.TOOLBAR );
@@ -2775,7 +2774,7 @@ namespace ResNET
 							case "System.Windows.Forms.TabControl" :
 							{
 								item.ertType					= (int) eResTyp.TABCONTROL;
-								SetControlColor ( ref item, ref mid_item, szResourceName, item.szType, iResourceIndex );
+								SetControlColor ( ref item, ref parentItem, szResourceName, item.szType, iResourceIndex );
 								m_resHolder [ iResourceIndex ].GetResourceAppearance ( szResourceName, ref item.m_STabControl.lAppearance, (int) eResTyp.TABCONTROL );
 								m_resHolder [ iResourceIndex ].GetResourceSize ( szResourceName, ref item.m_STabControl.size.Width, ref item.m_STabControl.size.Hight, ref item.bSizePresent );
 								m_resHolder [ iResourceIndex ].GetResourceLocation ( szResourceName, ref item.m_STabControl.point.X, ref item.m_STabControl.point.Y, ref item.bPosPresent );
@@ -2791,15 +2790,15 @@ namespace ResNET
 								m_resHolder [ iResourceIndex ].GetResourceFont ( szResourceName, ref item.sFont, ref item.bFontPresent );
 								if ( item.sFont.iFontUnit == -1 )
 								{
-									item.sFont.iFontUnit				= mid_item.sFont.iFontUnit;
-									item.sFont.lfHeight					= mid_item.sFont.lfHeight;
-									item.sFont.lfWidth					= mid_item.sFont.lfWidth;
-									item.sFont.lfWeight					= mid_item.sFont.lfWeight;
-									item.sFont.lfItalic					= mid_item.sFont.lfItalic;
-									item.sFont.lfUnderline				= mid_item.sFont.lfUnderline;
-									item.sFont.lfStrikeOut				= mid_item.sFont.lfStrikeOut;
-									item.sFont.lfCharSet				= mid_item.sFont.lfCharSet;
-									item.sFont.lfFaceName				= mid_item.sFont.lfFaceName;
+									item.sFont.iFontUnit				= parentItem.sFont.iFontUnit;
+									item.sFont.lfHeight					= parentItem.sFont.lfHeight;
+									item.sFont.lfWidth					= parentItem.sFont.lfWidth;
+									item.sFont.lfWeight					= parentItem.sFont.lfWeight;
+									item.sFont.lfItalic					= parentItem.sFont.lfItalic;
+									item.sFont.lfUnderline				= parentItem.sFont.lfUnderline;
+									item.sFont.lfStrikeOut				= parentItem.sFont.lfStrikeOut;
+									item.sFont.lfCharSet				= parentItem.sFont.lfCharSet;
+									item.sFont.lfFaceName				= parentItem.sFont.lfFaceName;
 								}
 								break;
 							}
@@ -2826,7 +2825,7 @@ namespace ResNET
 							default :
 							{
 								item.ertType				= (int) eResTyp.CONTROL;
-								SetControlColor ( ref item, ref mid_item, szResourceName, item.szType, iResourceIndex );
+								SetControlColor ( ref item, ref parentItem, szResourceName, item.szType, iResourceIndex );
 								item.m_SControl.iConrolType		= ResNETSettings.SetControlType(item.szType);
 								m_resHolder [ iResourceIndex ].GetResourceSize ( szResourceName, ref item.m_SControl.size.Width, ref item.m_SControl.size.Hight, ref item.bSizePresent );
 								m_resHolder [ iResourceIndex ].GetResourceLocation ( szResourceName, ref item.m_SControl.point.X, ref item.m_SControl.point.Y, ref item.bPosPresent );
@@ -2840,15 +2839,15 @@ namespace ResNET
 								m_resHolder [ iResourceIndex ].GetResourceFont ( szResourceName, ref item.sFont, ref item.bFontPresent );
 								if ( item.sFont.iFontUnit == -1 )
 								{
-									item.sFont.iFontUnit			= mid_item.sFont.iFontUnit;
-									item.sFont.lfHeight				= mid_item.sFont.lfHeight;
-									item.sFont.lfWidth				= mid_item.sFont.lfWidth;
-									item.sFont.lfWeight				= mid_item.sFont.lfWeight;
-									item.sFont.lfItalic				= mid_item.sFont.lfItalic;
-									item.sFont.lfUnderline			= mid_item.sFont.lfUnderline;
-									item.sFont.lfStrikeOut			= mid_item.sFont.lfStrikeOut;
-									item.sFont.lfCharSet			= mid_item.sFont.lfCharSet;
-									item.sFont.lfFaceName			= mid_item.sFont.lfFaceName;
+									item.sFont.iFontUnit			= parentItem.sFont.iFontUnit;
+									item.sFont.lfHeight				= parentItem.sFont.lfHeight;
+									item.sFont.lfWidth				= parentItem.sFont.lfWidth;
+									item.sFont.lfWeight				= parentItem.sFont.lfWeight;
+									item.sFont.lfItalic				= parentItem.sFont.lfItalic;
+									item.sFont.lfUnderline			= parentItem.sFont.lfUnderline;
+									item.sFont.lfStrikeOut			= parentItem.sFont.lfStrikeOut;
+									item.sFont.lfCharSet			= parentItem.sFont.lfCharSet;
+									item.sFont.lfFaceName			= parentItem.sFont.lfFaceName;
 								}
 								// get border style
 								m_resHolder [ iResourceIndex ].GetResourceControlBorderStyle ( szResourceName, ref item.m_SControl.iBorderStyle, item.m_SControl.iConrolType );
@@ -2957,8 +2956,7 @@ namespace ResNET
 		protected bool		UpdateItemTabControl			( ref SItems item, int iIndex	)
 		{
 			CResNETSettings			ResNETSettings		= new CResNETSettings ( );
-			CResourceDescriptor		resDescriptor		= null;
-			resDescriptor								= ( CResourceDescriptor ) m_resHolder [ iIndex ].GetPropsCollection ( ) . Find ( item.szIDName + ".Text", false );
+			CResourceDescriptor		resDescriptor		= ( CResourceDescriptor ) m_resHolder [ iIndex ].GetPropsCollection ( ) . Find ( item.szIDName + ".Text", false );
             if ( resDescriptor != null)
 			{
 				resDescriptor.SetValue ( resDescriptor.ResourceName.GetType(), item.szString );
@@ -3062,34 +3060,34 @@ namespace ResNET
 			// text alignment
 			if ( ( item.m_SControl.lTextAlignment > 0 && item.ertType == (int) eResTyp.CONTROL ) || item.m_SControl.iConrolType == (int) typControl.TOOLBARBUTTON)
 			{
-				CResourceDescriptor	resRightToLeft					= ( CResourceDescriptor ) m_resHolder [ item.iResHolderIndex ].GetPropsCollection ( ) . Find ( item.szIDName + ".TextAlign", false );
+				CResourceDescriptor	resTextAlign					= ( CResourceDescriptor ) m_resHolder [ item.iResHolderIndex ].GetPropsCollection ( ) . Find ( item.szIDName + ".TextAlign", false );
 				switch ( item.m_SControl.iConrolType )
 				{
 					case (int) typControl.EDIT :
 					case (int) typControl.SPINBUTTON :
 					{
-						if ( resRightToLeft != null )
+						if ( resTextAlign != null )
 						{
-							resRightToLeft.SetValue ( resRightToLeft.ResourceName.GetType(), (HorizontalAlignment) item.m_SControl.lTextAlignment );
-							resRightToLeft				= null;
+							resTextAlign.SetValue ( resTextAlign.ResourceName.GetType(), (HorizontalAlignment) item.m_SControl.lTextAlignment );
+							resTextAlign				= null;
 						}
 						break;
 					}
 					case (int) typControl.TOOLBARBUTTON :
 					{
-						if ( resRightToLeft != null )
+						if ( resTextAlign != null )
 						{
-							resRightToLeft.SetValue ( resRightToLeft.ResourceName.GetType(), (ToolBarTextAlign) item.m_SToolBar.lTextAlignment );
-							resRightToLeft				= null;
+							resTextAlign.SetValue ( resTextAlign.ResourceName.GetType(), (ToolBarTextAlign) item.m_SToolBar.lTextAlignment );
+							resTextAlign				= null;
 						}
 						break;
 					}
 					default :
 					{
-						if ( resRightToLeft != null )
+						if ( resTextAlign != null )
 						{
-							resRightToLeft.SetValue ( resRightToLeft.ResourceName.GetType(), ResNETSettings.GetTextStyle(item.m_SControl.lTextAlignment) );
-							resRightToLeft				= null;
+							resTextAlign.SetValue ( resTextAlign.ResourceName.GetType(), ResNETSettings.GetTextStyle(item.m_SControl.lTextAlignment) );
+							resTextAlign				= null;
 						}
 						break;
 					}
@@ -3318,10 +3316,10 @@ namespace ResNET
 		public Control	CreateObject ( SItems sItem, Control controlParent, bool bPreview )
 		{
 			// create specialized settings framework control
-			// ResourceNETSettings is a .NET Framework object that has a function for translating
+			// CResNETSettings is a .NET Framework object that has a function for translating
 			// numeric codes back into framework Enum Types - for example, TextAlign when originally
 			// set is a ContentAlignment type property - RESNET encodes this to a numeric value and
-			// writes it to the resource file - ResourceNETSettings translate this back into a ContentAlignment
+			// writes it to the resource file - CResNETSettings translate this back into a ContentAlignment
 			// which can bet set into the control
 			CResNETSettings			ResNETSettings	= new CResNETSettings ( );
 			Control					ControlCreate	= null;
@@ -3638,8 +3636,6 @@ namespace ResNET
 								break;
 							}
 						}
-						// button size
-						Size			test		= ( (ToolBar) ControlCreate).ButtonSize;
 						// style
 						if ( sItem.m_SToolBar.lAppearance > -1 )
 							((ToolBar) ControlCreate).Appearance		= (ToolBarAppearance) sItem.m_SToolBar.lAppearance;
@@ -3677,7 +3673,7 @@ namespace ResNET
 					{
 						// A tab page can only be placed in a TabControl. Under any other parent it
 						// is discarded and null is returned.
-						if ( sItem.m_SControl.iConrolType == (int) typControl.TABCONTROLPAGE && (( object ) controlParent).GetType().FullName != "System.Windows.Forms.TabControl" )
+						if ( sItem.m_SControl.iConrolType == (int) typControl.TABCONTROLPAGE && controlParent.GetType().FullName != "System.Windows.Forms.TabControl" )
 						{
 							if ( ControlCreate != null )
 								ControlCreate.Dispose ( );
