@@ -121,7 +121,7 @@ namespace ResNET
 		{
 			if (iIndex >= m_controlMenuCollection.Count || iIndex < 0)
 			{
-				return (string) null;
+				return null;
 			}
 			return m_controlMenuCollection[iIndex];
 		}
@@ -130,13 +130,13 @@ namespace ResNET
 		{
 			if (m_controlMenuCollection.Count <= 0)
 			{
-				return (string[]) null;
+				return null;
 			}
 			//Return an array from the selected menuresourceitem, it contains all the information,
 			//We need for that resourceitem for a menu
 			if (m_arrResourceMenu == null)
 			{
-				return (string[]) null;
+				return null;
 			}
 			string[] menustr = new string[m_arrResourceMenu.Count];
 			for (int i = 0; i < m_arrResourceMenu.Count; i++)
@@ -150,7 +150,7 @@ namespace ResNET
 		{
 			if (m_controlMenuCollection.Count <= 0)
 			{
-				return (string[]) null;
+				return null;
 			}
 			StringCollection realmenucontrols = new StringCollection();
 			for (int i = 0; i < m_controlMenuCollection.Count; i++)
@@ -169,12 +169,12 @@ namespace ResNET
 		{
 			if (m_arrResourceTabControls.Count <= 0)
 			{
-				return (string[]) null;
+				return null;
 			}
 			string[] controls = new string[m_arrResourceTabControls.Count];
 			for (int i = 0; i < m_arrResourceTabControls.Count; i++)
 			{
-				controls[i] = (string) m_arrResourceTabControls[i].ToString();
+				controls[i] = m_arrResourceTabControls[i].ToString();
 			}
 			return controls;
 		}
@@ -182,12 +182,12 @@ namespace ResNET
 		{
 			if (m_arrResourceToolbars.Count <= 0)
 			{
-				return (string[]) null;
+				return null;
 			}
 			string[] controls = new string[m_arrResourceToolbars.Count];
 			for (int i = 0; i < m_arrResourceToolbars.Count; i++)
 			{
-				controls[i] = (string) m_arrResourceToolbars[i].ToString();
+				controls[i] = m_arrResourceToolbars[i].ToString();
 			}
 			return controls;
 		}
@@ -197,8 +197,7 @@ namespace ResNET
 			{
 				return false;
 			}
-			bool breturn = m_arrResourceTabControls.IndexOf(szText) >= 0;
-			return breturn;
+			return m_arrResourceTabControls.IndexOf(szText) >= 0;
 		}
 		/// <summary>
 		/// Only the MENU input type, value 0, is handled. Any other type, or a name not found,
@@ -352,8 +351,7 @@ namespace ResNET
 			}
 			string controlname;
 			ArrayList arrcontrols = new ArrayList();
-			StringCollection arrImgControls = new StringCollection();
-			CAllResourceItems allritems = new CAllResourceItems();
+			StringCollection arrStringControls = new StringCollection();
 			// Main menu names are rebuilt on every load, so calling this again does not pile up
 			// stale names. The other name collections are not cleared here and keep growing.
 			m_arrResourceMainMenus.Clear();
@@ -376,7 +374,7 @@ namespace ResNET
 							controlname = e.Key.ToString().Substring(0, iDot);
 						}
 						//Collect Method name - that is, a controls methodname
-						bool tmpcontrolname = false;
+						bool bStringName = false;
 						//We need to check if the controlname is stored, if it doesnt exist continue
 						//This parsing will only find controls, methods are not collected
 						try
@@ -385,8 +383,7 @@ namespace ResNET
 							{
 								//Check if the container name exist using the Type descriptor, its
 								//the only way to know if it is a Method name
-								string tmpstring;
-								tmpstring = controlname;
+								string tmpstring = controlname;
 								// Metadata keys already carry the ">>" prefix. Plain keys get it
 								// added so both forms look up the same ">>name.Type" entry.
 								if (controlname.StartsWith(">>") == false)
@@ -403,7 +400,7 @@ namespace ResNET
 									if (e.Value.GetType().ToString() == "System.String")
 									{
 										controlname = e.Key.ToString();
-										tmpcontrolname = true;
+										bStringName = true;
 									}
 								}
 								else
@@ -419,7 +416,7 @@ namespace ResNET
 							// including null.
 							m_ResourceManager = rm;
 							bool bBitmap = false;
-							Image tmpimgpres = null;
+							Image bitmapImage = null;
 							// A Bitmap value's ToString is its type name. The image is then
 							// reloaded through the manager, and the property stores that image
 							// instead of the raw value. Without a manager, no bitmap is recorded.
@@ -429,7 +426,7 @@ namespace ResNET
 								{
 									try
 									{
-										tmpimgpres = (Image) rm.GetObject(e.Key.ToString());
+										bitmapImage = (Image) rm.GetObject(e.Key.ToString());
 									}
 									catch (System.Exception exc)
 									{
@@ -437,7 +434,7 @@ namespace ResNET
 									}
 									finally
 									{
-										if (tmpimgpres != null)
+										if (bitmapImage != null)
 										{
 											//Add the control collection containing the Bitmap to a secondary arraycollection
 											m_controlBitmapCollection.Add(e.Key.ToString());
@@ -509,9 +506,9 @@ namespace ResNET
 							if (!m_controlCollection.Contains(controlname) && 
 								!(controlname.StartsWith(">>")) && !bmenu)//Remove $this
 							{
-								if (tmpcontrolname)
+								if (bStringName)
 								{
-									arrImgControls.Add(controlname);
+									arrStringControls.Add(controlname);
 								}
 								else
 								{
@@ -520,7 +517,7 @@ namespace ResNET
 							}
 							if (bBitmap)
 							{
-								properties.Add(new CResourceDescriptor(this,(string) e.Key ,tmpimgpres));
+								properties.Add(new CResourceDescriptor(this,(string) e.Key ,bitmapImage));
 							}
 							else
 							{
@@ -534,10 +531,10 @@ namespace ResNET
 					}
 				}
 			}
-			//Insert all images on the bottom collection
-			for (int i = 0; i < arrImgControls.Count; i++)
+			//Insert all plain string names at the bottom of the collection
+			for (int i = 0; i < arrStringControls.Count; i++)
 			{
-				m_controlCollection.Add(arrImgControls[i]);
+				m_controlCollection.Add(arrStringControls[i]);
 			}
 			//Erase all matching controls thats allready found in the menucollection
 			for (int i = 0; i < m_controlMenuCollection.Count; i++)
@@ -553,19 +550,15 @@ namespace ResNET
 		}
 		public int AddObjectToCollection(string szValue, object oObject)
 		{			
-			int iRetobj = m_propsCollection.Add(new CResourceDescriptor(this,szValue,oObject));
-			return iRetobj;
+			return m_propsCollection.Add(new CResourceDescriptor(this,szValue,oObject));
 		}
 
 		public void Add(string name, Type type)
 		{
 
-			bool ok;
-
-			ok = true;
 			// Nothing is added when the name exists already. CheckProperties compares names
 			// without regard to case, so "Text" and "text" count as the same.
-			if (m_propsCollection[name] != null | CheckProperties(name) == ok)
+			if (m_propsCollection[name] != null || CheckProperties(name))
 			{
 				return ;
 			}
@@ -580,14 +573,11 @@ namespace ResNET
 		public void Delete(PropertyDescriptor pd)
 		{
 
-			PropertyDescriptorCollection col;
-
-			col = m_propsCollection;
+			PropertyDescriptorCollection col = m_propsCollection;
 
 			m_propsCollection = new PropertyDescriptorCollection(null);
 
-			IEnumerator e;
-			e = col.GetEnumerator();
+			IEnumerator e = col.GetEnumerator();
 			while (e.MoveNext())
 			{
 				if (e.Current != pd)
@@ -609,14 +599,11 @@ namespace ResNET
 		public void Rebuild()
 		{
 
-			PropertyDescriptorCollection col;
-
-			col = m_propsCollection;
+			PropertyDescriptorCollection col = m_propsCollection;
 
 			m_propsCollection = new PropertyDescriptorCollection(null);
 
-			IEnumerator e;
-			e = col.GetEnumerator();
+			IEnumerator e = col.GetEnumerator();
 			while (e.MoveNext())
 			{
 				m_propsCollection.Add((PropertyDescriptor) e.Current);
@@ -837,25 +824,25 @@ namespace ResNET
 			switch (iControlType)
 			{
 				
-				case 0: 
-				case 19: 
-				case 21: 
+				case (int) typControl.STATIC: 
+				case (int) typControl.PANEL: 
+				case (int) typControl.LINKLABEL: 
 				{
 					iBorderStyle = 0;
 					break;
 				}
 				
-				case 1: 
-				case 3: 
-				case 4: 
-				case 15: 
+				case (int) typControl.EDIT: 
+				case (int) typControl.LISTBOX: 
+				case (int) typControl.LISTVIEW: 
+				case (int) typControl.SPINBUTTON: 
 				{
 					iBorderStyle = 2;
 					break;
 				}
 				
-				case 2: 
-				case 20: 
+				case (int) typControl.BUTTON: 
+				case (int) typControl.PICTURE: 
 				default:
 				{
 					break;
@@ -1162,8 +1149,8 @@ namespace ResNET
 			}
 		}
 		/// <summary>
-		/// Parser indexes 0, 1 and 2 give the maximize, minimize and control boxes. Only the first
-		/// two feed the style, and on an exception all three stay false.
+		/// The parser gives the maximize, minimize and control boxes. Only the first two feed the
+		/// style, and on an exception all three stay false.
 		/// </summary>
 		public void GetResourceForm(ref long lStyle, ref bool bMinimize, ref bool bMaximize, ref bool bControlBox)
 		{
@@ -1173,9 +1160,9 @@ namespace ResNET
 			bControlBox = false;
 			try
 			{
-				m_ResourceItems.GetMaxMinBox(szResHolderName, 0, ref bMaximize);
-				m_ResourceItems.GetMaxMinBox(szResHolderName, 1, ref bMinimize);
-				m_ResourceItems.GetMaxMinBox(szResHolderName, 2, ref bControlBox);
+				m_ResourceItems.GetMaxMinBox(szResHolderName, (int) CAllResourceItems.GETMAXMINBOX_INPUT.MAXIMIZEBOX, ref bMaximize);
+				m_ResourceItems.GetMaxMinBox(szResHolderName, (int) CAllResourceItems.GETMAXMINBOX_INPUT.MINIMIZEBOX, ref bMinimize);
+				m_ResourceItems.GetMaxMinBox(szResHolderName, (int) CAllResourceItems.GETMAXMINBOX_INPUT.CONTROLBOX, ref bControlBox);
 				lStyle = lStyle | m_style.SetControlStyle("Form", "", bMaximize, bMinimize);
 			}
 			catch (System.Exception)
@@ -1434,8 +1421,8 @@ namespace ResNET
 			CResourceDescriptor res = (CResourceDescriptor) m_propsCollection.Find(szResourceName + ".Font", false);
 			if (res != null)
 			{
-				Font trunfont = (Font) res.ResourceValue;
-				m_style.SetFont(trunfont, ref font);
+				Font resourceFont = (Font) res.ResourceValue;
+				m_style.SetFont(resourceFont, ref font);
 				bFontPresent = true;
 				res = null;
 			}
@@ -1491,7 +1478,7 @@ namespace ResNET
 		{
 			if (iIndex >= m_controlBitmapCollection.Count || iIndex < 0)
 			{
-				return (string) null;
+				return null;
 			}
 			return m_controlBitmapCollection[iIndex];
 		}
