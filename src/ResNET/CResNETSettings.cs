@@ -289,11 +289,11 @@ namespace ResNET
             long lRetVal = 0;
             switch (iValue)
             {
-                case 1: lRetVal = (long) StylesIndexControlToolBarButton.TBSTYLE_BUTTON;
+                case 1: lRetVal = StylesIndexControlToolBarButton.TBSTYLE_BUTTON;
                     break;
-                case 3: lRetVal = (long) StylesIndexControlToolBarButton.TBSTYLE_SEP;
+                case 3: lRetVal = StylesIndexControlToolBarButton.TBSTYLE_SEP;
                     break;
-                case 4: lRetVal = (long) StylesIndexControlToolBarButton.TBSTYLE_DROPDOWN;
+                case 4: lRetVal = StylesIndexControlToolBarButton.TBSTYLE_DROPDOWN;
                     break;
             }
             return lRetVal;
@@ -308,9 +308,9 @@ namespace ResNET
             long lRetVal = 0;
             switch (iSizeMode)
             {
-                case 1: lRetVal = (long) StylesIndexTabControl.TCS_RAGGEDRIGHT;
+                case 1: lRetVal = StylesIndexTabControl.TCS_RAGGEDRIGHT;
                     break;
-                case 2: lRetVal = (long) StylesIndexTabControl.TCS_FIXEDWIDTH;
+                case 2: lRetVal = StylesIndexTabControl.TCS_FIXEDWIDTH;
                     break;
             }
             return lRetVal;
@@ -319,7 +319,7 @@ namespace ResNET
         {
             if (bVal == true)
             {
-                return (long) StylesIndexTabControl.TCS_MULTILINE;
+                return StylesIndexTabControl.TCS_MULTILINE;
             }
             else
             {
@@ -332,7 +332,7 @@ namespace ResNET
         /// </summary>
         public long GetAutoScale(bool bAutoscale)
         {
-            return (long) (bAutoscale == true ? (long) 55000 : (long)(0));
+            return bAutoscale == true ? 55000 : 0;
         }
         /// <summary>
         /// Turns one property, named by szStyle and given as text in szValue, into the style bits
@@ -348,32 +348,32 @@ namespace ResNET
                 // Only a disabled control adds a bit. Enabled = True adds nothing, because a
                 // window counts as enabled unless WS_DISABLED is set.
                 case "Enabled": if (szValue == typBoolean.False.ToString()) 
-                        lRetVal = (long) StylesIndexControl.WS_DISABLED;
+                        lRetVal = StylesIndexControl.WS_DISABLED;
                     break;
                 case "Visible": if (szValue == typBoolean.True.ToString())
-                        lRetVal = (long) StylesIndexControl.WS_VISIBLE;
+                        lRetVal = StylesIndexControl.WS_VISIBLE;
                     break;
                 case "HorizontalScrollbar": 
                     if (szValue == typBoolean.True.ToString())
-                        lRetVal = (long) StylesIndexControl.WS_HSCROLL;
+                        lRetVal = StylesIndexControl.WS_HSCROLL;
                     break;
                 // Returns a scroll bar bit rather than a window bit: SBS_VERT (1) when true,
                 // otherwise 0, which equals SBS_HORZ.
                 case "Vertical": 
                     lRetVal = 0;
                     if (szValue == typBoolean.True.ToString())
-                        lRetVal = (long) StylesIndexScrollBar.SBS_VERT;
+                        lRetVal = StylesIndexScrollBar.SBS_VERT;
                     break;
                 case "Form":
                     // The flags occupy distinct bits, so their sum equals their OR: 0x80000000 +
                     // 0xC00000 + 0x80000 = 0x80C80000. WS_OVERLAPPED adds nothing; the box bits
                     // follow the two parameters.
-                    lRetVal = (long) (StylesIndexControl.WS_OVERLAPPED + StylesIndexControl.WS_POPUP + StylesIndexControl.WS_CAPTION + StylesIndexControl.WS_SYSMENU);
+                    lRetVal = StylesIndexControl.WS_OVERLAPPED + StylesIndexControl.WS_POPUP + StylesIndexControl.WS_CAPTION + StylesIndexControl.WS_SYSMENU;
 
                     if (bMaximize == true)
-                        lRetVal |= (long) StylesIndexControl.WS_MAXIMIZEBOX;
+                        lRetVal |= StylesIndexControl.WS_MAXIMIZEBOX;
                     if (bMinimize == true)
-                        lRetVal |= (long) StylesIndexControl.WS_MINIMIZEBOX;
+                        lRetVal |= StylesIndexControl.WS_MINIMIZEBOX;
 
                     break;
             }
@@ -390,23 +390,23 @@ namespace ResNET
 
             switch(szValue)
             {
-                case "TopLeft": lRetVal =(long)(StylesIndexText.DT_LEFT + StylesIndexText.DT_TOP);
+                case "TopLeft": lRetVal = StylesIndexText.DT_LEFT + StylesIndexText.DT_TOP;
                     break;
-                case "TopCenter": lRetVal =(long)(StylesIndexText.DT_CENTER + StylesIndexText.DT_TOP);
+                case "TopCenter": lRetVal = StylesIndexText.DT_CENTER + StylesIndexText.DT_TOP;
                     break;
-                case "TopRight": lRetVal =(long)(StylesIndexText.DT_RIGHT + StylesIndexText.DT_TOP);
+                case "TopRight": lRetVal = StylesIndexText.DT_RIGHT + StylesIndexText.DT_TOP;
                     break;
-                case "BottomCenter": lRetVal =(long)(StylesIndexText.DT_CENTER + StylesIndexText.DT_BOTTOM);
+                case "BottomCenter": lRetVal = StylesIndexText.DT_CENTER + StylesIndexText.DT_BOTTOM;
                     break;
-                case "BottomLeft": lRetVal =(long)(StylesIndexText.DT_LEFT + StylesIndexText.DT_BOTTOM);
+                case "BottomLeft": lRetVal = StylesIndexText.DT_LEFT + StylesIndexText.DT_BOTTOM;
                     break;
-                case "BottomRight": lRetVal =(long)(StylesIndexText.DT_RIGHT + StylesIndexText.DT_BOTTOM);
+                case "BottomRight": lRetVal = StylesIndexText.DT_RIGHT + StylesIndexText.DT_BOTTOM;
                     break;
-                case "MiddleCenter": lRetVal =(long)(StylesIndexText.DT_CENTER + StylesIndexText.DT_VCENTER);
+                case "MiddleCenter": lRetVal = StylesIndexText.DT_CENTER + StylesIndexText.DT_VCENTER;
                     break;
-                case "MiddleLeft": lRetVal =(long)(StylesIndexText.DT_LEFT + StylesIndexText.DT_VCENTER);
+                case "MiddleLeft": lRetVal = StylesIndexText.DT_LEFT + StylesIndexText.DT_VCENTER;
                     break;
-                case "MiddleRight": lRetVal =(long)(StylesIndexText.DT_RIGHT+ StylesIndexText.DT_VCENTER);
+                case "MiddleRight": lRetVal = StylesIndexText.DT_RIGHT+ StylesIndexText.DT_VCENTER;
                     break;
             }
             return lRetVal;
@@ -419,33 +419,33 @@ namespace ResNET
         public ContentAlignment GetTextStyle(long lTextStyle)
         {
             // DT_TOP is 0, so a bare horizontal value means an alignment in the top row.
-            if (lTextStyle == (long) (StylesIndexText.DT_CENTER)) 
+            if (lTextStyle == StylesIndexText.DT_CENTER) 
                 return System.Drawing.ContentAlignment.TopCenter;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_RIGHT)) 
+            if (lTextStyle == StylesIndexText.DT_RIGHT) 
                 return System.Drawing.ContentAlignment.TopRight;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_CENTER + StylesIndexText.DT_BOTTOM)) 
+            if (lTextStyle == StylesIndexText.DT_CENTER + StylesIndexText.DT_BOTTOM) 
                 return System.Drawing.ContentAlignment.BottomCenter;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_LEFT + StylesIndexText.DT_BOTTOM)) 
+            if (lTextStyle == StylesIndexText.DT_LEFT + StylesIndexText.DT_BOTTOM) 
                 return System.Drawing.ContentAlignment.BottomLeft;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_RIGHT + StylesIndexText.DT_BOTTOM)) 
+            if (lTextStyle == StylesIndexText.DT_RIGHT + StylesIndexText.DT_BOTTOM) 
                 return System.Drawing.ContentAlignment.BottomRight;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_CENTER + StylesIndexText.DT_VCENTER)) 
+            if (lTextStyle == StylesIndexText.DT_CENTER + StylesIndexText.DT_VCENTER) 
                 return System.Drawing.ContentAlignment.MiddleCenter;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_LEFT + StylesIndexText.DT_VCENTER)) 
+            if (lTextStyle == StylesIndexText.DT_LEFT + StylesIndexText.DT_VCENTER) 
                 return System.Drawing.ContentAlignment.MiddleLeft;
 
-            if (lTextStyle == (long) (StylesIndexText.DT_RIGHT + StylesIndexText.DT_VCENTER)) 
+            if (lTextStyle == StylesIndexText.DT_RIGHT + StylesIndexText.DT_VCENTER) 
                 return System.Drawing.ContentAlignment.MiddleRight;
 
             // 0 means top-left. Every value not matched above, such as 3 or 12, falls back to
             // MiddleLeft.
-            if (lTextStyle == (long) 0) 
+            if (lTextStyle == 0) 
                 return System.Drawing.ContentAlignment.TopLeft;
             else
                 return System.Drawing.ContentAlignment.MiddleLeft;
@@ -453,10 +453,10 @@ namespace ResNET
 
         /// <summary>
         /// Maps a full Windows Forms type name to a numeric control kind. The match is exact and
-        /// ordinal, and any other name, including null, keeps the default UNKNOWN. Types that share a
-        /// code (DomainUpDown with NumericUpDown, VScrollBar with HScrollBar) cannot be told apart
-        /// from the result alone. Direction bits come from SetControlStyle's "Vertical" case and
-        /// from SetScrollBars.
+        /// ordinal, and any other name, including null, keeps the default UNKNOWN. Types that share
+        /// a code (DomainUpDown with NumericUpDown, VScrollBar with HScrollBar) cannot be told
+        /// apart from the result alone. Direction bits come from SetControlStyle's "Vertical" case
+        /// and from SetScrollBars.
         /// </summary>
         public int SetControlType(string szType)
         {
@@ -524,10 +524,10 @@ namespace ResNET
             FlatStyle flatStyle = FlatStyle.Standard;
             switch(lFlatStyle)
             {
-                case (long) StylesIndexButton.BS_FLAT:
+                case StylesIndexButton.BS_FLAT:
                     flatStyle = FlatStyle.Flat;
                     break;
-                case (long) StylesIndexControl.WS_POPUP: 
+                case StylesIndexControl.WS_POPUP: 
                     flatStyle = FlatStyle.Popup;
                     break;
             }
@@ -547,7 +547,7 @@ namespace ResNET
                     break;
                 case "Button": lRetVal = StylesIndexButton.BS_PUSHLIKE;
                     break;
-                case "Popup": lRetVal = (long) StylesIndexControl.WS_POPUP;
+                case "Popup": lRetVal = StylesIndexControl.WS_POPUP;
                     break;
                 case "System":
                 case "Standard":
@@ -565,9 +565,9 @@ namespace ResNET
             long lRetVal =0;
             switch (szValue)
             {
-                case "Right": lRetVal = (long) StylesIndexOrientation.TBS_RIGHT; 
+                case "Right": lRetVal = StylesIndexOrientation.TBS_RIGHT; 
                     break;
-                case "Underneath": lRetVal = (long) StylesIndexOrientation.TBS_BOTH;
+                case "Underneath": lRetVal = StylesIndexOrientation.TBS_BOTH;
                     break;
             }
             return lRetVal;
@@ -581,12 +581,12 @@ namespace ResNET
             long lRetVal =0;
             switch (szValue)
             {
-                case "Bottom": lRetVal = (long) StylesIndexTabControl.TCS_BOTTOM; 
+                case "Bottom": lRetVal = StylesIndexTabControl.TCS_BOTTOM; 
                     break;
-                case "Left": lRetVal = (long) StylesIndexTabControl.TCS_VERTICAL; 
+                case "Left": lRetVal = StylesIndexTabControl.TCS_VERTICAL; 
                     break;
                 case "Right": 
-                    lRetVal = (long) (StylesIndexTabControl.TCS_RIGHT + StylesIndexTabControl.TCS_VERTICAL);
+                    lRetVal = StylesIndexTabControl.TCS_RIGHT + StylesIndexTabControl.TCS_VERTICAL;
                     break;
                 case "Top":
                     break;
@@ -601,9 +601,9 @@ namespace ResNET
             long lRetVal =0;
             switch (szValue)
             {
-                case "Horizontal": lRetVal = (long) StylesIndexOrientation.TBS_HORZ; 
+                case "Horizontal": lRetVal = StylesIndexOrientation.TBS_HORZ; 
                     break;
-                case "Vertical": lRetVal = (long) StylesIndexOrientation.TBS_VERT; 
+                case "Vertical": lRetVal = StylesIndexOrientation.TBS_VERT; 
                     break;
             }
             return lRetVal;
@@ -617,15 +617,15 @@ namespace ResNET
             long lRetVal =0;
             switch (szValue)
             {
-                case DockStyle.Bottom: lRetVal = (long) StylesIndexDock.BOTTOM; 
+                case DockStyle.Bottom: lRetVal = StylesIndexDock.BOTTOM; 
                     break;
-                case DockStyle.Fill: lRetVal = (long) StylesIndexDock.ALL; 
+                case DockStyle.Fill: lRetVal = StylesIndexDock.ALL; 
                     break;
-                case DockStyle.Left: lRetVal = (long) StylesIndexDock.LEFT; 
+                case DockStyle.Left: lRetVal = StylesIndexDock.LEFT; 
                     break;
-                case DockStyle.Right: lRetVal = (long) StylesIndexDock.RIGHT; 
+                case DockStyle.Right: lRetVal = StylesIndexDock.RIGHT; 
                     break;
-                case DockStyle.Top: lRetVal = (long) StylesIndexDock.TOP; 
+                case DockStyle.Top: lRetVal = StylesIndexDock.TOP; 
                     break;
             }
             return lRetVal;
@@ -638,14 +638,14 @@ namespace ResNET
         /// </summary>
         public long SetComboStyle(ComboBoxStyle cbValue)
         {
-            long lRetVal =(long) StylesIndexComboBox.CBS_SIMPLE;
+            long lRetVal = StylesIndexComboBox.CBS_SIMPLE;
             if (cbValue == ComboBoxStyle.DropDown)
             {
-                lRetVal = (long) StylesIndexComboBox.CBS_DROPDOWN;
+                lRetVal = StylesIndexComboBox.CBS_DROPDOWN;
             }
             if (cbValue == ComboBoxStyle.DropDownList)
             {
-                lRetVal = (long) StylesIndexComboBox.CBS_DROPDOWNLIST;
+                lRetVal = StylesIndexComboBox.CBS_DROPDOWNLIST;
             }
             return lRetVal;
         }
@@ -688,19 +688,19 @@ namespace ResNET
         /// </summary>
         public DockStyle GetDockStyle(long lValue)
         {
-            if (lValue == (long) StylesIndexDock.BOTTOM)
+            if (lValue == StylesIndexDock.BOTTOM)
                 return DockStyle.Bottom;
 
-            if (lValue == (long) StylesIndexDock.ALL)
+            if (lValue == StylesIndexDock.ALL)
                 return DockStyle.Fill;
 
-            if (lValue == (long) StylesIndexDock.LEFT)
+            if (lValue == StylesIndexDock.LEFT)
                 return DockStyle.Left;
 
-            if (lValue == (long) StylesIndexDock.RIGHT)
+            if (lValue == StylesIndexDock.RIGHT)
                 return DockStyle.Right;
 
-            if (lValue == (long) StylesIndexDock.TOP)
+            if (lValue == StylesIndexDock.TOP)
                 return DockStyle.Top;
 
             return DockStyle.None;
@@ -712,9 +712,9 @@ namespace ResNET
         public long SetScrollBars(ScrollBars sbScrollBars)
         {
             if (sbScrollBars == ScrollBars.Horizontal)
-                return 0;
+                return StylesIndexScrollBar.SBS_HORZ;
             if (sbScrollBars == ScrollBars.Vertical)
-                return 1;
+                return StylesIndexScrollBar.SBS_VERT;
 
             return 0;
         }
@@ -724,8 +724,7 @@ namespace ResNET
         /// </summary>
         public AnchorStyles GetAnchorStyle(int iAnchor)
         {
-            AnchorStyles asAnchor = (AnchorStyles)  iAnchor ;
-            return asAnchor;
+            return (AnchorStyles) iAnchor;
         }
         /// <summary>
         /// Fills the caller's font record in place. A null font is replaced by Control.DefaultFont
@@ -779,10 +778,10 @@ namespace ResNET
         /// </summary>
         private long GetWeightFontProperty(System.Drawing.FontStyle fsFontStyle)
         {
-            long lRetVal = (long) StylesIndexFontWeight.FW_NORMAL;
+            long lRetVal = StylesIndexFontWeight.FW_NORMAL;
             switch(fsFontStyle)
             {
-                case System.Drawing.FontStyle.Bold: lRetVal = (long) StylesIndexFontWeight.FW_BOLD; 
+                case System.Drawing.FontStyle.Bold: lRetVal = StylesIndexFontWeight.FW_BOLD; 
                     break;
             }
             return lRetVal;
@@ -794,7 +793,7 @@ namespace ResNET
         public System.Drawing.FontStyle SetWeightFontProperty(long lFontStyle)
         {
             System.Drawing.FontStyle fsStyle  = FontStyle.Regular;
-            if (lFontStyle >= (long) StylesIndexFontWeight.FW_BOLD)
+            if (lFontStyle >= StylesIndexFontWeight.FW_BOLD)
             {
                 fsStyle = FontStyle.Bold;
             }
