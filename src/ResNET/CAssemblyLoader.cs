@@ -104,7 +104,7 @@ namespace ResNET
 				if( szResourceNames != null )
 				{
 					m_szResourceNames	= new string[szResourceNames.GetLength(0)];
-					ArrayList  List	= new ArrayList();
+					ArrayList  resourceList	= new ArrayList();
 					for( int i = 0; i < szResourceNames.GetLength(0); ++i )
 					{
 						FileInfo fileinfoResource	= new FileInfo( szResourceNames[i] );
@@ -113,16 +113,16 @@ namespace ResNET
 						// "App.Form1.resources" is kept and "App.logo.png" is skipped.
 						if( szExt.Equals(".RESX") || szExt.Equals(".RESOURCES")  )
 						{
-							List.Add( szResourceNames[ i ] );
+							resourceList.Add( szResourceNames[ i ] );
 						}
 						fileinfoResource	= null;
 					}
-					List.Sort();
-					m_iResourceCount	= List.Count;
+					resourceList.Sort();
+					m_iResourceCount	= resourceList.Count;
 					m_szResourceNames	= null;
-					m_szResourceNames	= new string[List.Count];
-					List.CopyTo( m_szResourceNames );
-					List.Clear();
+					m_szResourceNames	= new string[resourceList.Count];
+					resourceList.CopyTo( m_szResourceNames );
+					resourceList.Clear();
 				}
 				szResourceNames	= null;
 				bytes	= null;
@@ -138,8 +138,7 @@ namespace ResNET
 		{
 			// Returns null, not an exception, when nothing is loaded or no name is given.
 			if( m_Assembly == null || szResourceFileName == null ) return null;
-			Stream retStream	= m_Assembly.GetManifestResourceStream( szResourceFileName );
-			return retStream;
+			return m_Assembly.GetManifestResourceStream( szResourceFileName );
 		}
 
 		public void SetDeleteModule( bool bSet )

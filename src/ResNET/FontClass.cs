@@ -30,14 +30,13 @@ namespace ResNET
 			ArrayList arrWordWidth = new ArrayList();
 
 			GetWords(strMeasureText, arrWords);
-			FontClass fontClass = new FontClass();
 			SizeF fontSize;
 			int i;
 
 			for (i = 0; i < arrWords.Count; i++)
 			{
 				// get word length
-				fontSize = fontClass.CalcTextSize(font, gr, (string)arrWords[i]);
+				fontSize = CalcTextSize(font, gr, (string)arrWords[i]);
 				arrWordWidth.Add((int)fontSize.Width);
 			}
 
@@ -176,8 +175,8 @@ namespace ResNET
 		{
 			// Points are turned into pixels: a 9 pt font at 96 dpi gives 9/72*96 = 12 px em
 			// height. This is then scaled by the metric over the em height.
-			float fTemp = font.Size / 72.0f * graphics.DpiY;
-			return (float)fTemp * font.FontFamily.GetCellAscent(font.Style)/ font.FontFamily.GetEmHeight(font.Style);
+			float fEmPixels = font.Size / 72.0f * graphics.DpiY;
+			return fEmPixels * font.FontFamily.GetCellAscent(font.Style)/ font.FontFamily.GetEmHeight(font.Style);
 		}
 
 		/// <summary>
@@ -187,8 +186,8 @@ namespace ResNET
 		/// <param name="graphics">Graphic to calculate with</param>
 		public static float CalcDescent(Font font, Graphics graphics)
 		{
-			float fTemp = font.Size / 72.0f * graphics.DpiY;
-			return (float)fTemp * font.FontFamily.GetCellDescent(font.Style) / font.FontFamily.GetEmHeight(font.Style);
+			float fEmPixels = font.Size / 72.0f * graphics.DpiY;
+			return fEmPixels * font.FontFamily.GetCellDescent(font.Style) / font.FontFamily.GetEmHeight(font.Style);
 		}
 
 		/// <summary>
@@ -198,8 +197,8 @@ namespace ResNET
 		/// <param name="graphics">Graphic to calculate with</param>
 		public static float CalcLineSpacing(Font font, Graphics graphics)
 		{
-			float fTemp = font.Size / 72.0f * graphics.DpiY;
-			return (float)fTemp * font.FontFamily.GetLineSpacing(font.Style) / font.FontFamily.GetEmHeight(font.Style);
+			float fEmPixels = font.Size / 72.0f * graphics.DpiY;
+			return fEmPixels * font.FontFamily.GetLineSpacing(font.Style) / font.FontFamily.GetEmHeight(font.Style);
 		}
 
 		/// <summary>
@@ -307,7 +306,7 @@ namespace ResNET
 		/// <param name="bDescent">true: if font uses extra space at the bottom </param>
 		public void MeasureDisplayStringAscentDescent(Graphics graphics, string text,  System.Drawing.Font font, ref bool bAscent, ref bool bDescent)
 		{
-			var sizeNeeded = graphics.MeasureString((string)text, font);
+			var sizeNeeded = graphics.MeasureString(text, font);
 
 			Size size = sizeNeeded.ToSize();
 
@@ -425,10 +424,9 @@ namespace ResNET
 			// A 1000 by 1000 layout box limits how wide a single string can measure.
 			System.Drawing.RectangleF rect = new System.Drawing.RectangleF(0, 0, 1000, 1000);
 			System.Drawing.CharacterRange[] ranges = new System.Drawing.CharacterRange[] {new System.Drawing.CharacterRange(0, text.Length)};
-			System.Drawing.Region[] regions = new System.Drawing.Region[1];
 
 			format.SetMeasurableCharacterRanges(ranges);
-			regions = graphics.MeasureCharacterRanges(text, font, rect, format);
+			System.Drawing.Region[] regions = graphics.MeasureCharacterRanges(text, font, rect, format);
 			rect = regions[0].GetBounds(graphics);
 
 			// One pixel is added past the right edge of the measured range, and the result is
@@ -455,12 +453,9 @@ namespace ResNET
 			Rectangle rect, 
 			ArrayList arrTemp)
 		{
-			string strOriginalText = strTemp;
-			int nLength = strTemp.Length;
 			int iTempIndexLine = 0;
 
-			Size sizeOneChar = new Size (0,0);
-			SizeF sizeTemp = (SizeF)new Size (0,0);
+			SizeF sizeTemp = new SizeF (0,0);
 			
 			bool bSize = false;
 			int nStartpos = strTemp.Length-1;
@@ -475,7 +470,7 @@ namespace ResNET
 				// Substring's second argument is a length. The loop keeps shrinking it by one
 				// until the piece fits, then moves past it and starts again with the remaining
 				// text.
-				strLetter = (string)strMidText.Substring(nMidpos, nStartpos);							
+				strLetter = strMidText.Substring(nMidpos, nStartpos);							
 				sizeTemp = CalcTextSize(font, gr, strLetter);
 
 				// A single character that is still too wide takes a line of its own.

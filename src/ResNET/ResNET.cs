@@ -578,7 +578,7 @@ namespace ResNET
         /// Function to control all selected controls
         /// </summary>
         /// <param name="m_sItemsAllControls">Selected Items</param>
-            void OrderItems(ref ArrayList m_sItemsAllControls);
+            void OrderItems(ref ArrayList sItemsAllControls);
 
         /// <summary>
         /// Function to show accelerators
