@@ -140,8 +140,7 @@ namespace ILParserSharp
 				strBuffer = m_FileParser.GetBuffer();
 			}
 			
-			int		iInitFormPos = 0;
-			iInitFormPos = m_FileParser.GetBuffer().IndexOf(INIT_COMPONENT);
+			int		iInitFormPos = m_FileParser.GetBuffer().IndexOf(INIT_COMPONENT);
 			if (iInitFormPos < 0)
 			{
 				return false;
@@ -218,8 +217,7 @@ namespace ILParserSharp
 				strBuffer = m_FileParser.GetBuffer();
 			}
 			
-			int		iInitFormPos = 0;
-			iInitFormPos = m_FileParser.GetBuffer().IndexOf(INIT_COMPONENT);
+			int		iInitFormPos = m_FileParser.GetBuffer().IndexOf(INIT_COMPONENT);
 			if (iInitFormPos < 0)
 			{
 				return false;
@@ -449,7 +447,7 @@ namespace ILParserSharp
 		private bool IsCurrentForm(int iPos, string strCurrentForm)
 		{
 			string		strCurrentLine = "";
-			bool		lStop = false;
+			bool		bStop = false;
 			int			iPosition = 0;
 			int			iPos2 = 0;
 			
@@ -463,14 +461,14 @@ namespace ILParserSharp
 					iPosition = strCurrentLine.IndexOf(INIT_COMPONENT);
 					if (iPosition >= 0)
 					{
-						lStop = true;
+						bStop = true;
 						iPos2 = strCurrentLine.IndexOf(strCurrentForm);
 						if (iPos2 >= 0)
 						{
 							return true;
 						}
 					}
-				} while (!lStop);
+				} while (!bStop);
 
 				return false;
 			}
@@ -657,12 +655,12 @@ namespace ILParserSharp
 			int iBlue		= 0;
 			int iGreen		= 0;
 			int iRed		= 0;
-			int iDeptCounter= 0;
+			int iAlpha		= 0;
 
 			//get blue
 			strCurrentLine = m_FileParser.GetPreviousLine(
 				m_FileParser.GetPosition());
-			m_FileParser.GetLdci4UniConstant(strCurrentLine, ref iRed);
+			m_FileParser.GetLdci4UniConstant(strCurrentLine, ref iBlue);
 
 			//get green
 			strCurrentLine = m_FileParser.GetPreviousLine(
@@ -672,24 +670,24 @@ namespace ILParserSharp
 			//get red
 			strCurrentLine = m_FileParser.GetPreviousLine(
 				m_FileParser.GetPosition());
-			m_FileParser.GetLdci4UniConstant(strCurrentLine, ref iBlue);
+			m_FileParser.GetLdci4UniConstant(strCurrentLine, ref iRed);
 						
 			if (iArgbType == 9)
 			{
 				strCurrentLine = m_FileParser.GetPreviousLine(
 					m_FileParser.GetPosition());
-				m_FileParser.GetLdci4UniConstant(strCurrentLine, ref iDeptCounter);
+				m_FileParser.GetLdci4UniConstant(strCurrentLine, ref iAlpha);
 			}
 
 			if (iArgbType == 9)
 			{
-				// Example: ldc.i4 255, 10, 20, 30 read backwards gives iRed=30, iGreen=20,
-				// iBlue=10, iDeptCounter=255, so FromArgb(255, 10, 20, 30).
-				cRGB = Color.FromArgb(iDeptCounter, iBlue, iGreen, iRed);
+				// Example: ldc.i4 255, 10, 20, 30 read backwards gives iBlue=30, iGreen=20,
+				// iRed=10, iAlpha=255, so FromArgb(255, 10, 20, 30).
+				cRGB = Color.FromArgb(iAlpha, iRed, iGreen, iBlue);
 			}
 			else
 			{
-				cRGB = Color.FromArgb(iBlue, iGreen, iRed);
+				cRGB = Color.FromArgb(iRed, iGreen, iBlue);
 			}
 			return true;
 		}
@@ -1046,8 +1044,7 @@ namespace ILParserSharp
 					bResult = false;
 					if ((iPosition = strBuffer.IndexOf(ADDRANGE_TOKEN, iPosition)) >= 0)
 					{
-						string		 strCurrentLine = "";
-						strCurrentLine = m_FileParser.GetCurrentLine(iPosition);
+						string		 strCurrentLine = m_FileParser.GetCurrentLine(iPosition);
 						int			 iTempCounter2 = 0;
 						// Skips AddRange calls on other collection types, such as menu items.
 						iTempCounter2 = strCurrentLine.IndexOf("ControlCollection");
@@ -1260,10 +1257,10 @@ namespace ILParserSharp
 			{
 				int			iMenuIndex = 0;
 				int			iPosition1 = 0;
-				string		strResult1    = "";
+				string		strMenuParent    = "";
 				string		strResultForm = "";
-				int			iOclssCountCounter = 0;
-				int			iClssCount   = 0;
+				int			iMenuArrayCount = 0;
+				int			iNamePos   = 0;
 
 				if (m_strForm == "")
 				{
@@ -1302,7 +1299,7 @@ namespace ILParserSharp
 
 				do
 				{
-					strResult1 = "";
+					strMenuParent = "";
 
 					if ((iPosition1 = m_FileParser.GetBuffer().IndexOf(strToken, 
 						 iPosition1, (iTempInitPos - iPosition1 + 1))) >= 0)
@@ -1316,8 +1313,8 @@ namespace ILParserSharp
 						// "menuItem1" does not match a line that really holds "menuItem10".
 						for (int i = 0; i < m_arrResourceItems.Count; i++)
 						{
-							iClssCount = strCurrentLine.IndexOf(((CResourceItem)m_arrResourceItems[i]).GetItemName());
-							if (iClssCount >= 0)
+							iNamePos = strCurrentLine.IndexOf(((CResourceItem)m_arrResourceItems[i]).GetItemName());
+							if (iNamePos >= 0)
 							{
 								if (iTempLength < ((CResourceItem)m_arrResourceItems[i]).GetItemName().Length)
 								{
@@ -1332,12 +1329,12 @@ namespace ILParserSharp
 							m_FileParser.GetFormName(strCurrentLine, ref strResultForm);
 							if (strResultForm == m_strForm)
 							{
-								strResult1 = ((CResourceItem)m_arrResourceItems[iNumberOfChr]).GetItemName();
+								strMenuParent = ((CResourceItem)m_arrResourceItems[iNumberOfChr]).GetItemName();
 
 								iMenuIndex = -1;
 								for (int i=0; i < m_arrMenuMatrix.Count; i++)
 								{
-									if ((string)((ArrayList)m_arrMenuMatrix[i])[0] == strResult1)
+									if ((string)((ArrayList)m_arrMenuMatrix[i])[0] == strMenuParent)
 									{
 										iMenuIndex = i;
 										break;
@@ -1349,13 +1346,13 @@ namespace ILParserSharp
 									iMenuIndex = m_arrMenuMatrix.Count;
 									ArrayList arrSubList = new ArrayList();
 									m_arrMenuMatrix.Add(arrSubList);
-									((ArrayList)m_arrMenuMatrix[iMenuIndex]).Add(strResult1);
+									((ArrayList)m_arrMenuMatrix[iMenuIndex]).Add(strMenuParent);
 								}
 							}
 						}
-						if (strResultForm == m_strForm && strResult1 != "")
+						if (strResultForm == m_strForm && strMenuParent != "")
 						{
-							iOclssCountCounter++;
+							iMenuArrayCount++;
 							//now take an int
 							string		strTemp = m_FileParser.GetNextLine(
 								iPosition1);
@@ -1375,8 +1372,8 @@ namespace ILParserSharp
 									((ArrayList)m_arrMenuMatrix[iMenuIndex]).Add("");
 								}
 							}
-							int			jjj = 0;
-							while (jjj < iNumberOfItems)
+							int			iChildCount = 0;
+							while (iChildCount < iNumberOfItems)
 							{
 								iTempLength  = 0;
 								iNumberOfChr = 0;
@@ -1385,8 +1382,8 @@ namespace ILParserSharp
 								
 								for (int j = 0; j < m_arrResourceItems.Count; j++)
 								{
-									iClssCount = strTemp.IndexOf(((CResourceItem)m_arrResourceItems[j]).GetItemName());
-									if (iClssCount >= 0)
+									iNamePos = strTemp.IndexOf(((CResourceItem)m_arrResourceItems[j]).GetItemName());
+									if (iNamePos >= 0)
 									{
 										if (iTempLength < ((CResourceItem)m_arrResourceItems[j]).GetItemName().Length)
 										{
@@ -1399,7 +1396,7 @@ namespace ILParserSharp
 								if (iTempLength > 0)
 								{
 									string strValue = ((CResourceItem)m_arrResourceItems[iNumberOfChr]).GetItemName();
-									if (strResult1 != strValue)
+									if (strMenuParent != strValue)
 									{
 										if (bFound == true)
 										{
@@ -1409,13 +1406,13 @@ namespace ILParserSharp
 										{
 											// Places a child by its set_Index value. A child with
 											// no index found keeps its empty slot.
-											int			jjj2 = GetIndexOfMenuItem(strValue);
-											if (jjj2 >= 0)
+											int			iMenuItemIndex = GetIndexOfMenuItem(strValue);
+											if (iMenuItemIndex >= 0)
 											{
-												((ArrayList)m_arrMenuMatrix[iMenuIndex])[jjj2 + 1] = strValue;
+												((ArrayList)m_arrMenuMatrix[iMenuIndex])[iMenuItemIndex + 1] = strValue;
 											}
 										}
-										((CResourceItem)m_arrResourceItems[iNumberOfChr]).SetItemParent(strResult1);
+										((CResourceItem)m_arrResourceItems[iNumberOfChr]).SetItemParent(strMenuParent);
 									}
 								}
 								// Lines that name no known item do not count toward the child
@@ -1425,7 +1422,7 @@ namespace ILParserSharp
 								{
 									continue;
 								}
-								jjj++;
+								iChildCount++;
 							}
 						}
 					}
