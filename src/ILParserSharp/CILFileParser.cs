@@ -11,47 +11,47 @@ namespace ILParserSharp
 {
 	public class CILFileParser
 	{
-		// Struct for ILFROM positions:
-		struct sILFROMPOSITIONS
+		// Struct for IL form positions:
+		struct sILFORMPOSITIONS
 		{
 			public int iStartPosition;
 			public int iEndPosition;
 		}
 
-		private const string LDCpointI4pointS_TOKEN = "ldc.i4.s";
-		private const string LDCpointI4point_TOKEN  = "ldc.i4.";
-		private const string LDCpointI4_TOKEN       = "ldc.i4";
+		private const string LDC_I4_S_TOKEN = "ldc.i4.s";
+		private const string LDC_I4_DOT_TOKEN  = "ldc.i4.";
+		private const string LDC_I4_TOKEN       = "ldc.i4";
 		private const string GET_TOKEN              = "get_";
 		private const string INIT_COMPONENTS        = "InitializeComponent";
 		private const string END_OF_METHOD		    = "end of method ";
 
 		private string		   m_strBuffer		= "";
-		private int            m_lPosition		= 0;
+		private int            m_iPosition		= 0;
 		// The hash table with the positions of the InitializeComponents Sub:
 		private Hashtable      m_htIlFormPositions = null; 
 
 		public CILFileParser()
 		{
 			m_strBuffer = "";
-			m_lPosition = 0;
+			m_iPosition = 0;
 			m_htIlFormPositions = new Hashtable();
 		}
 
 		public CILFileParser(string strBuffer)
 		{
 			m_strBuffer = strBuffer;
-			m_lPosition = 0;
+			m_iPosition = 0;
 			m_htIlFormPositions = new Hashtable();
 		}
 		
 		public void SetPosition(int newPosition)
 		{
-			m_lPosition = newPosition;
+			m_iPosition = newPosition;
 		}
 
 		public int GetPosition()
 		{
-			return m_lPosition;
+			return m_iPosition;
 		}
 		
 		public string GetBuffer()
@@ -136,34 +136,34 @@ namespace ILParserSharp
 		}
 
 		/// <summary>
-		/// The line readers set m_lPosition to the line start and return text up to the next '\r',
+		/// The line readers set m_iPosition to the line start and return text up to the next '\r',
 		/// which must exist.
 		/// </summary>
 		public string GetNextLine(int pos)
 		{
 			char cChar	= '\r';
 			pos = GetNextLineStart(pos);
-			m_lPosition = pos;
-			int lEnd = m_strBuffer.IndexOf(cChar, pos);
-			return m_strBuffer.Substring(pos, lEnd - pos);
+			m_iPosition = pos;
+			int iEnd = m_strBuffer.IndexOf(cChar, pos);
+			return m_strBuffer.Substring(pos, iEnd - pos);
 		}
 
 		public string GetPreviousLine(int pos)
 		{
 			char cChar	= '\r';
 			pos = GetPreviousLineStart(pos);
-			m_lPosition = pos;
-			int lEnd = m_strBuffer.IndexOf(cChar, pos);
-			return m_strBuffer.Substring(pos, lEnd - pos);
+			m_iPosition = pos;
+			int iEnd = m_strBuffer.IndexOf(cChar, pos);
+			return m_strBuffer.Substring(pos, iEnd - pos);
 		}
 
 		public string GetCurrentLine(int pos)
 		{
 			char cChar	= '\r';
 			pos = GetCurrentLineStart(pos);
-			m_lPosition = pos;
-			int lEnd = m_strBuffer.IndexOf(cChar, pos);
-			return m_strBuffer.Substring(pos, lEnd - pos);
+			m_iPosition = pos;
+			int iEnd = m_strBuffer.IndexOf(cChar, pos);
+			return m_strBuffer.Substring(pos, iEnd - pos);
 		}
 
 
@@ -178,24 +178,24 @@ namespace ILParserSharp
 			string strTemp = "";
 			string strRes  = "";
 			// We verify what type of constant we have and get the position after its token.
-			iPos = strLine.IndexOf(LDCpointI4pointS_TOKEN);
+			iPos = strLine.IndexOf(LDC_I4_S_TOKEN);
 			if (iPos >= 0)
 			{
-				iStart = iPos + LDCpointI4pointS_TOKEN.Length;
+				iStart = iPos + LDC_I4_S_TOKEN.Length;
 			}
 			else
 			{
-				iPos = strLine.IndexOf(LDCpointI4point_TOKEN);
+				iPos = strLine.IndexOf(LDC_I4_DOT_TOKEN);
 				if (iPos >= 0)
 				{
-					iStart = iPos + LDCpointI4point_TOKEN.Length;
+					iStart = iPos + LDC_I4_DOT_TOKEN.Length;
 				}
 				else
 				{
-					iPos = strLine.IndexOf(LDCpointI4_TOKEN);
+					iPos = strLine.IndexOf(LDC_I4_TOKEN);
 					if (iPos >= 0)
 					{
-						iStart = iPos + LDCpointI4_TOKEN.Length;
+						iStart = iPos + LDC_I4_TOKEN.Length;
 					}
 				}
 			}
@@ -321,7 +321,7 @@ namespace ILParserSharp
 
 		/// <summary>
 		/// Returns the start of the nearest earlier line trimming to "{", or -1; each check moves
-		/// m_lPosition.
+		/// m_iPosition.
 		/// </summary>
 		public int GetScopeStart(int nCurrentPos)
 		{
@@ -350,7 +350,7 @@ namespace ILParserSharp
 			object oILPositions = m_htIlFormPositions[strFormName];
 			if (oILPositions != null)
 			{
-				sILFROMPOSITIONS st = (sILFROMPOSITIONS) oILPositions;
+				sILFORMPOSITIONS st = (sILFORMPOSITIONS) oILPositions;
 				iStartPos = st.iStartPosition;
 				iEndPos = st.iEndPosition;
 			}
@@ -373,7 +373,7 @@ namespace ILParserSharp
 					}				
 				}
 				// Store the positions:
-				sILFROMPOSITIONS sILPos;
+				sILFORMPOSITIONS sILPos;
 				// A miss is cached as 0 and 0 too.
 				sILPos.iStartPosition = iStartPos;
 				sILPos.iEndPosition = iEndPos;
