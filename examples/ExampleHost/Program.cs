@@ -75,7 +75,7 @@ static class Program
 		item.szIDName = itemName;
 		item.szString = text;
 		item.sFont.iFontUnit = -1;
-		if (!resNet.UpdateItem(item, item.ertType == 0) || resNet.SaveResources(resourceFile, index) != 1)
+		if (!resNet.UpdateItem(item, item.ertType == (int) eResTyp.DIALOG) || resNet.SaveResources(resourceFile, index) != 1)
 			return Fail(resNet, "UpdateItem / SaveResources");
 		resNet.SetTargetFile(Path.GetFullPath(output));
 		bool done = IsResourceFile(module) ? resNet.RefreshResourceFile(Sdk) : resNet.RefreshApplicationFile(Path.GetFileName(module));
